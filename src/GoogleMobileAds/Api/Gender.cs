@@ -1,0 +1,13 @@
+namespace GoogleMobileAds.Api
+{
+    // Gender enumeration.
+    public enum Gender
+    {
+        /// <summary>
+        /// Unknown is listed first, so it is the default zero value.
+        /// </summary>
+        Unknown,
+        Male,
+        Female
+    }
+}

@@ -1,0 +1,20 @@
+namespace GoogleMobileAds.Common
+{
+    /// <summary>
+    /// Callbacks a client raises to report ad lifecycle events.
+    /// </summary>
+    internal interface IAdListener
+    {
+        void FireAdLoaded();
+
+        void FireAdFailedToLoad(string message);
+
+        void FireAdOpened();
+
+        void FireAdClosing();
+
+        void FireAdClosed();
+
+        void FireAdLeftApplication();
+    }
+}

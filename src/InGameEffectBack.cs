@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// This component has no behaviour of its own.
+/// </summary>
+public class InGameEffectBack : MonoBehaviour {
+
+	void Start ()
+    {
+	
+	}
+	
+	void Update ()
+    {
+	
+	}
+}

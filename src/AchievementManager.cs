@@ -21,6 +21,15 @@ public class AchievementManager : MonoBehaviour {
     /// entries.
     /// </summary>
     public List<AchievementData> _achievementList;
+
+    public class ACHIEVEMENT_TYPE {
+        public const int CAUGHT_FISH = 0;
+    }
+
+    public class AchievementType {
+        public const int NormalCoin = 0;
+        public const int SpecialCoin = 1;
+    }
     public int _curAchievement ;
     private static AchievementManager _instance;
     public static AchievementManager Instance { get { return _instance; } }

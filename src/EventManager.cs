@@ -20,6 +20,13 @@ public class EventManager
     }
 
     /// <summary>
+    /// Power-up ids for ActivatePowerUpMethod and DeactivatePowerUpMethod.
+    /// </summary>
+    public class Powerup {
+        public const int Force = 2;
+    }
+
+    /// <summary>
     /// The numbers run from 0 to 36 with no gaps, and listeners receive them through
     /// UserEventActionMethod. Changing an existing value changes what every listener sees for that
     /// action, so append new actions at the end.
@@ -552,7 +559,7 @@ public class EventManager
     /// <summary>
     /// The result number and remaining time are passed through unchanged.
     /// </summary>
-    public static void EndQTAMiniGameMethod(int result, float timeLeft)
+    public static void EndQTAMiniGameMethod(int result, float timeLeft = 0)
     {
         if(onEndQTAMiniGameEvent != null)
         {

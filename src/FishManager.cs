@@ -24,7 +24,11 @@ public class FishManager : MonoBehaviour
 	{
 		Success,
 		Failed,
-		OutOfStamina
+		OutOfStamina,
+		FISH_HOOKED,
+		FISH_WIN,
+		FISH_LOST,
+		FISH_GIVE_UP
 
 	};
 

@@ -76,7 +76,7 @@ public class FishingAidItem : MonoBehaviour
         }
     }
 
-    private void RenderQuantity()
+    public void RenderQuantity()
     {
         // Relies on GetInventoryItem returning an entry for this id.
         itemQuantity.text = InventoryItemsData.Instance.GetInventoryItem(myId).qty.ToString();

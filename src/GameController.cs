@@ -59,7 +59,10 @@ public class GameController : MonoBehaviour
 		Pause,
 		PauseTutorial,
 		Town_Aquarium,
-		RealTimeEvent
+		RealTimeEvent,
+		Menu_BoosterShop,
+		Menu_DashBoard,
+		Init
 	}
 
 	public enum QUEST_TYPE

@@ -561,7 +561,7 @@ public class InGame_UI : MonoBehaviour {
 		case GameController.FISHING_MODE.FISHING_W_TIME:
 		case GameController.FISHING_MODE.FISHING_W_TIME_BAIT:
 		case GameController.FISHING_MODE.FISHING_FREE_MODE:
-		case GameController.FISHING_MODE.FISHING_WWF_COMPETITION_MODE:
+		case GameController.FISHING_MODE.FISHING_DORTEVAN_COMPETITION_MODE:
 			if(GameController._currentGameScene == GameController.GameScene.OceanInGame || GameController._currentGameScene == GameController.GameScene.OceanBegin || GameController._currentGameScene == GameController.GameScene.OceanBattle){
 				
 				// _tTime and _gameTime advance together, so _tTime reaches 1 when _gameTime
@@ -723,7 +723,7 @@ public class InGame_UI : MonoBehaviour {
 			PlayerProgressionData.Instance.EventProgressionState = 99;
 			PlayerProgressionData.Instance.EventProgressionComplete = 99;
 			GameController._currentQuestType = GameController.QUEST_TYPE.FREE_FISING;
-			GameController._currentFishingMode = GameController.FISHING_MODE.FISHING_WWF_COMPETITION_MODE;
+			GameController._currentFishingMode = GameController.FISHING_MODE.FISHING_DORTEVAN_COMPETITION_MODE;
 		}
 		
 		SetFishingMode();
@@ -937,7 +937,7 @@ public class InGame_UI : MonoBehaviour {
 			SetFreeFishingMode();
 			break;
 			
-		case GameController.FISHING_MODE.FISHING_WWF_COMPETITION_MODE:
+		case GameController.FISHING_MODE.FISHING_DORTEVAN_COMPETITION_MODE:
 			SetWWFFishingCompetitionMode();
 			break;
 			

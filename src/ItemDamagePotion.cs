@@ -46,7 +46,7 @@ public class ItemDamagePotion : MonoBehaviour {
         UpdateItem();
 
 		//--deactivate after enter battle
-		EventManager.DeactivatePowerUpMethod(InventoryItemsData.BOOSTER_ITEM.DAMAGE_BOOSTER);
+		EventManager.DeactivatePowerUpMethod((int)InventoryItemsData.BOOSTER_ITEM.DAMAGE_BOOSTER);
 
     }
 

@@ -56,7 +56,7 @@ public class QTA_HookFish : MonoBehaviour
     {
         switch (battleType)
         {
-            case BattleSystem.BattleMode.BM_FISHING:
+            case BattleSystem.BattleMode.QTA_HOOK_FISH:
                 {
                     // Start already runs StartQTA once, so a fishing event while this object is
                     // alive restarts the gauge from 340.

@@ -97,4 +97,16 @@ public class UiGetRod : MonoBehaviour
         Invoke("ShowIdleAnimation", 2f);
 
     }
+
+    public void AddPearlReward(int amount)
+    {
+        window.SetActive(true);
+        PlayerProgressionData.Instance.AddPlayerPearl(amount, "Pearl Reward");
+        sprite.sprite = Resources.Load<Sprite>("Assets/Textures/IAP/IAP11");
+        itemName.text = amount + " PEARL";
+        animate.Play("QuestRewards");
+
+        Invoke("ShowIdleAnimation", 2f);
+
+    }
 }

@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+
+namespace Play
+{
+	/// <summary>
+	/// Unity's part: loads StartScene, plays frames in game time, and turns each line of the player's
+	/// input into taps, keys, touches and waits.
+	/// </summary>
+	public static class Host
+	{
+		public const float Frame = 1f / 30f;
+		static int _errorsShown;
+
+		/// <summary>Starts the game in a save folder; fresh empties it first.</summary>
+		public static void Start(string saveDir, bool fresh)
+		{
+			Engine.Reset();
+			if (fresh && Directory.Exists(saveDir)) Directory.Delete(saveDir, true);
+			Application.persistentDataPathOverride = saveDir;
+			UnityEngine.Random.InitState(1);
+			GameController._currentGameScene = GameController.GameScene.Menu_TitleScreen;
+			Engine.SceneLoader = Scenes.Build;
+			_errorsShown = 0;
+			Engine.LoadLevelNow("StartScene");
+			Engine.Step(Frame);
+		}
+
+		/// <summary>Plays one line of input; returns what it prints.</summary>
+		public static string Execute(string line)
+		{
+			string[] parts = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+			if (parts.Length == 0) return "";
+			string arg = parts.Length > 1 ? string.Join(" ", parts.Skip(1)) : "";
+			string result;
+			switch (parts[0].ToLowerInvariant())
+			{
+				case "click": result = Tap(arg, true, true); break;
+				case "press": result = Tap(arg, true, false); break;
+				case "release": result = Tap(arg, false, true); break;
+				case "key": result = Key(arg); break;
+				case "touch": result = Touch(parts); break;
+				case "swipe": result = Swipe(arg); break;
+				case "wait":
+					if (parts.Length < 2 || !float.TryParse(parts[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float s)) result = "wait needs a number of seconds";
+					else { Engine.Run(s, Frame); result = ""; }
+					break;
+				case "show": result = Show(); break;
+				default: result = "unknown command: " + parts[0]; break;
+			}
+			return result + NewErrors();
+		}
+
+		static string NewErrors()
+		{
+			StringBuilder sb = new StringBuilder();
+			for (; _errorsShown < Engine.Errors.Count; _errorsShown++)
+				sb.Append("\nerror: " + Engine.Errors[_errorsShown].Split('\n')[0]);
+			return sb.ToString();
+		}
+
+		static string Simple(string name) { return name.Replace("_", "").Replace(" ", "").ToLowerInvariant(); }
+
+		/// <summary>The active object of that name (or path ending "Parent/Child") that a tap can reach.</summary>
+		public static GameObject FindOnScreen(string name)
+		{
+			string[] path = name.Split('/');
+			foreach (GameObject root in Engine.Roots)
+				foreach (GameObject go in root.transform.Walk())
+				{
+					if (!go.activeInHierarchy || !Tappable(go)) continue;
+					Transform t = go.transform;
+					bool match = true;
+					for (int i = path.Length - 1; i >= 0 && match; i--, t = t?.parent)
+						match = t != null && Simple(t.name) == Simple(path[i]);
+					if (match) return go;
+				}
+			return null;
+		}
+
+		static bool Tappable(GameObject go)
+		{
+			if (go.GetComponent<tk2dUIItem>() is tk2dUIItem item && item.enabled) return true;
+			if (go.GetComponent<UnityEngine.UI.Button>() is UnityEngine.UI.Button b && b.enabled) return true;
+			return go.GetComponents<MonoBehaviour>().Any(m => m.GetType().GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) != null);
+		}
+
+		static string Tap(string name, bool down, bool up)
+		{
+			GameObject go = FindOnScreen(name);
+			if (go == null) return "no " + name + " on screen";
+			if (go.GetComponent<tk2dUIItem>() is tk2dUIItem item && item.enabled)
+			{
+				if (!tk2dUICamera.CanClick(go)) return name + " can't be tapped now";
+				if (down) item.SimulateDown();
+				if (up) item.SimulateUp();
+			}
+			else if (go.GetComponent<UnityEngine.UI.Button>() is UnityEngine.UI.Button b && b.enabled)
+			{
+				if (up && !b.Click()) return name + " can't be tapped now";
+			}
+			else
+			{
+				if (down) go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+				if (up) go.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
+			}
+			Engine.Step(Frame);
+			return "";
+		}
+
+		static string Key(string name)
+		{
+			if (!Enum.TryParse(name, true, out KeyCode key)) return "unknown key: " + name;
+			Input.Press(key);
+			Engine.Step(Frame);
+			Input.Release(key);
+			Engine.Step(Frame);
+			return "";
+		}
+
+		static string Touch(string[] parts)
+		{
+			if (parts.Length < 3 || !float.TryParse(parts[1], out float x) || !float.TryParse(parts[2], out float y)) return "touch needs X Y";
+			Vector2 p = new Vector2(x, y);
+			Input.mousePosition = p;
+			Input.Press(KeyCode.Mouse0);
+			Input.SetTouches(new Touch { position = p, phase = TouchPhase.Began, tapCount = 1 });
+			Engine.Step(Frame);
+			Input.Release(KeyCode.Mouse0);
+			Input.SetTouches(new Touch { position = p, phase = TouchPhase.Ended, tapCount = 1 });
+			Engine.Step(Frame);
+			return "";
+		}
+
+		static string Swipe(string dir)
+		{
+			Vector2 d;
+			switch (dir.ToLowerInvariant())
+			{
+				case "up": d = Vector2.up; break;
+				case "down": d = Vector2.down; break;
+				case "left": d = Vector2.left; break;
+				case "right": d = Vector2.right; break;
+				default: return "swipe needs up, down, left or right";
+			}
+			Vector2 p = new Vector2(Screen.width / 2f, Screen.height / 2f);
+			Vector2 step = d * 60f;
+			Input.mousePosition = p;
+			Input.Press(KeyCode.Mouse0);
+			Input.SetTouches(new Touch { position = p, phase = TouchPhase.Began, tapCount = 1 });
+			Engine.Step(Frame);
+			for (int i = 0; i < 5; i++)
+			{
+				p += step;
+				Input.mousePosition = p;
+				Input.SetTouches(new Touch { position = p, deltaPosition = step, phase = TouchPhase.Moved, tapCount = 1 });
+				Gesture.Drag(step);
+				Engine.Step(Frame);
+			}
+			Input.Release(KeyCode.Mouse0);
+			Input.SetTouches(new Touch { position = p, phase = TouchPhase.Ended, tapCount = 1 });
+			Gesture.DragEnd(step);
+			Engine.Step(Frame);
+			return "";
+		}
+
+		/// <summary>What the player sees: the level, the screen, the counters and the texts on the active objects.</summary>
+		public static string Show()
+		{
+			StringBuilder sb = new StringBuilder();
+			sb.AppendLine("level: " + Application.loadedLevelName);
+			sb.AppendLine("screen: " + GameController._currentGameScene);
+			PlayerProgressionData p = PlayerProgressionData.Instance;
+			if (p != null) sb.AppendLine("gold: " + p.PlayerGold + "  pearls: " + p.PlayerPearl + "  fuel: " + p.Playerfuel);
+			foreach (GameObject root in Engine.Roots)
+				foreach (GameObject go in root.transform.Walk())
+				{
+					if (!go.activeInHierarchy) continue;
+					string text = go.GetComponent<tk2dTextMesh>()?.text ?? go.GetComponent<UnityEngine.UI.Text>()?.text;
+					if (!string.IsNullOrEmpty(text)) sb.AppendLine("  " + go.name + ": " + text.Replace("\n", " / "));
+				}
+			return sb.ToString().TrimEnd();
+		}
+	}
+}

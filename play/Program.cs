@@ -1,0 +1,33 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+namespace Play
+{
+	/// <summary>
+	/// dotnet run --project play [-- --save DIR] [--fresh] [--log]: loads StartScene and plays the
+	/// player's input, one line each from standard input, until it ends.
+	/// </summary>
+	public static class Program
+	{
+		public static int Main(string[] args)
+		{
+			string save = Environment.GetEnvironmentVariable("FISHING_SAVE") ?? Path.Combine(Directory.GetCurrentDirectory(), "save");
+			bool fresh = false;
+			for (int i = 0; i < args.Length; i++)
+			{
+				if (args[i] == "--save" && i + 1 < args.Length) save = args[++i];
+				else if (args[i] == "--fresh") fresh = true;
+				else if (args[i] == "--log") Engine.Log = Console.Error;
+			}
+			Host.Start(Path.GetFullPath(save), fresh);
+			string line;
+			while ((line = Console.ReadLine()) != null && !Engine.QuitRequested)
+			{
+				string output = Host.Execute(line);
+				if (output.Length > 0) Console.WriteLine(output.TrimStart('\n'));
+			}
+			return 0;
+		}
+	}
+}

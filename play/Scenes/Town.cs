@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace Play
+{
+	public static partial class Scenes
+	{
+		static void Town()
+		{
+			DataLayer();
+			LoadingScreen();
+		}
+	}
+}

@@ -100,23 +100,35 @@ namespace Play
 			return Engine.CreateAsset(name, go =>
 			{
 				build(go);
+				Complete(go.transform.Walk());
 				AutoFill(go.transform.Walk(), go.transform.Walk());
 			});
 		}
 
 		/// <summary>
 		/// Fills the serialized references the scripts left null: objects, transforms, sprites, text
-		/// meshes, renderers and other engine parts become blank children named after the field; a
-		/// reference to one of the game's own components is set to the one instance of that type among
+		/// meshes, renderers and other engine parts become blank children (blank art, with a renderer)
+		/// named after the field, in the menu's container; a reference to one of the game's own components is set to the one instance of that type among
 		/// the given objects when there is exactly one.
 		/// </summary>
 		public static void AutoFill(IEnumerable<GameObject> fill, IEnumerable<GameObject> scope)
 		{
 			List<GameObject> all = scope.ToList();
-			foreach (GameObject go in fill.ToList())
-				foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
-					if (mb.GetType().Assembly == GameAssembly) FillComponent(mb, all);
+			List<GameObject> todo = fill.ToList();
+			while (todo.Count > 0)
+			{
+				int before = Created.Count;
+				foreach (GameObject go in todo)
+					foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+						if (mb.GetType().Assembly == GameAssembly) FillComponent(mb, all);
+				todo = Created.Skip(before).Select(c => c.gameObject).ToList();
+				Complete(todo);
+				all.AddRange(todo);
+			}
 		}
+
+		/// <summary>The game's components that AutoFill created as parts of one owner, not to be shared.</summary>
+		static readonly List<Component> Created = new List<Component>();
 
 		static void FillComponent(MonoBehaviour mb, List<GameObject> scope)
 		{
@@ -145,19 +157,116 @@ namespace Play
 		{
 			if (type.Assembly == GameAssembly)
 			{
-				List<Component> found = scope.SelectMany(g => g.GetComponents(type)).ToList();
-				return found.Count == 1 ? found[0] : null;
+				if (typeof(MonoBehaviour).IsAssignableFrom(type) && type.IsAbstract) return null;
+				List<Component> own = owner.transform.Walk().SelectMany(g => g.GetComponents(type)).ToList();
+				if (own.Count == 1) return own[0];
+				List<Component> found = scope.SelectMany(g => g.GetComponents(type)).Where(c => !Created.Contains(c)).ToList();
+				if (found.Count > 0) return found.Count == 1 ? found[0] : null;
+				Component part = Container(owner.gameObject).Child(name).AddComponent(type);
+				Created.Add(part);
+				return part;
 			}
 			if (type == typeof(Sprite)) return new Sprite { name = name };
 			if (type == typeof(Material)) return new Material();
 			if (type == typeof(Texture) || type == typeof(Texture2D)) return new Texture2D(2, 2) { name = name };
-			if (type == typeof(GameObject)) return owner.gameObject.Child(name);
-			if (!typeof(Component).IsAssignableFrom(type) || type.Assembly != EngineAssembly) return null;
-			GameObject child = owner.gameObject.Child(name);
+			if (type != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(type) || type.Assembly != EngineAssembly)) return null;
+			GameObject child = Container(owner.gameObject).Child(name);
+			child.Add<MeshRenderer>();
+			if (type == typeof(GameObject)) return child;
 			if (type == typeof(Transform)) return child.transform;
 			Type concrete = type.IsAbstract ? EngineAssembly.GetTypes().FirstOrDefault(c => type.IsAssignableFrom(c) && !c.IsAbstract) : type;
-			if (concrete == null || concrete == typeof(RectTransform)) return child.transform;
+			if (concrete == typeof(RectTransform)) return child.AddComponent<RectTransform>();
+			if (concrete == null) return child.transform;
 			return child.GetComponent(type) ?? child.AddComponent(concrete);
+		}
+
+		/// <summary>
+		/// Gives each of the game's scripts among the objects what its own code looks for on its object,
+		/// read from the script's compiled code: the children it finds by a literal name
+		/// (Transform.Find/FindChild("...")) and the engine parts it takes with GetComponent&lt;T&gt;().
+		/// </summary>
+		public static void Complete(IEnumerable<GameObject> objects)
+		{
+			foreach (GameObject go in objects.ToList())
+				foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+					if (mb.GetType().Assembly == GameAssembly) CompleteComponent(mb);
+		}
+
+		static readonly Dictionary<short, System.Reflection.Emit.OpCode> OpCodes = typeof(System.Reflection.Emit.OpCodes)
+			.GetFields(BindingFlags.Public | BindingFlags.Static).Select(f => (System.Reflection.Emit.OpCode)f.GetValue(null)).ToDictionary(o => o.Value);
+		static readonly Dictionary<Type, (List<string> children, List<Type> parts)> Needs = new Dictionary<Type, (List<string>, List<Type>)>();
+
+		static void CompleteComponent(MonoBehaviour mb)
+		{
+			var needs = NeedsOf(mb.GetType());
+			foreach (string path in needs.children)
+			{
+				GameObject at = mb.gameObject;
+				foreach (string part in path.Split('/')) at = at.Child(part);
+			}
+			foreach (Type part in needs.parts)
+				if (mb.GetComponent(part) == null)
+				{
+					Type concrete = part.IsAbstract ? EngineAssembly.GetTypes().FirstOrDefault(c => part.IsAssignableFrom(c) && !c.IsAbstract) : part;
+					if (concrete != null) mb.gameObject.AddComponent(concrete);
+				}
+		}
+
+		static (List<string> children, List<Type> parts) NeedsOf(Type type)
+		{
+			if (Needs.TryGetValue(type, out var found)) return found;
+			var needs = (children: new List<string>(), parts: new List<Type>());
+			for (Type t = type; t != null && t.Assembly == GameAssembly; t = t.BaseType)
+				foreach (MethodBase m in t.GetMethods(Fields | BindingFlags.DeclaredOnly).Cast<MethodBase>().Concat(t.GetConstructors(Fields | BindingFlags.DeclaredOnly)))
+				{
+					byte[] il = m.GetMethodBody()?.GetILAsByteArray();
+					if (il == null) continue;
+					string lastString = null;
+					for (int i = 0; i < il.Length;)
+					{
+						short value = il[i] == 0xFE ? (short)(0xFE00 | il[i + 1]) : il[i];
+						System.Reflection.Emit.OpCode op = OpCodes[value];
+						i += op.Size;
+						bool tokenOperand = op.OperandType == System.Reflection.Emit.OperandType.InlineString || op.OperandType == System.Reflection.Emit.OperandType.InlineMethod;
+						int token = tokenOperand ? BitConverter.ToInt32(il, i) : 0;
+						string current = null;
+						if (op.OperandType == System.Reflection.Emit.OperandType.InlineString) current = m.Module.ResolveString(token);
+						else if (op.OperandType == System.Reflection.Emit.OperandType.InlineMethod)
+						{
+							MethodBase called = m.Module.ResolveMethod(token, t.IsGenericType ? t.GetGenericArguments() : null, m.IsGenericMethod ? m.GetGenericArguments() : null);
+							if (lastString != null && called.DeclaringType == typeof(Transform) && (called.Name == "Find" || called.Name == "FindChild"))
+								needs.children.Add(lastString);
+							if (called.Name == "GetComponent" && called.IsGenericMethod && called.GetGenericArguments()[0] is Type part && part.Assembly == EngineAssembly && typeof(Component).IsAssignableFrom(part) && !needs.parts.Contains(part))
+								needs.parts.Add(part);
+						}
+						lastString = current;
+						i += OperandSize(op, il, i);
+					}
+				}
+			return Needs[type] = needs;
+		}
+
+		static int OperandSize(System.Reflection.Emit.OpCode op, byte[] il, int at)
+		{
+			switch (op.OperandType)
+			{
+				case System.Reflection.Emit.OperandType.InlineNone: return 0;
+				case System.Reflection.Emit.OperandType.ShortInlineBrTarget:
+				case System.Reflection.Emit.OperandType.ShortInlineI:
+				case System.Reflection.Emit.OperandType.ShortInlineVar: return 1;
+				case System.Reflection.Emit.OperandType.InlineVar: return 2;
+				case System.Reflection.Emit.OperandType.InlineI8:
+				case System.Reflection.Emit.OperandType.InlineR: return 8;
+				case System.Reflection.Emit.OperandType.InlineSwitch: return 4 + 4 * BitConverter.ToInt32(il, at);
+				default: return 4;
+			}
+		}
+
+		/// <summary>Where a menu keeps what it shows: its "FrameTemplate" or "Camera" child, else the object itself.</summary>
+		static GameObject Container(GameObject owner)
+		{
+			Transform t = owner.transform.Find("FrameTemplate") ?? owner.transform.Find("Camera");
+			return t != null ? t.gameObject : owner;
 		}
 
 		/// <summary>Every object under the roots, depth first, active or not.</summary>

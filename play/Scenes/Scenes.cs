@@ -20,6 +20,8 @@ namespace Play
 				default: Debug.LogError("Scene '" + name + "' couldn't be loaded"); return;
 			}
 			var scene = Engine.Roots.SelectMany(r => r.transform.Walk()).ToList();
+			SceneKit.Complete(scene);
+			scene = Engine.Roots.SelectMany(r => r.transform.Walk()).ToList();
 			SceneKit.AutoFill(scene, scene);
 		}
 
@@ -63,6 +65,15 @@ namespace Play
 			player.Add<UIQuestData>();
 			data.Child("Audio").Add<AudioManager>();
 			return data;
+		}
+
+		/// <summary>The NPC animations and skins (11 or more, as NPCClass picks from 0 to 10) that the NPCs of a scene take.</summary>
+		static void NPCManager(GameObject parent)
+		{
+			global::NPCManager npcs = parent.Child("NPCManager").Add<global::NPCManager>();
+			npcs._myNPCSpriteCollection = new NPCSpriteCollection[12];
+			for (int i = 0; i < npcs._myNPCSpriteCollection.Length; i++)
+				npcs._myNPCSpriteCollection[i] = new NPCSpriteCollection { id = i, _name = "NPC " + i, _mat = new Material { name = "NPC_" + i } };
 		}
 
 		/// <summary>The loading screen with its tip pages, which each scene holds for the next load.</summary>

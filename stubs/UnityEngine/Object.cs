@@ -139,6 +139,7 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
 		{
+			if (type == typeof(RectTransform) && !(_transform is RectTransform)) return SwapToRectTransform();
 			Component c = (Component)Activator.CreateInstance(type, true);
 			Serialization.ApplyDefaults(c);
 			Attach(c);
@@ -147,6 +148,22 @@ namespace UnityEngine
 					if (need != null && GetComponent(need) == null) AddComponent(need);
 			if (activeInHierarchy && !Engine.Building) Engine.Awaken(c);
 			return c;
+		}
+
+		/// <summary>Adding a RectTransform replaces the Transform, keeping its place and children.</summary>
+		RectTransform SwapToRectTransform()
+		{
+			Transform old = _transform;
+			RectTransform rect = new RectTransform();
+			rect._gameObject = this;
+			rect.SetNameOnly(name);
+			rect.localPosition = old.localPosition; rect.localRotation = old.localRotation; rect.localScale = old.localScale;
+			rect._parent = old._parent;
+			if (old._parent != null) old._parent._children[old._parent._children.IndexOf(old)] = rect;
+			foreach (Transform c in old._children) { c._parent = rect; rect._children.Add(c); }
+			_components[_components.IndexOf(old)] = rect;
+			_transform = rect;
+			return rect;
 		}
 
 		public Component GetComponent(Type type)

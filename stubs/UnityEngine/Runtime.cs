@@ -244,12 +244,15 @@ namespace UnityEngine
 
 		/// <summary>Host: makes an object (a prefab built with Engine.CreateAsset) loadable under a path.</summary>
 		public static void Register(string path, Object asset) { _registered[path] = asset; }
+		/// <summary>Host: builds an asset of a path family (e.g. one prefab a fish) the first time it is asked for; null when none.</summary>
+		public static Func<string, Object> Resolver;
 		public static bool IsRegistered(string path) { return _registered.ContainsKey(path); }
 
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static Object Load(string path, Type type)
 		{
+			if (!_registered.ContainsKey(path) && Resolver != null && Resolver(path) is Object built) _registered[path] = built;
 			if (_registered.TryGetValue(path, out Object o) && (type.IsInstanceOfType(o) || (o is GameObject go && typeof(Component).IsAssignableFrom(type))))
 				return o is GameObject g && typeof(Component).IsAssignableFrom(type) ? g.GetComponent(type) : o;
 			if (type == typeof(TextAsset) || type == typeof(Object))

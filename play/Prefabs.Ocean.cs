@@ -1,0 +1,62 @@
+using UnityEngine;
+
+namespace Play
+{
+	public static partial class Prefabs
+	{
+		/// <summary>The floating damage number that UIManager spawns.</summary>
+		public static UITextAnim TextAnim;
+		public static ComplimentEffectClass Compliment;
+		public static ComboEffect Combo;
+
+		static partial void RegisterOcean()
+		{
+			TextAnim = SceneKit.Prefab("UITextAnim", go =>
+			{
+				go.AddComponent<Animator>();
+				go.AddComponent<UITextAnim>()._text = go.Child("Text").AddComponent<UnityEngine.UI.Text>();
+			}).GetComponent<UITextAnim>();
+			Animator.DefineClip("UITextAnim", 1f, "EndTextAnimation");
+			Compliment = SceneKit.Prefab("ComplimentEffect", go => go.AddComponent<ComplimentEffectClass>()).GetComponent<ComplimentEffectClass>();
+			Combo = SceneKit.Prefab("ComboEffect", go => go.AddComponent<ComboEffect>()).GetComponent<ComboEffect>();
+			Resources.Register("Assets/Prefabs/UIResult/FishResultPrefab", SceneKit.Prefab("FishResultPrefab", go => go.AddComponent<FishResultItem>()));
+			Resources.Register("Assets/Prefabs/UIResult/FishResultBonusPrefab", SceneKit.Prefab("FishResultBonusPrefab", go => go.AddComponent<FishResultBonusItem>()));
+			for (int boat = 1; boat <= 2; boat++)
+				for (int level = 1; level <= 6; level++)
+					Resources.Register("Assets/Boats/Boat_" + boat + level, SceneKit.Prefab("Boat_" + boat + level, go => go.AddComponent<BoatClass>()));
+
+			Resources.Resolver = path => path.StartsWith(FishPath) ? FishPrefab(path.Substring(FishPath.Length)) : null;
+		}
+
+		const string FishPath = "Assets/Fishes/FishPrefabs/";
+
+		/// <summary>The reel picture of each rod, named as ReelIngameManager looks it up ("D_0001" for rod D1).</summary>
+		public static Sprite[] ReelSprites()
+		{
+			string[] rods = { "D_0001", "D_0002", "D_0003", "D_0004", "C_0001", "C_0002", "B_0001", "A_0001", "S_0001" };
+			return System.Array.ConvertAll(rods, r => new Sprite { name = r });
+		}
+
+		/// <summary>A fish, for "<id:D4>_Prefab_<name>": the body that moves ("Fish", with its textured child), the hook trigger, the mission and attraction marks.</summary>
+		static GameObject FishPrefab(string name)
+		{
+			return SceneKit.Prefab(name, go =>
+			{
+				Fish fish = go.AddComponent<Fish>();
+				fish._id = int.Parse(name.Substring(0, 4));
+				fish._anim = go.AddComponent<Animator>();
+				GameObject body = go.Child("Fish");
+				fish._fish = body.transform;
+				GameObject texture = body.Child("Texture");
+				texture.AddComponent<MeshRenderer>();
+				fish._textureShader = texture.AddComponent<FishShader>();
+				texture.AddComponent<FishIlluminate>()._FishTexture = texture;
+				fish._mouth = body.Child("Mouth").transform;
+				GameObject hook = go.Child("HookTrigger");
+				hook.AddComponent<BoxCollider>().isTrigger = true;
+				hook.AddComponent<fishHooked>();
+				fish._target = go.Child("Target").transform;
+			});
+		}
+	}
+}

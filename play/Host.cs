@@ -20,6 +20,8 @@ namespace Play
 		public static void Start(string saveDir, bool fresh)
 		{
 			Engine.Reset();
+			UnityEngine.Analytics.Analytics.Reset();
+			Amazon.MobileAnalytics.MobileAnalyticsManager.MobileAnalyticsManager.Reset();
 			if (fresh && Directory.Exists(saveDir)) Directory.Delete(saveDir, true);
 			Application.persistentDataPathOverride = saveDir;
 			UnityEngine.Random.InitState(1);

@@ -37,7 +37,7 @@ namespace Play
 			return System.Array.ConvertAll(rods, r => new Sprite { name = r });
 		}
 
-		/// <summary>A fish, for "<id:D4>_Prefab_<name>": the body that moves ("Fish", with its textured child), the hook trigger, the mission and attraction marks.</summary>
+		/// <summary>A fish, for "<id:D4>_Prefab_<name>": the body that moves ("Fish", with its textured child), the hook trigger, the mission and attraction marks, the research timer a tap collects in the Aquarium.</summary>
 		static GameObject FishPrefab(string name)
 		{
 			return SceneKit.Prefab(name, go =>
@@ -56,6 +56,12 @@ namespace Play
 				hook.AddComponent<BoxCollider>().isTrigger = true;
 				hook.AddComponent<fishHooked>();
 				fish._target = go.Child("Target").transform;
+				GameObject research = go.Child("Research");
+				FishResearchProgress progress = research.AddComponent<FishResearchProgress>();
+				progress.parent = go;
+				progress._fish = fish._fish;
+				research.Button(progress, "CollectReward");
+				fish._fishResearchProgress = progress;
 			});
 		}
 	}

@@ -15,6 +15,6 @@ public class BootTests
 		Host.Execute("wait 3");
 
 		Assert.Equal("Ocean", Application.loadedLevelName);
-		Assert.Empty(Engine.Errors);
+		Check.NoErrors();
 	}
 }

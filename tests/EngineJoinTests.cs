@@ -23,6 +23,6 @@ public class EngineJoinTests
 
 		Assert.Equal(GameController.GameScene.Pause, GameController._currentGameScene);
 		Assert.Equal(GameController.GameScene.OceanBegin, GameController._previousGameScene);
-		Assert.Empty(Engine.Errors);
+		Check.NoErrors();
 	}
 }

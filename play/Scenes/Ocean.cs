@@ -49,9 +49,7 @@ namespace Play
 			controller.Add<UIManager>()._textAnimPrefab = Prefabs.TextAnim;
 			controller.Add<RodUsageManager>();
 
-			GameObject ui = SceneKit.Obj("InGame_UI");
-			ui.Child("Camera");
-			ui.Add<InGame_UI>();
+			InGameUI();
 
 			GameObject hud = SceneKit.Obj("BattleHUD");
 			hud.Child("HookButton").Add<HookButton>();
@@ -66,11 +64,6 @@ namespace Play
 			hud.Child("ItemTensionPotion").Add<itemTensionPotion>();
 			hud.Child("BreakCountdown").Add<BreakCountdownClass>();
 			hud.Child("TapToAttractFish").Add<TapToAttractFish>();
-			GameObject reel = hud.Child("Reel");
-			reel.Add<SpriteRenderer>();
-			reel.Child("ButtonHandler").Add<tk2dSprite>();
-			reel.Add<ReelBase>();
-			reel.Add<ReelIngameManager>()._rodList = Prefabs.ReelSprites();
 			hud.Child("Avatar").Add<UIInGameAvatar>();
 			hud.Child("RodLimit").Add<RodLimit>();
 			hud.Child("QuickMenu").Add<InGameQuickMenu>();

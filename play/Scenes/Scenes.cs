@@ -67,6 +67,19 @@ namespace Play
 			return data;
 		}
 
+		/// <summary>The HUD that Town, Ocean and Aquarium share: the dashboard and counters in "Camera", and the reel of the equipped rod.</summary>
+		static InGame_UI InGameUI()
+		{
+			GameObject ui = SceneKit.Obj("InGame_UI");
+			GameObject reel = ui.Child("Camera").Child("Reel");
+			reel.Add<SpriteRenderer>();
+			reel.Child("ButtonHandler").Add<tk2dSprite>();
+			reel.Add<ReelIngameManager>()._rodList = Prefabs.ReelSprites();
+			InGame_UI inGameUI = ui.Add<InGame_UI>();
+			inGameUI._reelBase = reel.Add<ReelBase>();
+			return inGameUI;
+		}
+
 		/// <summary>The NPC animations and skins (11 or more, as NPCClass picks from 0 to 10) that the NPCs of a scene take.</summary>
 		static void NPCManager(GameObject parent)
 		{

@@ -74,7 +74,7 @@ namespace Play
 			foreach (GameObject root in Engine.Roots)
 				foreach (GameObject go in root.transform.Walk())
 				{
-					if (!go.activeInHierarchy || !Tappable(go)) continue;
+					if (!go.activeInHierarchy || !Tappable(go) || Hidden(go)) continue;
 					Transform t = go.transform;
 					bool match = true;
 					for (int i = path.Length - 1; i >= 0 && match; i--, t = t?.parent)
@@ -82,6 +82,14 @@ namespace Play
 					if (match) return go;
 				}
 			return null;
+		}
+
+		/// <summary>Under a disabled Canvas, which Unity neither draws nor lets a tap reach.</summary>
+		static bool Hidden(GameObject go)
+		{
+			for (Transform t = go.transform; t != null; t = t.parent)
+				if (t.GetComponent<Canvas>() is Canvas canvas && !canvas.enabled) return true;
+			return false;
 		}
 
 		static bool Tappable(GameObject go)
@@ -181,7 +189,7 @@ namespace Play
 			foreach (GameObject root in Engine.Roots)
 				foreach (GameObject go in root.transform.Walk())
 				{
-					if (!go.activeInHierarchy) continue;
+					if (!go.activeInHierarchy || Hidden(go)) continue;
 					string text = go.GetComponent<tk2dTextMesh>()?.text ?? go.GetComponent<UnityEngine.UI.Text>()?.text;
 					if (!string.IsNullOrEmpty(text)) sb.AppendLine("  " + go.name + ": " + text.Replace("\n", " / "));
 				}

@@ -107,8 +107,10 @@ namespace Play
 		{
 			DataLayer();
 			SceneKit.Obj("DataModelSingleton").Add<DataModelSingleton>();
-			SceneKit.Obj("AmazonMobileAnalyticsService").Add<AmazonMobileAnalyticsService>();
-			SceneKit.Obj("AnalyticsEventManager").Add<AnalyticsEventManager>();
+			// The Amazon service, which scripts find with FindObjectOfType, is kept with the analytics manager.
+			GameObject analytics = SceneKit.Obj("AnalyticsEventManager");
+			analytics.Add<AmazonMobileAnalyticsService>();
+			analytics.Add<AnalyticsEventManager>();
 			SceneKit.Obj("GameSettingsSet").Add<GameSettingsSet>();
 			SceneKit.Obj("PlayTimeCounterManager").Add<PlayTimeCounterManager>();
 			GameObject iap = SceneKit.Obj("UnibillService");

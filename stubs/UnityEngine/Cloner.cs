@@ -96,6 +96,13 @@ namespace UnityEngine
 				foreach (DictionaryEntry e in d) copy[e.Key] = e.Value;
 				return copy;
 			}
+			if (v is Events.UnityEventBase unityEvent)
+			{
+				// Each copy has its own event, with the listeners the original was given (the scene's wiring).
+				Events.UnityEventBase copy = (Events.UnityEventBase)Activator.CreateInstance(t, true);
+				copy._listeners.AddRange(unityEvent._listeners);
+				return copy;
+			}
 			if (depth < 7 && (CustomClass(t) || (t.IsValueType && t.Assembly != _engine && !t.IsPrimitive)))
 			{
 				object copy = t.IsValueType ? v : Activator.CreateInstance(t, true);

@@ -22,6 +22,7 @@ namespace Play
 			Engine.Reset();
 			UnityEngine.Analytics.Analytics.Reset();
 			Amazon.MobileAnalytics.MobileAnalyticsManager.MobileAnalyticsManager.Reset();
+			AudioController.Reset();
 			if (fresh && Directory.Exists(saveDir)) Directory.Delete(saveDir, true);
 			Application.persistentDataPathOverride = saveDir;
 			UnityEngine.Random.InitState(1);

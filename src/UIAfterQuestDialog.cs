@@ -177,6 +177,7 @@ public class UIAfterQuestDialog : MonoBehaviour
 			
 			window.gameObject.SetActive(false);
             PlayerProgressionData.Instance.SetQuestSuccess(0);
+            return;
 		}
 		
 		if (_isSuccess) 

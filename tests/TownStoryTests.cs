@@ -32,6 +32,7 @@ public class TownStoryTests
 		Host.Execute("click HighlightButton");
 
 		Assert.Equal(GameController.GameScene.Town_Hall, GameController._currentGameScene);
+		Assert.NotNull(Host.FindOnScreen("Quest5/NPCButton"));
 		Assert.Equal("D2", InventoryRodData.Instance.items.Last().rodId);
 		Assert.Equal(rods + 1, InventoryRodData.Instance.items.Count);
 		Assert.Equal(4, ES2.Load<int>("Save_PlayerTutorialStateComplete"));
@@ -85,7 +86,7 @@ public class TownStoryTests
 		Assert.Contains("LocationName: Location 3", Host.Execute("show"));
 		Host.Execute("click CollectLocationButton");
 		Host.Execute("wait 1");
-		Host.Execute("click CollectSiteButton");
+		Assert.Equal("", Host.Execute("click CollectSiteButton"));
 
 		Assert.Equal(1200, PlayerProgressionData.Instance.PlayerGold);
 		Assert.Equal(5, PlayerProgressionData.Instance.PlayerPearl);
@@ -111,6 +112,7 @@ public class TownStoryTests
 		Host.Execute("wait 4");
 		Assert.Equal("Ocean", Application.loadedLevelName);
 
+		// The run's catches (the Ocean jobs, another group's) end as GameController.CheckGameResult ends a completed quest.
 		EventManager.ChangeInGameQuestStatsMethod(QuestStatsState.Complete);
 		Host.Execute("wait 1");
 
@@ -136,5 +138,134 @@ public class TownStoryTests
 		Assert.Equal("Ocean", Application.loadedLevelName);
 		Assert.Equal(new List<int> { 0, 0, 1, 1 }, ES2.LoadList<int>("playerCurrentFish"));
 		Check.NoErrors();
+	}
+
+	// ---- the rules and error paths the jobs rest on ----
+
+	[Fact]
+	public void AFailedRunFailsTheQuestBackInTownAndChecksTheNextEvent()
+	{
+		StartInTown(3, () =>
+		{
+			ES2.Save(3, "Save_PlayerTutorialStateComplete");
+			ES2.Save(2, "save_questSuccess");
+			ES2.Save(4, "Save_currentQuests");
+		});
+
+		Assert.Equal(GameController.GameScene.Town, GameController._currentGameScene);
+		Assert.Equal(0, ES2.Load<int>("save_questSuccess"));
+		Assert.Equal(0, ES2.Load<int>("Save_currentQuests"));
+		Assert.Contains(4, ES2.LoadList<int>("Save_openQuests"));
+		Check.NoErrors();
+	}
+
+	[Fact]
+	public void TheStoryAndTheTownHallEndOnComingSoonAtTheLastState()
+	{
+		StartInTown(14);
+		Host.Execute("click DialogButton");
+		Assert.Contains("Header: [Coming Soon]", Host.Execute("show"));
+		Host.Execute("click DialogButton");
+		Host.Execute("click SailButton");
+		Host.Execute("click TownHallButton");
+
+		Assert.Equal(14, ES2.Load<int>("Save_PlayerTutorialStateComplete"));
+		Assert.Contains("ComingSoon: Coming soon", Host.Execute("show"));
+		Assert.Null(Host.FindOnScreen("NPCButton"));
+		Check.NoErrors();
+	}
+
+	[Fact]
+	public void AvailableQuestsAreTheStatesQuestsLessTheCompletedOnes()
+	{
+		Host.Start(Path.Combine(Path.GetTempPath(), "fishing-tests", "town-story"), true);
+		QuestGenerator.Instance._completeQuestList = new List<int> { 12 };
+
+		Assert.Equal(new List<int> { 11 }, MainQuestModel.Instance.GetAvailableQuest(10));
+		Assert.Equal(new List<int> { 16, 17 }, MainQuestModel.Instance.GetAvailableQuest(13));
+		Assert.Empty(MainQuestModel.Instance.GetAvailableQuest(14));
+	}
+
+	[Fact]
+	public void TheRodRequirementKeepsAcceptGreyUntilARodIsStrongEnough()
+	{
+		StartInTown(10, () => ES2.Save(10, "Save_PlayerTutorialStateComplete"));
+		Host.Execute("click SailButton");
+		Host.Execute("click TownHallButton");
+		Host.Execute("click Quest12/NPCButton");
+		Host.Execute("click NextButton");
+
+		Assert.Equal(Color.gray, Host.FindOnScreen("NextButton").GetComponent<UnityEngine.UI.Image>().color);
+		Assert.Contains("Label: NEXT", Host.Execute("show"));
+
+		Host.Execute("click RefuseButton");
+		InventoryRodData.Instance.AddData("C1");
+		Host.Execute("click Quest12/NPCButton");
+		Host.Execute("click NextButton");
+
+		Assert.Equal(Color.white, Host.FindOnScreen("NextButton").GetComponent<UnityEngine.UI.Image>().color);
+		Assert.Contains("Label: ACCEPT", Host.Execute("show"));
+		Check.NoErrors();
+	}
+
+	/// <summary>The Ocean at the progression state, its run on the quest; save writes the other keys the rule starts from.</summary>
+	static void StartInOcean(int state, int quest, System.Action save = null)
+	{
+		Host.Start(Path.Combine(Path.GetTempPath(), "fishing-tests", "town-story"), true);
+		ES2.Save(state, "Save_PlayerTutorialState");
+		ES2.Save(quest, "Save_currentQuests");
+		save?.Invoke();
+		Engine.LoadLevelNow("Ocean");
+		Host.Execute("wait 1");
+	}
+
+	[Fact]
+	public void TheStateRisesOnlyWhenTheCompletedQuestsOfTheStateEqualItsWeight()
+	{
+		StartInOcean(10, 11);
+
+		QuestGenerator.Instance.UpdateQuestCompleteList();
+		QuestGenerator.Instance.CurrentQuest = 11;
+		QuestGenerator.Instance.UpdateQuestCompleteList();
+		Assert.Equal(10, PlayerProgressionData.Instance.EventProgressionState);
+
+		QuestGenerator.Instance.CurrentQuest = 12;
+		QuestGenerator.Instance.UpdateQuestCompleteList();
+		Assert.Equal(11, ES2.Load<int>("Save_PlayerTutorialState"));
+		Assert.Equal(new List<int> { 11, 12 }, ES2.LoadList<int>("Save_QuestCompleteList"));
+		Check.NoErrors();
+	}
+
+	[Fact]
+	public void CatchesCountForTheQuestsTargetAndForTheCatchAndAquariumCounters()
+	{
+		StartInOcean(5, 6, CounterQuests);
+		PlayerStatusData fish = PlayerStatusData.Instance;
+
+		fish.AddPlayerFish(1, 1, 1f, 10f, 1, 1f);
+		Assert.Equal(0, QuestInGameManager.Instance.CurrentAmount);
+		fish.AddPlayerFish(3, 1, 1f, 10f, 1, 1f);
+		Assert.True(QuestInGameManager.Instance.GetFish);
+		Assert.False(QuestInGameManager.Instance.IsCompleted);
+		fish.AddPlayerFish(1001, 1, 1f, 10f, 1, 1f);
+		fish.AddPlayerFish(3, 2, 1f, 10f, 1, 1f);
+
+		Assert.True(QuestInGameManager.Instance.IsCompleted);
+		Assert.Equal(new List<int> { 4, 1, 0, 0 }, ES2.LoadList<int>("playerCurrentFish"));
+		Assert.Equal(new List<bool> { true, false, false, false }, ES2.LoadList<bool>("playerQuestCompleted"));
+		Check.NoErrors();
+	}
+
+	[Fact]
+	public void TheStoryNPCsMachineRunsItsTownStateFromTheStart()
+	{
+		StartInTown(1);
+		NPCCommonEvent npc = CommonEventManager.Instance._cEvent;
+
+		npc.AddState(new NPCCommonEventState_Town());
+		npc.AddState(null);
+
+		Assert.Same(npc.stTown, npc.CurrentState);
+		Assert.Same(npc, npc.stTown._commonEvent);
 	}
 }

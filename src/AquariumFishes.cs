@@ -217,12 +217,13 @@ public class AquariumFishes : MonoBehaviour {
 	
 	/// <summary>
 	/// Renumbers after a removal so inventId again matches list index, e.g. removing index 1 of 3
-	/// turns ids 0,2 into 0,1.
+	/// turns ids 0,2 into 0,1, and saves the list.
 	/// </summary>
 	void ResetInventId(){
 		for (int i = 0; i < items.Count; i++) {
 			items[i].inventId = i;
 		}
+		SaveData ();
 	}
 	
 	void OnDestroy(){

@@ -41,8 +41,7 @@ public class EncyclopediaSave : MonoBehaviour
 				//check weight
 				if(weight > fishes[i].maxWeight)
 					fishes[i].maxWeight = weight;
-				// A known fish only raises its max weight in memory; nothing is saved on this
-				// path.
+				SaveData();
 				return;
 			}
 		}

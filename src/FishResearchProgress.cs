@@ -92,8 +92,8 @@ public class FishResearchProgress : MonoBehaviour {
 		if(temp == 3) {prize = "BoostItem";}
 		if(temp == 4) {prize = "Rare Fish";}
 		if(temp == 5) {prize = "Premium Gacha";}
-		// Removal renumbers the remaining fish, so inventId is only valid up to this point.
-		AquariumFishes.Instance.RemoveFish (inventId);
+		// Removal renumbers the remaining fish, so the fish is removed at its current index.
+		AquariumFishes.Instance.RemoveFish (AquariumFishes.Instance.GetAllFishes().IndexOf(thisFish));
 
 		AnalyticsEventManager.Instance.SendAnalytics("Finish_research", new Dictionary<string, object>
                                                    {

@@ -182,8 +182,7 @@ public class InventoryItemsData : MonoBehaviour
                 items[i].qty = items[i].qty + value;
 
                 ShowEquippedItems();
-                // Returns without calling SaveData, so changes to an existing item stay in memory
-                // until something else saves.
+                SaveData();
                 return;
             }
         }

@@ -1,0 +1,117 @@
+// J39-J45 in the Town: encyclopedia, cat achievements, town life, settings, saving and reset, analytics, debug tools.
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Play;
+using UnityEngine;
+using UnityEngine.Analytics;
+using Xunit;
+
+public class TownMetaTests
+{
+	/// <summary>A fresh save folder holding a player past the story (state 14 done), ready for more keys; Host.Start(save, false) then boots it into the Town.</summary>
+	internal static string SavedPlayer(string name)
+	{
+		string save = Path.Combine(Path.GetTempPath(), "fishing-tests", name);
+		Host.Start(save, true);
+		ES2.Save(14, "Save_PlayerTutorialState");
+		ES2.Save(14, "Save_PlayerTutorialStateComplete");
+		return save;
+	}
+
+	static string Play(params string[] lines)
+	{
+		return string.Join("\n", lines.Select(Host.Execute));
+	}
+
+	[Fact]
+	public void TheEncyclopediaShowsTheCaughtFishWithTheirBestWeightByCategory()
+	{
+		string save = SavedPlayer("encyclopedia");
+		ES2.Save(new List<int> { 11, 10011 }, "EncyclopediFishes");
+		ES2.Save(new List<float> { 1.5f, 2.25f }, "EncyclopediWeight");
+		Host.Start(save, false);
+
+		string pelagic = Play("wait 3", "click FishclopediaButton", "show");
+		string aquarium = Play("click FishTypeButton", "click FishTypeButton", "click 1001-1", "show");
+
+		Assert.Contains("FishType: PELAGIC FISH", pelagic);
+		Assert.Contains("FishName: Fish 1-1", pelagic);
+		Assert.Contains("FishName: ???", pelagic);
+		Assert.Contains("MaxWeight: 1.5 kg", pelagic);
+		Assert.Contains("FishType: AQUARIUM FISH", aquarium);
+		Assert.Contains("MaxWeight: 2.25 kg", aquarium);
+		Check.NoErrors();
+	}
+
+	[Fact]
+	public void ANewFishIsSavedAndOnlyAHeavierCatchRaisesItsBestWeight()
+	{
+		Host.Start(Path.Combine(Path.GetTempPath(), "fishing-tests", "encyclopedia-rules"), true);
+		foreach (float weight in new[] { 1f, 3f, 2f }) EncyclopediaSave.Instance.AddFish(4, 2, weight);
+
+		Assert.Equal(new List<int> { 42 }, ES2.LoadList<int>("EncyclopediFishes"));
+		Assert.Equal(new List<float> { 3f }, ES2.LoadList<float>("EncyclopediWeight"));
+		Assert.False(EncyclopediaSave.Instance.FindFish(4, 1));
+	}
+
+	[Fact]
+	public void APlayedSiteReachesTheSitesGoalAndTheCatPays1000GoldAndPicksANewGoal()
+	{
+		string save = SavedPlayer("achievements");
+		ES2.Save(1, "ACHIEVEMENT_SELECT");
+		ES2.Save(new List<int> { 20, 3 }, "ACHIEVEMENT_GOAL");
+		ES2.Save(new List<int> { 0, 2 }, "ACHIEVEMENT_AMOUNT");
+		Host.Start(save, false);
+
+		Assert.Contains("explore 3 or more sites", Play("wait 3", "click AchievementButton", "show"));
+		Play("click AchievementCloseButton", "click SailButton", "click PlayButton", "wait 1.5");
+		Assert.Equal(new List<int> { 0, 3 }, ES2.LoadList<int>("ACHIEVEMENT_AMOUNT"));
+		Check.NoErrors();
+		Host.Start(save, false);
+		string shown = Play("wait 3", "click AchievementButton", "show");
+
+		Assert.Contains("DialogText: Thank you very much for your help.", shown);
+		Assert.Equal(1000, PlayerProgressionData.Instance.PlayerGold);
+		Assert.Equal(new List<int> { 0, 0 }, ES2.LoadList<int>("ACHIEVEMENT_AMOUNT"));
+		Check.NoErrors();
+	}
+
+	[Fact]
+	public void TheFishGoalPaysAGoldenChestAndNewGoalsFallInTheirRanges()
+	{
+		string save = SavedPlayer("achievement-rules");
+		ES2.Save(0, "ACHIEVEMENT_SELECT");
+		ES2.Save(new List<int> { 10, 3 }, "ACHIEVEMENT_GOAL");
+		Host.Start(save, false);
+
+		Assert.Contains("AchievementProgressText: 0/10", Play("wait 3", "show"));
+		Play("key X", "click AchievementButton");
+
+		Assert.Equal(1, GachaInventory.Instance.QtyCommon);
+		List<int> goals = ES2.LoadList<int>("ACHIEVEMENT_GOAL");
+		Assert.InRange(goals[0], 10, 59);
+		Assert.InRange(goals[1], 3, 9);
+		Check.NoErrors();
+	}
+
+	[Fact]
+	public void TheTownsNpcsWalkBetweenCheckpointsAndTwoOfThemOpenTheEncyclopediaAndLiveOps()
+	{
+		string save = SavedPlayer("town-life");
+		ES2.Save(new List<int> { 2, 8 }, "Save_NPC_Unlocked");
+		Host.Start(save, false);
+		Play("wait 3");
+		Transform[] npcs = GameObject.Find("TownNPCs").GetComponentsInChildren<NPCFaceChange>().Select(n => n.transform).ToArray();
+		Vector3[] start = npcs.Select(n => n.position).ToArray();
+
+		Play("wait 10");
+
+		Assert.Equal(new[] { "NPC9", "NPC10", "NPC11", "NPC2", "NPC8" }, npcs.Select(n => n.name));
+		Assert.True(npcs.Count(n => n.position != start[System.Array.IndexOf(npcs, n)]) >= 3);
+		Assert.Contains("FishType: PELAGIC FISH", Play("click NPC2/IconButton", "show"));
+		Play("click ExitButton", "wait 1", "click NPC8/IconButton");
+		Assert.Equal(GameController.GameScene.Menu_LiveOps, GameController._currentGameScene);
+		Check.NoErrors();
+	}
+}

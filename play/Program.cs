@@ -5,8 +5,9 @@ using UnityEngine;
 namespace Play
 {
 	/// <summary>
-	/// dotnet run --project play [-- --save DIR] [--fresh] [--log]: loads StartScene and plays the
-	/// player's input, one line each from standard input, until it ends.
+	/// dotnet run --project play [-- --save DIR] [--fresh] [--log] [--debug]: loads StartScene and plays the
+	/// player's input, one line each from standard input, until it ends; then the game quits as Unity's does.
+	/// --debug makes a debug build (GameController._debugMode).
 	/// </summary>
 	public static class Program
 	{
@@ -19,6 +20,7 @@ namespace Play
 				if (args[i] == "--save" && i + 1 < args.Length) save = args[++i];
 				else if (args[i] == "--fresh") fresh = true;
 				else if (args[i] == "--log") Engine.Log = Console.Error;
+				else if (args[i] == "--debug") GameController._debugMode = true;
 			}
 			Host.Start(Path.GetFullPath(save), fresh);
 			string line;
@@ -27,6 +29,7 @@ namespace Play
 				string output = Host.Execute(line);
 				if (output.Length > 0) Console.WriteLine(output.TrimStart('\n'));
 			}
+			Engine.Quit();
 			return 0;
 		}
 	}

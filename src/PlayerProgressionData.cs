@@ -637,6 +637,7 @@ public class PlayerProgressionData : MonoBehaviour {
     public void SetMinutesPlaying(double timeAdd)
     {
         _minutesPlaying += timeAdd;
+        ES2.Save(_minutesPlaying, "Save_Minutes_Playing");
     }
 
     public void SetFirstTimePlaying()

@@ -108,10 +108,127 @@ public class TownMetaTests
 		Play("wait 10");
 
 		Assert.Equal(new[] { "NPC9", "NPC10", "NPC11", "NPC2", "NPC8" }, npcs.Select(n => n.name));
-		Assert.True(npcs.Count(n => n.position != start[System.Array.IndexOf(npcs, n)]) >= 3);
+		Assert.True(npcs.Where((npc, i) => npc.position != start[i]).Count() >= 3);
 		Assert.Contains("FishType: PELAGIC FISH", Play("click NPC2/IconButton", "show"));
 		Play("click ExitButton", "wait 1", "click NPC8/IconButton");
 		Assert.Equal(GameController.GameScene.Menu_LiveOps, GameController._currentGameScene);
+		Check.NoErrors();
+	}
+
+	[Fact]
+	public void TheSoundAndMusicTogglesMuteTheirAudioCategoriesAndAreKeptAfterARestart()
+	{
+		string save = SavedPlayer("settings");
+		Host.Start(save, false);
+
+		Play("wait 3", "click SettingsButton", "click SoundButton", "click MusicButton", "click ExitButton");
+		Engine.Quit();
+		AudioController.Reset();
+		Host.Start(save, false);
+
+		Assert.False(ES2.Load<bool>("_onSoundSettings"));
+		foreach (string category in new[] { "Sfx_Fishing", "Sfx_UI", "SFX VOICE OVER", "MusicOcean", "MusicTown" })
+			Assert.Equal(0f, AudioController.GetCategoryVolume(category));
+		Play("wait 3", "click SettingsButton", "click MusicButton");
+		Assert.Equal((0f, 100f), (AudioController.GetCategoryVolume("Sfx_UI"), AudioController.GetCategoryVolume("MusicTown")));
+		Check.NoErrors();
+	}
+
+	[Fact]
+	public void ProgressSurvivesARestartAndTheResetButtonWipesItSoTheGameStartsOver()
+	{
+		string save = SavedPlayer("save-load");
+		Host.Start(save, false);
+		Play("wait 3");
+		PlayerProgressionData.Instance.AddPlayerGold(500, "Reward Aquarium");
+		PlayerProgressionData.Instance.AddPlayerPearl(7, "Aquarium Reward");
+		PlayerProgressionData.Instance.AddFuel(-2);
+		InventoryRodData.Instance.AddData("C1");
+		InventoryItemsData.Instance.AddItem(3, 2);
+		QuestGenerator.Instance.ForceAddcompleteQuestList(5);
+		AquariumFishes.Instance.AddFishes(0, 1001, 1);
+		EncyclopediaSave.Instance.AddFish(1001, 1, 2f);
+		Engine.Quit();
+
+		Host.Start(save, false);
+		Play("wait 3");
+		Assert.Equal("Town", Application.loadedLevelName);
+		Assert.Equal((500, 7, 3, 14), (PlayerProgressionData.Instance.PlayerGold, PlayerProgressionData.Instance.PlayerPearl, PlayerProgressionData.Instance.Playerfuel, PlayerProgressionData.Instance.EventProgressionState));
+		Assert.Equal(new[] { "D1", "C1" }, InventoryRodData.Instance.items.Select(r => r.rodId));
+		Assert.Equal(2, InventoryItemsData.Instance.GetInventoryItem(3).qty);
+		Assert.True(QuestGenerator.Instance.GetQuestComplete(5));
+		Assert.Equal(1, AquariumFishes.Instance.GetFishCount());
+		Assert.True(EncyclopediaSave.Instance.FindFish(1001, 1));
+
+		Play("click SettingsButton", "click ResetButton");
+		Engine.Quit();
+		Host.Start(save, false);
+		Play("wait 3");
+		Assert.Equal("Ocean", Application.loadedLevelName);
+		Assert.Equal((0, 0), (PlayerProgressionData.Instance.PlayerGold, PlayerProgressionData.Instance.EventProgressionState));
+		Assert.Equal(0, AquariumFishes.Instance.GetFishCount());
+		Check.NoErrors();
+	}
+
+	[Fact]
+	public void EachAnalyticsEventReachesBothServicesAndTheFileAndQuittingRecordsTheSessionAndItsPlayTime()
+	{
+		string save = SavedPlayer("analytics");
+		Host.Start(save, false);
+
+		Play("wait 3", "click SettingsButton");
+		Engine.Quit();
+
+		string[] events = { "Initiate_session", "Feature_Scene", "Finish_session" };
+		Assert.Equal(events, Analytics.RecordedEvents.Select(e => e.Name).Where(events.Contains).Distinct());
+		Assert.Equal(Analytics.RecordedEvents.Select(e => e.Name), Amazon.MobileAnalytics.MobileAnalyticsManager.MobileAnalyticsManager.RecordedEvents.Select(e => e.EventType));
+		string file = File.ReadAllText(Path.Combine(save, "AnalyticsData.txt"));
+		IEnumerable<string> written = file.Split("\n\n\nAnalytics ").Select(record => record.Split('\n')[0]);
+		Assert.Equal(Analytics.RecordedEvents.Select(e => e.Name), written.TakeLast(Analytics.RecordedEvents.Count));
+		Assert.EndsWith("Analytics Finish_session\nFuel remaining = 5", file);
+		Assert.True(ES2.Load<double>("Save_Minutes_Playing") > 0);
+		Check.NoErrors();
+	}
+
+	[Fact]
+	public void InADebugBuildTheDebugPanelChangesProgressionLevelsFuelAndJumpsToTheOcean()
+	{
+		string save = SavedPlayer("debug");
+		ES2.Save(1, "Save_playerFuel");
+		Host.Start(save, false);
+		Play("wait 3", "click SettingsButton");
+		Assert.Null(Host.FindOnScreen("DebugButton"));
+		GameController._debugMode = true;
+		try
+		{
+			Host.Start(save, false);
+			Play("wait 3", "click SettingsButton", "click DebugButton", "click AddStateEventProgressionButton", "click UnlockRodsButton",
+				"click AddPlayerLevelButton", "click SetFuelToTheMaxButton", "click AddCurrentRodLevelButton", "click ResetSelectedQuestButton");
+
+			Assert.Equal((15, 14), (ES2.Load<int>("Save_PlayerTutorialState"), ES2.Load<int>("Save_PlayerTutorialStateComplete")));
+			Assert.Equal((10, 10), (ES2.Load<int>("save_lastloc"), ES2.Load<int>("save_lastsite")));
+			Assert.Equal((2, 5, 2, 1), (PlayerProgressionData.Instance.PlayerLevel, ES2.Load<int>("Save_playerFuel"), InventoryRodData.Instance.GetEquippedData().level, QuestGenerator.Instance.CurrentQuest));
+			Play("click ResetToOceanButton", "wait 3");
+			Assert.Equal("Ocean", Application.loadedLevelName);
+		}
+		finally { GameController._debugMode = false; }
+	}
+
+	[Fact]
+	public void TheDebugResetReseedsTheFirstRodAndProgressionAndRestartsFromTheStartScene()
+	{
+		string save = SavedPlayer("debug-reset");
+		GameController._debugMode = true;
+		try
+		{
+			Host.Start(save, false);
+			Play("wait 3", "click SettingsButton", "click DebugButton", "click GetAllRodInInventoryButton", "click ResetGameButton", "wait 3");
+		}
+		finally { GameController._debugMode = false; }
+
+		Assert.Equal("Ocean", Application.loadedLevelName);
+		Assert.Equal(0, ES2.Load<int>("Save_PlayerTutorialState"));
+		Assert.Equal(new[] { "D1" }, InventoryRodData.Instance.items.Select(r => r.rodId));
 		Check.NoErrors();
 	}
 }

@@ -137,7 +137,10 @@ namespace Play
 			return row;
 		}
 
-		/// <summary>Settings (UISetting, SettingsController), the credits (UICredits), live ops (UILiveOps, LiveOpsManager) and the debug panel.</summary>
+		/// <summary>
+		/// Settings (UISetting, SettingsController, the progress reset), the credits (UICredits), live ops (UILiveOps,
+		/// LiveOpsManager) and the debug panel: a button named after each DebugStateManager action, and the HUD's cheats.
+		/// </summary>
 		static void TownSettings(GameObject menus, InGame_UI dashboard)
 		{
 			UISetting settings = Menu<UISetting>(menus, "Settings");
@@ -147,6 +150,7 @@ namespace Play
 			sound.music = Press(sound.gameObject, "MusicButton", sound.OnButtonMusicPressed).GetComponent<Image>();
 			sound.sound = Press(sound.gameObject, "SoundButton", sound.OnButtonSoundPressed).GetComponent<Image>();
 			settings._debugButton = Press(frame, "DebugButton", dashboard.ActivateDebugMode).gameObject;
+			Tap(frame, "ResetButton", dashboard, "ResetButtonOnClick");
 
 			UICredits creditsMenu = Menu<UICredits>(menus, "Credits");
 			GameObject credits = Frame(creditsMenu);
@@ -170,6 +174,16 @@ namespace Play
 			GameObject panel = Rect("Container", debug.gameObject);
 			foreach (string field in new[] { "_textState", "_textQuestSelected", "_textStateProgression", "_textStateCompleteProgression", "_textQuestCompleteList", "_textRodSelected", "_textRod", "_textRodLevel", "_playerLevel", "_textFish" })
 				SceneKit.Set(debug, field, Rect<Text>(field, panel));
+			UnityEngine.Events.UnityAction[] actions =
+			{
+				debug.AddStateEventProgression, debug.SubtractStateEventProgression, debug.ResetStateProgress, debug.UnlockRods,
+				debug.SelectNextRod, debug.SelectPrevRod, debug.EquipSelectedRod, debug.GetAllRodInInventory, debug.AddCurrentRodLevel,
+				debug.SubtractCurrentRodLevel, debug.AddPlayerLevel, debug.SubtractPlayerLevel, debug.SetFuelToTheMax,
+				debug.ResetSelectedQuest, debug.ForceRestartEvent, debug.ResetToTown, debug.ResetToOcean, debug.ResetGame, debug.ExitDebugMode,
+			};
+			foreach (UnityEngine.Events.UnityAction action in actions) Press(panel, action.Method.Name + "Button", action);
+			Tap(panel, "AddGoldButton", dashboard, "AddGold");
+			Tap(panel, "AddPearlButton", dashboard, "AddPearl");
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace Play
 	/// <summary>
 	/// The Town: the data layer, the loading screen, the disabled ocean parts, the cameras, the dashboard, the
 	/// town map with its buildings, the story, the menus of each building and the town's ambience.
-	/// Objects are made in the order their scripts must wake (FishManager before GameController switches it off).
+	/// Objects are made in the order their scripts must wake (FishManager and BattleSystem before GameController switches them off).
 	/// </summary>
 	public static partial class Scenes
 	{
@@ -19,10 +19,11 @@ namespace Play
 
 			GameObject fishManager = SceneKit.Obj("FishManager");
 			fishManager.Add<FishManager>();
+			GameObject battleSystem = SceneKit.Obj("BattleSystem");
+			battleSystem.Add<BattleSystem>();
 			GameController game = SceneKit.Make<GameController>("GameController");
 			game._fishManager = fishManager;
-			game._battleSystem = SceneKit.Obj("BattleSystem");
-			game._battleSystem.Add<BattleSystem>();
+			game._battleSystem = battleSystem;
 			game._mainCamera = SceneKit.Obj("MainCamera");
 			game._mainCamera.Add<Camera>();
 

@@ -84,6 +84,14 @@ namespace UnityEngine
 				if (go.activeInHierarchy) foreach (GameObject g in go.transform.Walk(false)) SendAll(g, "OnLevelWasLoaded", Application.loadedLevel);
 		}
 
+		/// <summary>The program's end as Unity plays it: OnApplicationQuit to every active script, then every
+		/// object goes (OnDisable, OnDestroy).</summary>
+		public static void Quit()
+		{
+			ForEachActive("OnApplicationQuit");
+			foreach (GameObject go in _roots.ToArray()) DestroyNow(go);
+		}
+
 		internal static void RequestLevel(string name, AsyncOperation op)
 		{
 			_pendingLevel = name;

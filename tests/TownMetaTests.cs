@@ -78,15 +78,17 @@ public class TownMetaTests
 	}
 
 	[Fact]
-	public void TheFishGoalPaysAGoldenChestAndNewGoalsFallInTheirRanges()
+	public void ACaughtFishReachesTheFishGoalWhichPaysAGoldenChestAndNewGoalsFallInTheirRanges()
 	{
 		string save = SavedPlayer("achievement-rules");
 		ES2.Save(0, "ACHIEVEMENT_SELECT");
 		ES2.Save(new List<int> { 10, 3 }, "ACHIEVEMENT_GOAL");
+		ES2.Save(new List<int> { 9, 0 }, "ACHIEVEMENT_AMOUNT");
 		Host.Start(save, false);
 
-		Assert.Contains("AchievementProgressText: 0/10", Play("wait 3", "show"));
-		Play("key X", "click AchievementButton");
+		Assert.Contains("AchievementProgressText: 9/10", Play("wait 3", "show"));
+		AchievementManager.Instance.UpdateAchievement(AchievementManager.ACHIEVEMENT_TYPE.CAUGHT_FISH, 1);   // what a catch in the Ocean adds
+		Play("click AchievementButton");
 
 		Assert.Equal(1, GachaInventory.Instance.QtyCommon);
 		List<int> goals = ES2.LoadList<int>("ACHIEVEMENT_GOAL");
@@ -191,7 +193,7 @@ public class TownMetaTests
 	}
 
 	[Fact]
-	public void InADebugBuildTheDebugPanelChangesProgressionLevelsFuelAndJumpsToTheOcean()
+	public void InADebugBuildKeyXAndTheDebugPanelChangeAchievementsProgressionLevelsFuelAndJumpToTheOcean()
 	{
 		string save = SavedPlayer("debug");
 		ES2.Save(1, "Save_playerFuel");
@@ -202,9 +204,10 @@ public class TownMetaTests
 		try
 		{
 			Host.Start(save, false);
-			Play("wait 3", "click SettingsButton", "click DebugButton", "click AddStateEventProgressionButton", "click UnlockRodsButton",
+			Play("wait 3", "key X", "click SettingsButton", "click DebugButton", "click AddStateEventProgressionButton", "click UnlockRodsButton",
 				"click AddPlayerLevelButton", "click SetFuelToTheMaxButton", "click AddCurrentRodLevelButton", "click ResetSelectedQuestButton");
 
+			Assert.Equal(new List<int> { 10, 10 }, ES2.LoadList<int>("ACHIEVEMENT_AMOUNT"));
 			Assert.Equal((15, 14), (ES2.Load<int>("Save_PlayerTutorialState"), ES2.Load<int>("Save_PlayerTutorialStateComplete")));
 			Assert.Equal((10, 10), (ES2.Load<int>("save_lastloc"), ES2.Load<int>("save_lastsite")));
 			Assert.Equal((2, 5, 2, 1), (PlayerProgressionData.Instance.PlayerLevel, ES2.Load<int>("Save_playerFuel"), InventoryRodData.Instance.GetEquippedData().level, QuestGenerator.Instance.CurrentQuest));

@@ -18,7 +18,9 @@ namespace Play
 			Press(frame, "ExitButton", workshop.OnClickBtnExit);
 
 			RodEnhanceManager enhance = Rect<RodEnhanceManager>("Enhance", frame);
-			RodFusionManager fuse = Rect<RodFusionManager>("Fuse", frame, false);
+			// The fuse panel's rod list comes before its manager, so it wakes first and the manager's OnEnable narrows it to fusable rods.
+			RodsInventoryShow fuseList = RodList(Rect("Fuse", frame, false));
+			RodFusionManager fuse = fuseList.gameObject.Add<RodFusionManager>();
 			BoatManager boat = Rect<BoatManager>("Boat", frame, false);
 			GameObject[] panels = { enhance.gameObject, fuse.gameObject, boat.gameObject };
 			Button[] tabs = new Button[3];
@@ -38,7 +40,7 @@ namespace Play
 			enhance.BaseRod = RodSlot("BaseSlot", enhance.gameObject);
 			for (int i = 1; i <= 4; i++) enhance.SacrificeRods.Add(RodSlot("SacrificeSlot" + i, enhance.gameObject));
 			enhance.rodBaseData = Rect<RodBaseDataItem>("BaseData", enhance.gameObject);
-			enhance.rodInventShow = RodList(enhance.gameObject);
+			enhance.rodInventShow = RodList(Rect("RodInventory", enhance.gameObject));
 			enhance.popUp = WorkshopPopUp(enhance.gameObject);
 			enhance.currentExp = Rect<Text>("CurrentExp", enhance.gameObject);
 			RodLevelAnimation bar = enhance.rodAnim = Rect<RodLevelAnimation>("LevelBar", enhance.gameObject);
@@ -54,7 +56,7 @@ namespace Play
 			fuse.BaseRod = RodSlot("BaseSlot", fuse.gameObject);
 			fuse.SacrificeSlot = RodSlot("SacrificeSlot", fuse.gameObject);
 			fuse.rodFusionBase = Rect<RodFusionBase>("FusionBase", fuse.gameObject);
-			fuse.rodInventShow = RodList(fuse.gameObject);
+			fuse.rodInventShow = fuseList;
 			fuse.popUp = WorkshopPopUp(fuse.gameObject);
 			RodFusionPopUp result = fuse.fusionPopUp = Rect<RodFusionPopUp>("FusionResult", fuse.gameObject);
 			result.animator = fuseAnimator;
@@ -113,12 +115,12 @@ namespace Play
 			return slot;
 		}
 
-		/// <summary>A panel's list of owned rods, spawned from the RodItem prefab.</summary>
-		static RodsInventoryShow RodList(GameObject parent)
+		/// <summary>A list of owned rods on the object, spawned from the RodItem prefab.</summary>
+		static RodsInventoryShow RodList(GameObject host)
 		{
-			RodsInventoryShow list = Rect<RodsInventoryShow>("RodInventory", parent);
+			RodsInventoryShow list = host.Add<RodsInventoryShow>();
 			list.rodItem = Prefabs.RodItem;
-			list.itemsParent = Rect("RodList", list.gameObject).transform;
+			list.itemsParent = Rect("RodList", host).transform;
 			return list;
 		}
 

@@ -27,6 +27,8 @@ namespace Play
 				string output = Host.Execute(line);
 				if (output.Length > 0) Console.WriteLine(output.TrimStart('\n'));
 			}
+			// The game quits: as Unity does, every object is destroyed (BoatInventory saves in OnDestroy).
+			Engine.Reset();
 			return 0;
 		}
 	}

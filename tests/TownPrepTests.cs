@@ -7,13 +7,14 @@ using UnityEngine;
 using UnityEngine.Analytics;
 using Xunit;
 
-/// <summary>A Town save at progression 9 with no quest, the test's keys saved over it, booted and played.</summary>
+/// <summary>A Town save at progression 9 with no quest, the test's keys saved over it (after the first run's objects saved theirs), booted.</summary>
 static class Prep
 {
 	public static void Town(string name, Action seed = null)
 	{
 		string save = Path.Combine(Path.GetTempPath(), "fishing-tests", name);
 		Host.Start(save, true);
+		Engine.Reset();
 		ES2.Save(9, "Save_PlayerTutorialState");
 		ES2.Save(9, "Save_PlayerTutorialStateComplete");
 		ES2.Save(0, "Save_currentQuests");

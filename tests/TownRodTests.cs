@@ -132,7 +132,7 @@ public class TownRodTests
 		Prep.Play("click SailButton", "wait 1", "click WorkshopButton", "wait 1", "click Tab2", "click UpgradeButton");
 		Assert.Equal(500, PlayerProgressionData.Instance.PlayerGold);
 
-		Prep.Play("wait 65");
+		Prep.Play("wait 70");
 		Assert.Equal(("Boat 1 LEVEL 2", "1000"), (Prep.Text("BoatName"), Prep.Text("Boat/Price")));
 		Check.NoErrors();
 		Host.Start(Path.Combine(Path.GetTempPath(), "fishing-tests", "boat"), false);

@@ -16,12 +16,15 @@ namespace Play
 		public const float Frame = 1f / 30f;
 		static int _errorsShown;
 
-		/// <summary>Starts the game in a save folder; fresh empties it first.</summary>
-		public static void Start(string saveDir, bool fresh)
+		/// <summary>Starts the game in a save folder; fresh empties it first. A progression and a current
+		/// quest (0: free fishing) of 0 or more are saved first, as a player who got that far has them.</summary>
+		public static void Start(string saveDir, bool fresh, int progression = -1, int quest = -1)
 		{
 			Engine.Reset();
 			if (fresh && Directory.Exists(saveDir)) Directory.Delete(saveDir, true);
 			Application.persistentDataPathOverride = saveDir;
+			if (progression >= 0) ES2.Save(progression, "Save_PlayerTutorialState");
+			if (quest >= 0) ES2.Save(quest, "Save_currentQuests");
 			UnityEngine.Random.InitState(1);
 			GameController._currentGameScene = GameController.GameScene.Menu_TitleScreen;
 			Engine.SceneLoader = Scenes.Build;
@@ -44,12 +47,15 @@ namespace Play
 				case "release": result = Tap(arg, false, true); break;
 				case "key": result = Key(arg); break;
 				case "touch": result = Touch(parts); break;
-				case "swipe": result = Swipe(arg); break;
+				case "hold": result = Hold(parts); break;
+				case "swipe": result = Swipe(parts); break;
+				case "shake": result = Shake(parts); break;
 				case "wait":
 					if (parts.Length < 2 || !float.TryParse(parts[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float s)) result = "wait needs a number of seconds";
 					else { Engine.Run(s, Frame); result = ""; }
 					break;
 				case "show": result = Show(); break;
+				case "load": EventManager.StartLoadLevelMethod(arg); Engine.Step(Frame); result = ""; break;
 				default: result = "unknown command: " + parts[0]; break;
 			}
 			return result + NewErrors();
@@ -65,21 +71,21 @@ namespace Play
 
 		static string Simple(string name) { return name.Replace("_", "").Replace(" ", "").ToLowerInvariant(); }
 
-		/// <summary>The active object of that name (or path ending "Parent/Child") that a tap can reach.</summary>
+		/// <summary>The active object of that name (or path ending "Parent/Child") that a tap can reach, else
+		/// one that shows that text (a numbered button).</summary>
 		public static GameObject FindOnScreen(string name)
 		{
 			string[] path = name.Split('/');
-			foreach (GameObject root in Engine.Roots)
-				foreach (GameObject go in root.transform.Walk())
-				{
-					if (!go.activeInHierarchy || !Tappable(go)) continue;
-					Transform t = go.transform;
-					bool match = true;
-					for (int i = path.Length - 1; i >= 0 && match; i--, t = t?.parent)
-						match = t != null && Simple(t.name) == Simple(path[i]);
-					if (match) return go;
-				}
-			return null;
+			List<GameObject> tappable = Engine.Roots.SelectMany(r => r.transform.Walk()).Where(go => go.activeInHierarchy && Tappable(go)).ToList();
+			foreach (GameObject go in tappable)
+			{
+				Transform t = go.transform;
+				bool match = true;
+				for (int i = path.Length - 1; i >= 0 && match; i--, t = t?.parent)
+					match = t != null && Simple(t.name) == Simple(path[i]);
+				if (match) return go;
+			}
+			return tappable.FirstOrDefault(go => go.GetComponentsInChildren<tk2dTextMesh>().Any(m => m.text == name));
 		}
 
 		static bool Tappable(GameObject go)
@@ -136,10 +142,25 @@ namespace Play
 			return "";
 		}
 
-		static string Swipe(string dir)
+		/// <summary>A finger held on the screen at X Y for SECONDS of game time, then lifted.</summary>
+		static string Hold(string[] parts)
+		{
+			if (parts.Length < 4 || !float.TryParse(parts[1], out float x) || !float.TryParse(parts[2], out float y) || !float.TryParse(parts[3], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float seconds)) return "hold needs X Y SECONDS";
+			Vector2 p = new Vector2(x, y);
+			Input.mousePosition = p;
+			Input.Press(KeyCode.Mouse0);
+			Input.SetTouches(new Touch { position = p, phase = TouchPhase.Began, tapCount = 1 });
+			Engine.Run(seconds, Frame);
+			Input.Release(KeyCode.Mouse0);
+			Input.SetTouches(new Touch { position = p, phase = TouchPhase.Ended, tapCount = 1 });
+			Engine.Step(Frame);
+			return "";
+		}
+
+		static string Swipe(string[] parts)
 		{
 			Vector2 d;
-			switch (dir.ToLowerInvariant())
+			switch ((parts.Length > 1 ? parts[1] : "").ToLowerInvariant())
 			{
 				case "up": d = Vector2.up; break;
 				case "down": d = Vector2.down; break;
@@ -148,6 +169,7 @@ namespace Play
 				default: return "swipe needs up, down, left or right";
 			}
 			Vector2 p = new Vector2(Screen.width / 2f, Screen.height / 2f);
+			if (parts.Length > 3 && (!float.TryParse(parts[2], out p.x) || !float.TryParse(parts[3], out p.y))) return "swipe needs a direction and, to start elsewhere than the centre, X Y";
 			Vector2 step = d * 60f;
 			Input.mousePosition = p;
 			Input.Press(KeyCode.Mouse0);
@@ -164,6 +186,20 @@ namespace Play
 			Input.Release(KeyCode.Mouse0);
 			Input.SetTouches(new Touch { position = p, phase = TouchPhase.Ended, tapCount = 1 });
 			Gesture.DragEnd(step);
+			Engine.Step(Frame);
+			return "";
+		}
+
+		/// <summary>The phone shaken up and down (the accelerometer's y swinging by 2 g each frame) for SECONDS, then held still.</summary>
+		static string Shake(string[] parts)
+		{
+			if (parts.Length < 2 || !float.TryParse(parts[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float seconds)) return "shake needs a number of seconds";
+			for (float t = 0f; t < seconds - 1e-4f; t += Frame)
+			{
+				Input.acceleration = new Vector3(0f, Input.acceleration.y > 0f ? -2f : 2f, 0f);
+				Engine.Step(Frame);
+			}
+			Input.acceleration = Vector3.zero;
 			Engine.Step(Frame);
 			return "";
 		}

@@ -8,6 +8,11 @@ namespace Play
 		public static UITextAnim TextAnim;
 		public static ComplimentEffectClass Compliment;
 		public static ComboEffect Combo;
+		/// <summary>The glow a fish of the best quality carries.</summary>
+		public static GameObject FishQualityEffect;
+		static GameObject[] _miniGames;
+		/// <summary>A scene's copy of the mini-game list (QTAManager._prefabList).</summary>
+		public static GameObject[] MiniGameList { get { return (GameObject[])_miniGames.Clone(); } }
 
 		static partial void RegisterOcean()
 		{
@@ -19,6 +24,8 @@ namespace Play
 			Animator.DefineClip("UITextAnim", 1f, "EndTextAnimation");
 			Compliment = SceneKit.Prefab("ComplimentEffect", go => go.AddComponent<ComplimentEffectClass>()).GetComponent<ComplimentEffectClass>();
 			Combo = SceneKit.Prefab("ComboEffect", go => go.AddComponent<ComboEffect>()).GetComponent<ComboEffect>();
+			FishQualityEffect = SceneKit.Prefab("FishQualityEffect", go => go.AddComponent<ParticleSystem>());
+			_miniGames = MiniGames();
 			Resources.Register("Assets/Prefabs/UIResult/FishResultPrefab", SceneKit.Prefab("FishResultPrefab", go => go.AddComponent<FishResultItem>()));
 			Resources.Register("Assets/Prefabs/UIResult/FishResultBonusPrefab", SceneKit.Prefab("FishResultBonusPrefab", go => go.AddComponent<FishResultBonusItem>()));
 			for (int boat = 1; boat <= 2; boat++)
@@ -37,13 +44,15 @@ namespace Play
 			return System.Array.ConvertAll(rods, r => new Sprite { name = r });
 		}
 
-		/// <summary>A fish, for "<id:D4>_Prefab_<name>": the body that moves ("Fish", with its textured child), the hook trigger, the mission and attraction marks.</summary>
+		/// <summary>A fish, for "<id:D4>_Prefab_<name>": the body that moves ("Fish", with its textured child) and carries the hook trigger, the mission and attraction marks.</summary>
 		static GameObject FishPrefab(string name)
 		{
 			return SceneKit.Prefab(name, go =>
 			{
 				Fish fish = go.AddComponent<Fish>();
 				fish._id = int.Parse(name.Substring(0, 4));
+				// The final fight's mini-game: fish 1 to 8 play types 1 to 8, the aquarium and legendary fish type 9.
+				fish._QTA_Type = fish._id <= 8 ? fish._id : 9;
 				fish._anim = go.AddComponent<Animator>();
 				GameObject body = go.Child("Fish");
 				fish._fish = body.transform;
@@ -52,9 +61,10 @@ namespace Play
 				fish._textureShader = texture.AddComponent<FishShader>();
 				texture.AddComponent<FishIlluminate>()._FishTexture = texture;
 				fish._mouth = body.Child("Mouth").transform;
-				GameObject hook = go.Child("HookTrigger");
-				hook.AddComponent<BoxCollider>().isTrigger = true;
-				hook.AddComponent<fishHooked>();
+				fish._attractedIcon = body.Child("AttractedIcon");
+				fish._attractedIcon.AddComponent<Animator>();
+				body.AddComponent<BoxCollider>().isTrigger = true;
+				body.AddComponent<fishHooked>();
 				fish._target = go.Child("Target").transform;
 			});
 		}

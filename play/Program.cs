@@ -5,8 +5,8 @@ using UnityEngine;
 namespace Play
 {
 	/// <summary>
-	/// dotnet run --project play [-- --save DIR] [--fresh] [--log]: loads StartScene and plays the
-	/// player's input, one line each from standard input, until it ends.
+	/// dotnet run --project play [-- --save DIR] [--fresh] [--progression N] [--quest Q] [--log]: loads
+	/// StartScene and plays the player's input, one line each from standard input, until it ends.
 	/// </summary>
 	public static class Program
 	{
@@ -14,13 +14,16 @@ namespace Play
 		{
 			string save = Environment.GetEnvironmentVariable("FISHING_SAVE") ?? Path.Combine(Directory.GetCurrentDirectory(), "save");
 			bool fresh = false;
+			int progression = -1, quest = -1;
 			for (int i = 0; i < args.Length; i++)
 			{
 				if (args[i] == "--save" && i + 1 < args.Length) save = args[++i];
 				else if (args[i] == "--fresh") fresh = true;
 				else if (args[i] == "--log") Engine.Log = Console.Error;
+				else if (args[i] == "--progression" && i + 1 < args.Length) progression = int.Parse(args[++i]);
+				else if (args[i] == "--quest" && i + 1 < args.Length) quest = int.Parse(args[++i]);
 			}
-			Host.Start(Path.GetFullPath(save), fresh);
+			Host.Start(Path.GetFullPath(save), fresh, progression, quest);
 			string line;
 			while ((line = Console.ReadLine()) != null && !Engine.QuitRequested)
 			{

@@ -12,7 +12,10 @@ namespace Play
 
 			GameObject world = SceneKit.Obj("World");
 			GameObject fishManager = world.Child("FishManager");
-			fishManager.Add<FishManager>();
+			Transform fishContainer = world.Child("FishContainer").transform;
+			FishManager fishes = fishManager.Add<FishManager>();
+			fishes._fishContainer = fishContainer;
+			fishes._fishEffectsPrefab = new[] { Prefabs.FishQualityEffect };
 			fishManager.Add<OceanSpecialEventManager>();
 			GameObject battle = world.Child("BattleSystem");
 			battle.Add<BattleSystem>();
@@ -22,10 +25,19 @@ namespace Play
 			camera.tag = "MainCamera";
 			camera.Add<Camera>().orthographicSize = 10f;
 			camera.Add<tk2dCamera>();
-			camera.Add<InGameCameraClass>();
+			camera.Add<CameraShake>();
+			InGameCameraClass inGameCamera = camera.Add<InGameCameraClass>();
+			Transform cursor = world.Child("CamCursor").transform;
 			GameObject follow = world.Child("CameraFollow");
 			follow.Add<MeshRenderer>();
-			follow.Add<CameraFollowClass>();
+			CameraFollowClass cameraFollow = follow.Add<CameraFollowClass>();
+			cameraFollow._camera = camera;
+			cameraFollow._camCursor = inGameCamera._cameraCursor = cursor;
+			cameraFollow._fishContainer = fishContainer;
+			inGameCamera._cameraFollow = follow;
+			// The bait's hook, where the camera follow is: a fish body at the bait (z 0 to -5) overlaps it.
+			follow.tag = "Hook";
+			follow.Add<BoxCollider>().size = new Vector3(1f, 1f, 20f);
 			world.Child("PlayerInput").Add<PlayerInput>();
 			world.Child("Boat").Add<BoatIngameClass>();
 			world.Child("InGameBoatManager").Add<InGameBoatManager>();
@@ -50,32 +62,44 @@ namespace Play
 			controller.Add<RodUsageManager>();
 
 			GameObject ui = SceneKit.Obj("InGame_UI");
-			ui.Child("Camera");
-			ui.Add<InGame_UI>();
+			InGame_UI inGameUI = ui.Add<InGame_UI>();
+			inGameUI._startButton = ui.Child("Camera").Child("TapToStart");
+			inGameUI._startButton.Button(inGameUI, "TapToStartFishing");
 
 			GameObject hud = SceneKit.Obj("BattleHUD");
-			hud.Child("HookButton").Add<HookButton>();
+			GameObject hookButton = hud.Child("HookButton", false);
+			hookButton.Button(hookButton.Add<HookButton>(), "HookTabbed");
+			cameraFollow._hookedButton = hookButton;
 			hud.Child("BattleWarning").Child("WarningAnimation").Add<tk2dSpriteAnimator>();
 			hud.Child("BattleWarning").Add<BattleWarning>();
 			hud.Child("BattleGauge").Add<BattleGauge>();
 			hud.Child("FishHealthGaugeTrail").Add<FishHealthGaugeTrail>();
 			hud.Child("RodHealthGaugeTrail").Add<RodHealthGaugeTrail>();
-			hud.Child("RarirtyStars").Add<RarirtyStars>();
+			hud.Child("RarirtyStars").Add<RarirtyStars>().Stars = new GameObject[5];
 			hud.Child("DoubleForceIcon").Add<DoubleForceIcon>();
 			hud.Child("ItemDamagePotion").Add<ItemDamagePotion>();
 			hud.Child("ItemTensionPotion").Add<itemTensionPotion>();
 			hud.Child("BreakCountdown").Add<BreakCountdownClass>();
 			hud.Child("TapToAttractFish").Add<TapToAttractFish>();
-			GameObject reel = hud.Child("Reel");
+			GameObject reel = hud.Child("ReelButton", false);
 			reel.Add<SpriteRenderer>();
-			reel.Child("ButtonHandler").Add<tk2dSprite>();
-			reel.Add<ReelBase>();
+			BattleSystem battleSystem = battle.GetComponent<BattleSystem>();
+			battleSystem._rellButton = reel.Child("ButtonHandler").Add<tk2dSprite>();
+			battleSystem._rellBase = reel;
+			GameObject lineBreak = battle.Child("LineBreak");
+			lineBreak.Add<tk2dSprite>();
+			battleSystem._lineBreakAnim = lineBreak.Add<tk2dSpriteAnimator>();
+			inGameUI._reelBase = reel.Add<ReelBase>();
+			inGameUI._FishingReel = reel;
 			reel.Add<ReelIngameManager>()._rodList = Prefabs.ReelSprites();
+			reel.HoldButton(battleSystem, "ReelInDown", "ReelInUpRelease");
 			hud.Child("Avatar").Add<UIInGameAvatar>();
 			hud.Child("RodLimit").Add<RodLimit>();
 			hud.Child("QuickMenu").Add<InGameQuickMenu>();
+			hud.Child("Lucas").Child("Lukas").Add<Animator>();
 			hud.Child("Lucas").Add<LucalInGame>();
-			hud.Child("LucasInAction").Add<LucasInAction>();
+			GameObject lucasInAction = hud.Child("LucasInAction", false);
+			lucasInAction.Add<LucasInAction>();
 			hud.Child("Companion").Child("_npc").Add<NPCClass>()._type = global::NPCManager.NPCTYPE.COMPANION;
 			hud.Child("Companion").Add<NPCCompanion>();
 
@@ -83,7 +107,16 @@ namespace Play
 			InGameEffect effect = effects.Add<InGameEffect>();
 			effect._complimentEffect = Prefabs.Compliment;
 			effect._comboEffect = Prefabs.Combo;
+			effect._lucasInAction = lucasInAction;
+			effect._lucasInActionAnim = lucasInAction.Add<Animator>();
+			Animator.DefineClip("LucasInAction", 1f, "EndLucasAction");
 			effects.Child("ComplimentIngameEffect").Add<ComplimentIngameEffect>();
+			effects.Child("CinematicFrame").Add<CinematicFrameEffect>();
+			effects.Child("SpeedLine").Add<SpeedLineEffect>();
+			effects.Child("Shining").Add<ShiningEffectClass>();
+			effects.Child("CriticalHit").Add<CriticalHitEffect>();
+			effects.Child("FishLost").Add<FishLostEffect>();
+			effects.Child("BreakLine").Add<BreakLineEffect>();
 
 			GameObject events = SceneKit.Obj("OceanEventManager");
 			events.Child("Camera");
@@ -94,8 +127,13 @@ namespace Play
 			events.Add<GestureManager>();
 
 			GameObject qta = SceneKit.Obj("QTAManager");
-			qta.Add<QTAManager>();
-			qta.Child("MiniGameTutorial").Add<MiniGameTutorialManager>();
+			qta.Add<QTAManager>()._prefabList = Prefabs.MiniGameList;
+			GameObject miniGameTutorial = qta.Child("MiniGameTutorial");
+			MiniGameTutorialManager tutorial = miniGameTutorial.Add<MiniGameTutorialManager>();
+			tutorial._container = miniGameTutorial.Child("Container");
+			tutorial._container.Child("OK").Button(tutorial, "OnClickOK");
+			string[] helps = { "TapSequenceHelp", "SwipeSequenceHelp", "FillTheGaugeHelp", "MovingTapHelp", "RhythmTapHelp" };
+			tutorial._minigameTutorialList = System.Array.ConvertAll(helps, help => tutorial._container.Child(help, false));
 
 			GameObject results = SceneKit.Obj("Results");
 			results.Child("UiFishResult").Add<UiFishResult>();

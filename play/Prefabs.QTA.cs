@@ -98,8 +98,8 @@ namespace Play
 				mop.AddComponent<MopClass>()._camera = view.AddComponent<Camera>();
 				SpinBox(go, game, "SpinTop", QTA_SPINNING.SPINBOX_TYPE.TOP, new Vector3(50f, 150f, -5f), new Vector3(200f, 100f, 20f));
 				SpinBox(go, game, "SpinBottom", QTA_SPINNING.SPINBOX_TYPE.BOTTOM, new Vector3(-50f, -150f, -5f), new Vector3(200f, 100f, 20f));
-				SpinBox(go, game, "SpinLeft", QTA_SPINNING.SPINBOX_TYPE.LEFT, new Vector3(-150f, 50f, -5f), new Vector3(100f, 200f, 20f));
-				SpinBox(go, game, "SpinRight", QTA_SPINNING.SPINBOX_TYPE.RIGHT, new Vector3(150f, -50f, -5f), new Vector3(100f, 200f, 20f));
+				SpinBox(go, game, "SpinLeft", QTA_SPINNING.SPINBOX_TYPE.LEFT, new Vector3(-180f, 50f, -5f), new Vector3(80f, 200f, 20f));
+				SpinBox(go, game, "SpinRight", QTA_SPINNING.SPINBOX_TYPE.RIGHT, new Vector3(180f, -50f, -5f), new Vector3(80f, 200f, 20f));
 			});
 			list[11] = SceneKit.Prefab("QTA_Shake", go => go.AddComponent<QTA_Shake>());
 			return list;

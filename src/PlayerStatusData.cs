@@ -186,7 +186,6 @@ public class PlayerStatusData : MonoBehaviour {
 		int[] playerFishSubId = new int[_playerFish.Count];
 		string[] playerFishName = new string[_playerFish.Count];
 		string[] playerFishSubName = new string[_playerFish.Count];
-		// The gold array is never filled, so every saved gold value is 0.
 		float[] playerFishWeight = new float[_playerFish.Count];
 		float[] playerFishGold = new float[_playerFish.Count];
 		int[] playerFishRank = new int[_playerFish.Count];
@@ -199,6 +198,7 @@ public class PlayerStatusData : MonoBehaviour {
 			playerFishName[i] = _playerFish[i].fishName;
 			playerFishSubName[i] = _playerFish[i].fishSubName;
 			playerFishWeight[i] = _playerFish[i].fishWeight;
+			playerFishGold[i] = _playerFish[i].fishGold;
 			playerFishRank[i] = _playerFish[i].fishRank;
 			playerFishExp[i] = _playerFish[i].fishExp;
 		}

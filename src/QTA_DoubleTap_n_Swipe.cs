@@ -228,18 +228,18 @@ public class QTA_DoubleTap_n_Swipe : MonoBehaviour {
 		{
 			_isFinished=true;
 			_goalAnim.Play();
-			StartCoroutine(FinishQTA());
+			StartCoroutine(FinishQTA(1));
 		}
 	}
 
 	/// <summary>
-	/// Both victory and time-up report 0 through this coroutine. The half-second delay lets the
+	/// Victory reports 1 and time-up 0 through this coroutine. The half-second delay lets the
 	/// goal animation play before the object is destroyed.
 	/// </summary>
-	IEnumerator FinishQTA()
+	IEnumerator FinishQTA(int result)
 	{
 		yield return new WaitForSeconds(0.5f);
-		EventManager.EndQTAMiniGameMethod(0, 0);
+		EventManager.EndQTAMiniGameMethod(result, 0);
 		Destroy(gameObject);
 	}
 
@@ -327,7 +327,7 @@ public class QTA_DoubleTap_n_Swipe : MonoBehaviour {
 		{
 			// _isFinished stops Update, so the coroutine starts only once.
 			_isFinished = true;
-			StartCoroutine(FinishQTA());
+			StartCoroutine(FinishQTA(0));
 		}
 	}
 

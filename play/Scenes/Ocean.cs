@@ -77,8 +77,10 @@ namespace Play
 			hud.Child("RodHealthGaugeTrail").Add<RodHealthGaugeTrail>();
 			hud.Child("RarirtyStars").Add<RarirtyStars>().Stars = new GameObject[5];
 			hud.Child("DoubleForceIcon").Add<DoubleForceIcon>();
-			hud.Child("ItemDamagePotion").Add<ItemDamagePotion>();
-			hud.Child("ItemTensionPotion").Add<itemTensionPotion>();
+			GameObject spear = hud.Child("SpearButton");
+			spear.Button(spear.Add<ItemDamagePotion>(), "UseDamagePotion");
+			GameObject gloves = hud.Child("GlovesButton");
+			gloves.Button(gloves.Add<itemTensionPotion>(), "UseTensionPotion");
 			hud.Child("BreakCountdown").Add<BreakCountdownClass>();
 			hud.Child("TapToAttractFish").Add<TapToAttractFish>();
 			GameObject reel = hud.Child("ReelButton", false);

@@ -72,7 +72,7 @@ namespace Play
 		static string Simple(string name) { return name.Replace("_", "").Replace(" ", "").ToLowerInvariant(); }
 
 		/// <summary>The active object of that name (or path ending "Parent/Child") that a tap can reach, else
-		/// one that shows that text (a numbered button).</summary>
+		/// the last shown (topmost) one that shows that text, as a mini-game's numbered button.</summary>
 		public static GameObject FindOnScreen(string name)
 		{
 			string[] path = name.Split('/');
@@ -85,7 +85,7 @@ namespace Play
 					match = t != null && Simple(t.name) == Simple(path[i]);
 				if (match) return go;
 			}
-			return tappable.FirstOrDefault(go => go.GetComponentsInChildren<tk2dTextMesh>().Any(m => m.text == name));
+			return tappable.LastOrDefault(go => go.GetComponentsInChildren<tk2dTextMesh>().Any(m => m.text == name));
 		}
 
 		static bool Tappable(GameObject go)

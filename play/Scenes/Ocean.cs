@@ -18,7 +18,10 @@ namespace Play
 			fishes._fishEffectsPrefab = new[] { Prefabs.FishQualityEffect };
 			fishManager.Add<OceanSpecialEventManager>();
 			GameObject battle = world.Child("BattleSystem");
-			battle.Add<BattleSystem>();
+			BattleSystem battleSystem = battle.Add<BattleSystem>();
+			GameObject lineBreak = battle.Child("LineBreak");
+			lineBreak.Add<tk2dSprite>();
+			battleSystem._lineBreakAnim = lineBreak.Add<tk2dSpriteAnimator>();
 			battle.Add<LineClass>();
 			battle.Add<TensionArrowClass>();
 			GameObject camera = world.Child("MainCamera");
@@ -85,12 +88,8 @@ namespace Play
 			hud.Child("TapToAttractFish").Add<TapToAttractFish>();
 			GameObject reel = hud.Child("ReelButton", false);
 			reel.Add<SpriteRenderer>();
-			BattleSystem battleSystem = battle.GetComponent<BattleSystem>();
 			battleSystem._rellButton = reel.Child("ButtonHandler").Add<tk2dSprite>();
 			battleSystem._rellBase = reel;
-			GameObject lineBreak = battle.Child("LineBreak");
-			lineBreak.Add<tk2dSprite>();
-			battleSystem._lineBreakAnim = lineBreak.Add<tk2dSpriteAnimator>();
 			inGameUI._reelBase = reel.Add<ReelBase>();
 			inGameUI._FishingReel = reel;
 			reel.Add<ReelIngameManager>()._rodList = Prefabs.ReelSprites();

@@ -10,14 +10,17 @@ using Xunit;
 
 public class OceanFishingTests
 {
-	/// <summary>A fresh save at that progression and current quest (items: ids and quantities), the start, then the Ocean.</summary>
+	/// <summary>A fresh save at that progression and current quest (with Burning Spears and Gloves in the bag if any), the start, then the Ocean.</summary>
 	static void StartAtSea(string name, int progression, int quest, int spears = 0, int gloves = 0)
 	{
 		string save = Path.Combine(Path.GetTempPath(), "fishing-tests", name);
 		if (Directory.Exists(save)) Directory.Delete(save, true);
 		Application.persistentDataPathOverride = save;
-		ES2.Save(new List<int> { 1, 2 }, "INV_InventoryItemId");
-		ES2.Save(new List<int> { spears, gloves }, "INV_InventoryItemQTY");
+		if (spears + gloves > 0)
+		{
+			ES2.Save(new List<int> { 1, 2 }, "INV_InventoryItemId");
+			ES2.Save(new List<int> { spears, gloves }, "INV_InventoryItemQTY");
+		}
 		Analytics.Reset();
 		Host.Start(save, false, progression, quest);
 		Play("wait 3", "load Ocean", "wait 3");
@@ -302,7 +305,7 @@ public class OceanFishingTests
 		Play("click SpearButton", "click GlovesButton");
 		Assert.False(BattleSystem.Instance._powerUpDoubleDamage);
 		Assert.False(BattleSystem.Instance._powerUpGlove);
-		Assert.Equal(new List<int> { 0, 0 }, ES2.LoadList<int>("INV_InventoryItemQTY"));
+		Assert.False(ES2.Exists("INV_InventoryItemQTY"));
 		StartAtSea("items-hidden", 7, 0, spears: 1, gloves: 1);
 		Assert.False(OnScreen("SpearButton"));
 		Assert.False(OnScreen("GlovesButton"));

@@ -200,34 +200,25 @@ public class TownMetaTests
 		Host.Start(save, false);
 		Play("wait 3", "click SettingsButton");
 		Assert.Null(Host.FindOnScreen("DebugButton"));
-		GameController._debugMode = true;
-		try
-		{
-			Host.Start(save, false);
-			Play("wait 3", "key X", "click SettingsButton", "click DebugButton", "click AddStateEventProgressionButton", "click UnlockRodsButton",
-				"click AddPlayerLevelButton", "click SetFuelToTheMaxButton", "click AddCurrentRodLevelButton", "click ResetSelectedQuestButton");
 
-			Assert.Equal(new List<int> { 10, 10 }, ES2.LoadList<int>("ACHIEVEMENT_AMOUNT"));
-			Assert.Equal((15, 14), (ES2.Load<int>("Save_PlayerTutorialState"), ES2.Load<int>("Save_PlayerTutorialStateComplete")));
-			Assert.Equal((10, 10), (ES2.Load<int>("save_lastloc"), ES2.Load<int>("save_lastsite")));
-			Assert.Equal((2, 5, 2, 1), (PlayerProgressionData.Instance.PlayerLevel, ES2.Load<int>("Save_playerFuel"), InventoryRodData.Instance.GetEquippedData().level, QuestGenerator.Instance.CurrentQuest));
-			Play("click ResetToOceanButton", "wait 3");
-			Assert.Equal("Ocean", Application.loadedLevelName);
-		}
-		finally { GameController._debugMode = false; }
+		Host.Start(save, false, debug: true);
+		Play("wait 3", "key X", "click SettingsButton", "click DebugButton", "click AddStateEventProgressionButton", "click UnlockRodsButton",
+			"click AddPlayerLevelButton", "click SetFuelToTheMaxButton", "click AddCurrentRodLevelButton", "click ResetSelectedQuestButton");
+
+		Assert.Equal(new List<int> { 10, 10 }, ES2.LoadList<int>("ACHIEVEMENT_AMOUNT"));
+		Assert.Equal((15, 14), (ES2.Load<int>("Save_PlayerTutorialState"), ES2.Load<int>("Save_PlayerTutorialStateComplete")));
+		Assert.Equal((10, 10), (ES2.Load<int>("save_lastloc"), ES2.Load<int>("save_lastsite")));
+		Assert.Equal((2, 5, 2, 1), (PlayerProgressionData.Instance.PlayerLevel, ES2.Load<int>("Save_playerFuel"), InventoryRodData.Instance.GetEquippedData().level, QuestGenerator.Instance.CurrentQuest));
+		Play("click ResetToOceanButton", "wait 3");
+		Assert.Equal("Ocean", Application.loadedLevelName);
 	}
 
 	[Fact]
 	public void TheDebugResetReseedsTheFirstRodAndProgressionAndRestartsFromTheStartScene()
 	{
 		string save = SavedPlayer("debug-reset");
-		GameController._debugMode = true;
-		try
-		{
-			Host.Start(save, false);
-			Play("wait 3", "click SettingsButton", "click DebugButton", "click GetAllRodInInventoryButton", "click ResetGameButton", "wait 3");
-		}
-		finally { GameController._debugMode = false; }
+		Host.Start(save, false, debug: true);
+		Play("wait 3", "click SettingsButton", "click DebugButton", "click GetAllRodInInventoryButton", "click ResetGameButton", "wait 3");
 
 		Assert.Equal("Ocean", Application.loadedLevelName);
 		Assert.Equal(0, ES2.Load<int>("Save_PlayerTutorialState"));

@@ -71,12 +71,13 @@ namespace Play
 		static InGame_UI InGameUI()
 		{
 			GameObject ui = SceneKit.Obj("InGame_UI");
-			GameObject reel = ui.Child("Camera").Child("Reel");
+			GameObject reel = ui.Child("Camera").Child("ReelButton");
 			reel.Add<SpriteRenderer>();
 			reel.Child("ButtonHandler").Add<tk2dSprite>();
 			reel.Add<ReelIngameManager>()._rodList = Prefabs.ReelSprites();
 			InGame_UI inGameUI = ui.Add<InGame_UI>();
 			inGameUI._reelBase = reel.Add<ReelBase>();
+			inGameUI._FishingReel = reel;
 			return inGameUI;
 		}
 

@@ -18,7 +18,7 @@ namespace Play
 		{
 			TextAnim = SceneKit.Prefab("UITextAnim", go =>
 			{
-				go.AddComponent<Animator>();
+				go.AddComponent<Animator>().DefaultState = "UITextAnim";
 				go.AddComponent<UITextAnim>()._text = go.Child("Text").AddComponent<UnityEngine.UI.Text>();
 			}).GetComponent<UITextAnim>();
 			Animator.DefineClip("UITextAnim", 1f, "EndTextAnimation");

@@ -305,6 +305,8 @@ namespace UnityEngine
 		/// <summary>Triggers set and not yet consumed by a transition (there is no state machine here).</summary>
 		public readonly List<string> Triggers = new List<string>();
 		public string CurrentState { get { return _state; } }
+		/// <summary>Host: the state the controller enters when the animator is enabled (none when null).</summary>
+		public string DefaultState;
 
 		/// <summary>Host: the length of a clip (state) and the method its end event calls on the animator's object.</summary>
 		public static void DefineClip(string state, float length, string endEvent = null) { _clips[state] = new KeyValuePair<float, string>(length, endEvent); }
@@ -338,6 +340,7 @@ namespace UnityEngine
 
 		static float ClipLength(string state) { return state != null && _clips.TryGetValue(state, out var c) ? c.Key : 1f; }
 
+		internal override void EngineEnable() { if (DefaultState != null) Play(DefaultState); }
 		internal override bool HasEngineUpdate { get { return true; } }
 		internal override void EngineUpdate()
 		{

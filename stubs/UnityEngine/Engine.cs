@@ -140,6 +140,7 @@ namespace UnityEngine
 			b._onEnableCalled = true;
 			if (!b._started && !_pendingStart.Contains(b)) _pendingStart.Add(b);
 			if (b is MonoBehaviour mb) Call(mb, "OnEnable");
+			else b.EngineEnable();
 		}
 
 		internal static void CallDisable(Behaviour b)

@@ -321,6 +321,8 @@ namespace UnityEngine
 			}
 		}
 		public bool isActiveAndEnabled { get { return _enabled && _gameObject != null && _gameObject.activeInHierarchy; } }
+		/// <summary>What an engine component does when it is enabled (an animator enters its default state).</summary>
+		internal virtual void EngineEnable() { }
 		/// <summary>Per-frame work of engine components (animators, animations); MonoBehaviours use Update.</summary>
 		internal virtual void EngineUpdate() { }
 		internal virtual bool HasEngineUpdate { get { return false; } }

@@ -28,6 +28,10 @@ namespace Play
 			aquarium.Child("Rewards").Add<UIRewards>();
 			UIAquarium back = aquarium.Add<UIAquarium>();
 			aquarium.Child("BackButton").Button(back, "BackToTown");
+			// The help pages, shown as the scene opens (nothing keeps a flag for them); a tap on the dialog turns the page.
+			AquariumTutorial tutorial = Rect<AquariumTutorial>("AquariumTutorial", aquarium);
+			tutorial.dialogBox = Rect<UnityEngine.UI.Text>("DialogText", tutorial.gameObject);
+			Press(tutorial.gameObject, "AquariumTutorialDialog", tutorial.OnClick);
 		}
 	}
 }

@@ -114,13 +114,7 @@ namespace Play
 			effects.Child("FishLost").Add<FishLostEffect>();
 			effects.Child("BreakLine").Add<BreakLineEffect>();
 
-			GameObject events = SceneKit.Obj("OceanEventManager");
-			events.Child("Camera");
-			OceanEventManager oceanEvents = events.Add<OceanEventManager>();
-			oceanEvents._tutorialItemContainer = new TutorialItems[11];
-			for (int i = 0; i < oceanEvents._tutorialItemContainer.Length; i++)
-				oceanEvents._tutorialItemContainer[i] = events.Child("Tutorial" + i).Add<TutorialItems>();
-			events.Add<GestureManager>();
+			OceanTutorial(inGameUI, hookButton);
 
 			GameObject qta = SceneKit.Obj("QTAManager");
 			qta.Add<QTAManager>()._prefabList = Prefabs.MiniGameList;

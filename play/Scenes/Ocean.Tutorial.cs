@@ -49,7 +49,7 @@ namespace Play
 			}
 			void Wait(Step step) { step._waitAfterThisEvent = true; }
 			// A dialog that holds the game (time scale 0) until it is tapped, and sends its step's analytics.
-			Action<Step> Pause(int analyticId, bool wait = true)
+			Action<Step> Pause(int analyticId = 0, bool wait = true)
 			{
 				return step => { step._waitAfterThisEvent = wait; step._useTimeScale = true; step._timeScale = 0f; step._isSendAnalityc = analyticId > 0; step._tutorialAnalyticId = analyticId; };
 			}
@@ -59,33 +59,33 @@ namespace Play
 				// 0, the first run: cast, hook, hold the reel, the first catch, then a rod and back to the Town.
 				new[]
 				{
-					StepOf(Type.DIALOG_CLICK, "Tutorial 0-1", On.LOADING_FINISH),
-					StepOf(Type.CLICK_BUTTON, "Tutorial 0-2", On.NONE, inGameUI._startButton, Wait),
-					StepOf(Type.CLICK_BUTTON, "Tutorial 0-3", On.FISH_HOOKED, hookButton, Pause(1)),
-					StepOf(Type.HOLD_ONCE, "Tutorial 0-4", On.START_BATTLE, inGameUI._FishingReel, Wait),
-					StepOf(Type.DIALOG_CLICK, "Tutorial 0-5", On.FISH_CATCHED, null, Pause(2, false)),
-					StepOf(Type.WAIT, "Tutorial 0-6", On.NONE, null, step => { step._isGiveReward = true; step._rewardId = "0-D1"; step._forceBackToTown = true; }),
+					StepOf(Type.DIALOG_CLICK, "Tutorial 0-1 (tap DialogButton)", On.LOADING_FINISH),
+					StepOf(Type.CLICK_BUTTON, "Tutorial 0-2 (tap TapToStart)", On.NONE, inGameUI._startButton, Wait),
+					StepOf(Type.CLICK_BUTTON, "Tutorial 0-3 (tap HookButton)", On.FISH_HOOKED, hookButton, Pause(1)),
+					StepOf(Type.HOLD_ONCE, "Tutorial 0-4 (hold ReelButton)", On.START_BATTLE, inGameUI._FishingReel, Wait),
+					StepOf(Type.DIALOG_CLICK, "Tutorial 0-5 (tap DialogButton)", On.FISH_CATCHED, null, Pause(2, false)),
+					StepOf(Type.WAIT, "Tutorial 0-6 (rod D1)", On.NONE, null, step => { step._isGiveReward = true; step._rewardId = "0-D1"; step._forceBackToTown = true; }),
 					// Read but skipped: a reward step also consumes the step after it (OceanEventManager.CheckReward).
 					StepOf(Type.WAIT, null),
 				},
 				// 1, the first quest run: the tension gauge, then two catches.
 				new[]
 				{
-					StepOf(Type.DIALOG_CLICK, "Tutorial 1-1", On.START_BATTLE, null, Pause(0)),
-					StepOf(Type.DIALOG_CLICK, "Tutorial 1-2", On.FISH_CATCHED, null, Pause(6)),
-					StepOf(Type.DIALOG_CLICK, "Tutorial 1-3", On.FISH_CATCHED, null, Pause(7)),
+					StepOf(Type.DIALOG_CLICK, "Tutorial 1-1 (tap DialogButton)", On.START_BATTLE, null, Pause()),
+					StepOf(Type.DIALOG_CLICK, "Tutorial 1-2 (tap DialogButton)", On.FISH_CATCHED, null, Pause(6)),
+					StepOf(Type.DIALOG_CLICK, "Tutorial 1-3 (tap DialogButton)", On.FISH_CATCHED, null, Pause(7)),
 				},
 				// 2, input back on: the bait count, then what is left of it after a catch.
 				new[]
 				{
-					StepOf(Type.DIALOG_CLICK, "Tutorial 2-1", On.LOADING_FINISH, null, Pause(9)),
-					StepOf(Type.DIALOG_CLICK, "Tutorial 2-2", On.FISH_CATCHED, null, Pause(10)),
+					StepOf(Type.DIALOG_CLICK, "Tutorial 2-1 (tap DialogButton)", On.LOADING_FINISH, null, Pause(9)),
+					StepOf(Type.DIALOG_CLICK, "Tutorial 2-2 (tap DialogButton)", On.FISH_CATCHED, null, Pause(10)),
 				},
 				// 3, shown at once: the time limit, then the odd fish of the quest.
 				new[]
 				{
-					StepOf(Type.DIALOG_CLICK, "Tutorial 3-1", On.NONE, null, step => { Wait(step); step._isSendAnalityc = true; step._tutorialAnalyticId = 13; }),
-					StepOf(Type.DIALOG_CLICK, "Tutorial 3-2", On.FISH_CATCHED, null, Pause(8)),
+					StepOf(Type.DIALOG_CLICK, "Tutorial 3-1 (tap DialogButton)", On.NONE, null, step => { Wait(step); step._isSendAnalityc = true; step._tutorialAnalyticId = 13; }),
+					StepOf(Type.DIALOG_CLICK, "Tutorial 3-2 (tap DialogButton)", On.FISH_CATCHED, null, Pause(8)),
 				},
 			};
 			tutorial._tutorialItemContainer = new TutorialItems[11];

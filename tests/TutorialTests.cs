@@ -95,6 +95,36 @@ public class TutorialTests
 		Check.NoErrors();
 	}
 
+	/// <summary>A tutorial step's reward "0-rodId" gives the rod and also consumes the step after it; "NONE" gives nothing.</summary>
+	[Theory]
+	[InlineData("0-C1", 2, 1)]
+	[InlineData("NONE", 1, 0)]
+	public void ARewardStepGivesItsRodAndSkipsTheNextStep(string reward, int rods, int stepAfter)
+	{
+		Host.Start(Folder("tutorial-reward"), true, 8, 0);
+		Engine.LoadLevelNow("Ocean");
+		Play("wait 1");
+		OceanEventManager.TutorialItem[] steps = new OceanEventManager.TutorialItem[3];
+		for (int i = 0; i < steps.Length; i++)
+		{
+			steps[i] = (OceanEventManager.TutorialItem)Activator.CreateInstance(typeof(OceanEventManager.TutorialItem), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new object[] { 0 }, null);
+			steps[i]._type = OceanEventManager.OCEAN_EVENT_TYPE.WAIT;
+		}
+		steps[0]._isGiveReward = true;
+		steps[0]._rewardId = reward;
+		TutorialItems script = new GameObject("Script").AddComponent<TutorialItems>();
+		script._items = steps;
+		OceanEventManager tutorial = OceanEventManager.Instance;
+		tutorial.SetTutorialItem(script);
+		tutorial._tutorialState = -1;
+
+		tutorial.ForceTutorial();
+
+		Assert.Equal(rods, InventoryRodData.Instance.items.Count);
+		Assert.Equal(stepAfter, tutorial._tutorialState);
+		Check.NoErrors();
+	}
+
 	/// <summary>The fishing-site menu's tutorials: the site at state 6, the boosters (3000 gold a step) at state 8.</summary>
 	[Theory]
 	[InlineData(6, "Save_nFishingSiteTutorial", "Free fishing tutorial", 0, "click TutorialSiteButton", "click TutorialPlayButton")]

@@ -146,6 +146,7 @@ public class GameController : MonoBehaviour
 		EventManager.onEnableTutorialEvent += HandleonEnableTutorialEvent;
 		EventManager.onDisableTutorialEvent += HandleonDisableTutorialEvent;
 		EventManager.onChangeGameModeEvent += HandleonChangeGameModeEvent;
+		EventManager.onPopUpEventActionEvent += HandleonPopUpEventActionEvent;
 
 	}
 
@@ -155,6 +156,7 @@ public class GameController : MonoBehaviour
 		EventManager.onEnableTutorialEvent -= HandleonEnableTutorialEvent;
 		EventManager.onDisableTutorialEvent -= HandleonDisableTutorialEvent;
 		EventManager.onChangeGameModeEvent -= HandleonChangeGameModeEvent;
+		EventManager.onPopUpEventActionEvent -= HandleonPopUpEventActionEvent;
 
 	}
 	/// <summary>
@@ -169,6 +171,19 @@ public class GameController : MonoBehaviour
 	private void HandleonChangeGameModeEvent (FISHING_MODE mode)
 	{
 		_currentFishingMode = mode;
+	}
+
+	private void HandleonPopUpEventActionEvent (EventManager.EVENT_POPUP action)
+	{
+		EventManager.ChangeGameSceneMethod(GameScene.Menu_PopUp_Dialog);
+		if(action == EventManager.EVENT_POPUP.EXIT_GAME)
+		{
+			Application.Quit();
+		}
+		else
+		{
+			EventManager.StartLoadLevelMethod("Town");
+		}
 	}
 
 	private void HandleonDisableTutorialEvent ()

@@ -162,6 +162,7 @@ public class UIResult : MonoBehaviour
 			_resultAnim.Play("UI_RESULT_FAILED");
 			_questSuccess = false;
 			PlayerProgressionData.Instance.SetQuestSuccess(2);
+			PlayerProgressionData.Instance.SetCurrentQuestComplete(QuestGenerator.Instance.CurrentQuest);
 			AnalyticsEventManager.Instance.SendAnalytics("Finish_quest", new Dictionary<string, object>
 			{
 				{ "Quest name", QuestGenerator.Instance.CurrentQuest.ToString() },

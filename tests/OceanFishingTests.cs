@@ -33,22 +33,22 @@ public class OceanFishingTests
 		}
 	}
 
-	static void Play(params string[] lines)
+	internal static void Play(params string[] lines)
 	{
 		foreach (string line in lines) Host.Execute(line);
 	}
 
 	/// <summary>Waits, watching the screen, until the condition holds (or the time runs out).</summary>
-	static bool WaitFor(Func<bool> condition, float seconds = 90f)
+	internal static bool WaitFor(Func<bool> condition, float seconds = 90f)
 	{
 		for (float t = 0f; t < seconds && !condition(); t += 0.1f) Host.Execute("wait 0.1");
 		return condition();
 	}
 
-	static bool OnScreen(string name) { return Host.FindOnScreen(name) != null; }
+	internal static bool OnScreen(string name) { return Host.FindOnScreen(name) != null; }
 
 	/// <summary>Casts, waits for a fish to take the bait, and taps the hook button.</summary>
-	static void CastAndHook()
+	internal static void CastAndHook()
 	{
 		Play("click TapToStart", "wait 2");
 		Assert.True(WaitFor(() => OnScreen("HookButton")));
@@ -56,7 +56,7 @@ public class OceanFishingTests
 	}
 
 	/// <summary>Reels while the tension arrow is behind the moving green zone, lets go when ahead, until the condition.</summary>
-	static void Fight(Func<bool> until, float seconds = 300f)
+	internal static void Fight(Func<bool> until, float seconds = 300f)
 	{
 		BattleSystem battle = BattleSystem.Instance;
 		for (float t = 0f; t < seconds && !until(); t += 0.1f)
@@ -150,7 +150,7 @@ public class OceanFishingTests
 	}
 
 	/// <summary>Each mini-game as the player plays it; the final fight is reached with the game's instant-kill key.</summary>
-	static void PlayMiniGame(int type)
+	internal static void PlayMiniGame(int type)
 	{
 		switch (type)
 		{

@@ -10,7 +10,7 @@ using Xunit;
 public class TownRodTests
 {
 	/// <summary>Saves the rods (id, level, EXP fraction, age), the first one equipped.</summary>
-	static void Rods(params (string id, int level, float exp, double time)[] rods)
+	internal static void Rods(params (string id, int level, float exp, double time)[] rods)
 	{
 		ES2.Save(rods.Select(r => r.id).ToList(), "Save_InventoryRodId");
 		ES2.Save(rods.Select(r => r.level).ToList(), "Save_InventoryRodLevel");

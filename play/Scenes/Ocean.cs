@@ -65,6 +65,8 @@ namespace Play
 			controller.Add<RodUsageManager>();
 
 			InGame_UI inGameUI = InGameUI();
+			Dashboard(inGameUI);
+			inGameUI._UIDashBoard.Child("HomeButton").Button(inGameUI, "ShowBackToTownButton");
 			inGameUI._startButton = inGameUI.gameObject.Child("Camera").Child("TapToStart");
 			inGameUI._startButton.Button(inGameUI, "TapToStartFishing");
 
@@ -97,7 +99,8 @@ namespace Play
 			GameObject lucasInAction = hud.Child("LucasInAction", false);
 			lucasInAction.Add<LucasInAction>();
 			hud.Child("Companion").Child("_npc").Add<NPCClass>()._type = global::NPCManager.NPCTYPE.COMPANION;
-			hud.Child("Companion").Add<NPCCompanion>();
+			NPCCompanion companion = hud.Child("Companion").Add<NPCCompanion>();
+			companion.gameObject.Child("Balloon").Button(companion, "OnClickCompanionBalloon");
 
 			GameObject effects = SceneKit.Obj("Effects");
 			InGameEffect effect = effects.Add<InGameEffect>();
@@ -134,15 +137,30 @@ namespace Play
 			GameObject results = SceneKit.Obj("Results");
 			results.Child("UiFishResult").Add<UiFishResult>();
 			GameObject result = results.Child("UIResult");
-			result.Child("Camera").Child("Anchor (UpperCenter)").Child("Frame").Child("FrameFish").Child("FishResultItemsContainer");
-			result.Add<UIResult>();
+			GameObject resultFrame = result.Child("Camera").Child("Anchor (UpperCenter)").Child("Frame");
+			resultFrame.Child("FrameFish").Child("FishResultItemsContainer");
+			UIResult uiResult = result.Add<UIResult>();
+			GameObject playAgain = resultFrame.Child("PlayAgainButton");
+			playAgain.Button(uiResult, "ClickPlayButton");
+			uiResult._playAgainCollider = playAgain.Add<BoxCollider>();
+			uiResult._playButton = playAgain.Add<tk2dSlicedSprite>();
+			uiResult._backToTownButton = Rect("BackToTownButton", resultFrame).UIButton(uiResult.ClickBackButton);
 			GameObject levelUp = results.Child("RodLevelUp");
-			levelUp.Child("FrameTemplate");
-			levelUp.Add<RodLevelUpInGameManager>();
+			GameObject levelUpFrame = levelUp.Child("FrameTemplate");
+			RodLevelUpInGameManager rodLevelUp = levelUp.Add<RodLevelUpInGameManager>();
+			rodLevelUp._rodItem = Prefabs.RodCard(Rect("RodItem", levelUpFrame));
+			rodLevelUp.rodBase = rodLevelUp._rodItem.gameObject.Add<RodBaseDataItem>();
+			rodLevelUp.btnNext = levelUpFrame.Child("NextRodButton");
+			rodLevelUp.btnNext.Button(rodLevelUp, "NextRod");
 
 			GameObject menus = SceneKit.Obj("Menus");
-			Menu<UIPause>(menus, "UIPause");
-			Menu<UIBaitEmpty>(menus, "UIBaitEmpty");
+			UIPause pause = Menu<UIPause>(menus, "UIPause");
+			Frame(pause).Child("BackButton").Button(pause, "OnClickBtnBack");
+			pause._backToTownButton = Rect("BackToTownButton", Frame(pause)).UIButton(pause.OnClickBackToTown);
+			UIBaitEmpty baitEmpty = Menu<UIBaitEmpty>(menus, "UIBaitEmpty");
+			Frame(baitEmpty).Child("YesButton").Button(baitEmpty, "OnClickBtnYes");
+			Frame(baitEmpty).Child("ExitButton").Button(baitEmpty, "OnClickBtnExit");
+			Animator.DefineClip("UIComeOut", 0.5f, "OnCompleteExit");
 			Menu<UIInventory>(menus, "UIInventory");
 			Menu<UISetting>(menus, "UISetting");
 			Menu<UIPremiumShop>(menus, "UIPremiumShop");

@@ -10,6 +10,8 @@ namespace Play
 		public static ComboEffect Combo;
 		/// <summary>The glow a fish of the best quality carries.</summary>
 		public static GameObject FishQualityEffect;
+		/// <summary>Bahamut in the background, which a tutorial step spawns (TutorialItem._fishPrefab): it charges the bait and releases the boss 9001.</summary>
+		public static BahamutBg Bahamut;
 		static GameObject[] _miniGames;
 		/// <summary>A scene's copy of the mini-game list (QTAManager._prefabList).</summary>
 		public static GameObject[] MiniGameList { get { return (GameObject[])_miniGames.Clone(); } }
@@ -26,6 +28,17 @@ namespace Play
 			Combo = SceneKit.Prefab("ComboEffect", go => go.AddComponent<ComboEffect>()).GetComponent<ComboEffect>();
 			FishQualityEffect = SceneKit.Prefab("FishQualityEffect", go => go.AddComponent<ParticleSystem>());
 			_miniGames = MiniGames();
+			Bahamut = SceneKit.Prefab("Bahamut", go =>
+			{
+				BahamutBg bahamut = go.AddComponent<BahamutBg>();
+				bahamut._id = 9001;
+				bahamut._isBoss = true;
+				bahamut._anim = go.AddComponent<Animator>();
+				bahamut._fish = go.Child("Fish").transform;
+				bahamut._target = go.Child("Target").transform;
+				bahamut._attractedIcon = go.Child("AttractedIcon");
+				bahamut._attractedIcon.AddComponent<Animator>();
+			}).GetComponent<BahamutBg>();
 			Resources.Register("Assets/Prefabs/UIResult/FishResultPrefab", SceneKit.Prefab("FishResultPrefab", go => go.AddComponent<FishResultItem>()));
 			Resources.Register("Assets/Prefabs/UIResult/FishResultBonusPrefab", SceneKit.Prefab("FishResultBonusPrefab", go => go.AddComponent<FishResultBonusItem>()));
 			for (int boat = 1; boat <= 2; boat++)
@@ -44,13 +57,22 @@ namespace Play
 			return System.Array.ConvertAll(rods, r => new Sprite { name = r });
 		}
 
-		/// <summary>A fish, for "<id:D4>_Prefab_<name>": the body that moves ("Fish", with its textured child) and carries the hook trigger, the mission and attraction marks, the research timer a tap collects in the Aquarium.</summary>
+		/// <summary>A fish, for "<id:D4>_Prefab_<name>" (the legendary 8001 and 9001 are boss fish).</summary>
 		static GameObject FishPrefab(string name)
+		{
+			return int.Parse(name.Substring(0, 4)) < 8001 ? FishPrefab<Fish>(name) : FishPrefab<FishBosses>(name);
+		}
+
+		/// <summary>A fish: the body that moves ("Fish", with its textured child and the mirrored "FishR" a boss turns) and carries the hook trigger, the mission and attraction marks, the research timer a tap collects in the Aquarium.
+		/// A boss takes the bait at once; Bahamut (9001) hooks itself and is the location's event fish.</summary>
+		static GameObject FishPrefab<T>(string name) where T : Fish
 		{
 			return SceneKit.Prefab(name, go =>
 			{
-				Fish fish = go.AddComponent<Fish>();
+				T fish = go.AddComponent<T>();
 				fish._id = int.Parse(name.Substring(0, 4));
+				fish._isBoss = fish._forceFishCatchBait = fish._id >= 8001;
+				fish._isInstantHook = fish._isEventFish = fish._id == 9001;
 				// The final fight's mini-game: fish 1 to 8 play types 1 to 8, the aquarium and legendary fish type 9.
 				fish._QTA_Type = fish._id <= 8 ? fish._id : 9;
 				fish._anim = go.AddComponent<Animator>();
@@ -60,6 +82,7 @@ namespace Play
 				texture.AddComponent<MeshRenderer>();
 				fish._textureShader = texture.AddComponent<FishShader>();
 				texture.AddComponent<FishIlluminate>()._FishTexture = texture;
+				fish._fishr = body.Child("FishR").transform;
 				fish._mouth = body.Child("Mouth").transform;
 				fish._attractedIcon = body.Child("AttractedIcon");
 				fish._attractedIcon.AddComponent<Animator>();

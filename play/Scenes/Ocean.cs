@@ -66,7 +66,6 @@ namespace Play
 
 			InGame_UI inGameUI = InGameUI();
 			Dashboard(inGameUI);
-			inGameUI._UIDashBoard.Child("HomeButton").Button(inGameUI, "ShowBackToTownButton");
 			inGameUI._startButton = inGameUI.gameObject.Child("Camera").Child("TapToStart");
 			inGameUI._startButton.Button(inGameUI, "TapToStartFishing");
 

@@ -96,6 +96,7 @@ public class OceanRunTests
 		Assert.Equal(6, ES2.Load<int>("Save_currentCompletedQuest"));
 		Assert.Contains(6, ES2.LoadList<int>("Save_QuestCompleteList"));
 		Assert.Contains(3, ES2.LoadList<int>("Save_NPC_Unlocked"));
+		Assert.Equal((1, 3), (ES2.Load<int>("save_lastloc"), ES2.Load<int>("save_lastsite")));
 		Assert.Equal((object)true, LastEvent("Finish_quest").Data["Quest success"]);
 		Assert.Equal((object)gold, (float)(int)LastEvent("Finish_run").Data["Gold gained "]);
 

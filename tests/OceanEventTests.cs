@@ -12,42 +12,38 @@ public class OceanEventTests
 
 	static GameController.GameScene Screen { get { return GameController._currentGameScene; } }
 
-	/// <summary>A free run from the Town at the progression, recording the events the player's actions raise.</summary>
-	static List<EventManager.EVENT_ACTION> StartFreeRun(string name, int progression)
+	/// <summary>Quest 5 from the Town Hall, recording the events: its script shows Bahamut's teaser at once, input off; after its dialog the cast,
+	/// and Bahamut, spawned in the background, charges and releases the boss 9001, which hooks itself.</summary>
+	static List<EventManager.EVENT_ACTION> Quest5ToTheBoss()
 	{
-		OceanRunTests.StartInTown(name, progression);
+		OceanRunTests.StartInTown("j25", 4);
 		List<EventManager.EVENT_ACTION> actions = new List<EventManager.EVENT_ACTION>();
 		EventManager.onUserEventActionEvent += actions.Add;
-		Play("click SailButton", "click PlayButton", "wait 4");
+		Play("click SailButton", "click TownHallButton", "click Quest5/NPCButton", "click NextButton", "click NextButton", "click PlayButton", "wait 4");
+		Assert.Same(Object.FindObjectOfType<BahamutAppears>()._fish, CameraFollowClass.Instance._targetObject);
+		Assert.True(WaitFor(() => OnScreen("DialogButton"), 10f));
+		Assert.Contains(EventManager.EVENT_ACTION.BAHAMUT_REACH_TARGET, actions);
+		Play("click DialogButton", "click TapToStart");
+		Assert.True(WaitFor(() => Screen == GameController.GameScene.OceanBattle, 15f));
+		Assert.Equal(9001, BattleSystem.Instance._target._id);
 		return actions;
 	}
 
-	/// <summary>Casts, then Bahamut comes from the background at the bait's depth, as a tutorial step spawns it, and charges: the boss 9001 it releases takes the bait.</summary>
-	static Fish BahamutReleasesTheBoss()
-	{
-		Play("click TapToStart", "wait 3");
-		ObjectPoolExtensions.Spawn<Fish>(Prefabs.Bahamut, new Vector3(-20f, CameraFollowClass.Instance.transform.position.y, 0f));
-		Assert.True(WaitFor(() => Screen == GameController.GameScene.OceanBattle, 10f));
-		return BattleSystem.Instance._target;
-	}
-
+	/// <summary>The boss, fought, breaks the line: lost at progression 4 it raises BAHAMUT_RELEASED, whose step ends the script with rod D2 and
+	/// the Town at progression 5 (the tutorial moves the story on; the quest is not completed), where state 5's story event plays.</summary>
 	[Fact]
-	public void J25_TheTeaserShowsBahamutItsChargeReleasesTheBossAndTheBossLostAtProgression4IsReleased()
+	public void J25_Quest5ShowsBahamutWhoseChargeReleasesTheBossThatIsLostAndTheScriptGoesBackToTown()
 	{
-		List<EventManager.EVENT_ACTION> actions = StartFreeRun("j25", 4);
-		BahamutAppears bahamut = Object.FindObjectOfType<BahamutAppears>();
-		// The teaser is the tutorial's last step: reaching its mark, Bahamut ends it.
-		OceanEventManager.Instance.SetTutorialItem(new GameObject("Teaser").AddComponent<TutorialItems>());
-		EventManager.PlayBahamutTeaserMethod(0);
-		Assert.Same(bahamut._fish, CameraFollowClass.Instance._targetObject);
-		Assert.All(FishManager.Instance._fishContainer.GetComponentsInChildren<Fish>(), f => Assert.Equal(FishManager.FishBehaviour.Escape, f._emotion));
-		Assert.True(WaitFor(() => actions.Contains(EventManager.EVENT_ACTION.BAHAMUT_REACH_TARGET), 10f));
-
-		Fish boss = BahamutReleasesTheBoss();
-		Assert.Equal(9001, boss._id);
-		Assert.True(boss._isBoss);
-		Assert.True(WaitFor(() => Screen == GameController.GameScene.OceanBegin, 60f));
+		List<EventManager.EVENT_ACTION> actions = Quest5ToTheBoss();
+		Fight(() => Screen != GameController.GameScene.OceanBattle);
+		Assert.True(WaitFor(() => OnScreen("DialogButton"), 5f));
 		Assert.Equal(EventManager.EVENT_ACTION.BAHAMUT_RELEASED, actions.Last());
+		Play("click DialogButton", "wait 3");
+
+		Assert.Equal("Town", Application.loadedLevelName);
+		Assert.Equal(5, ES2.Load<int>("Save_PlayerTutorialState"));
+		Assert.Contains("DialogText: Dialog 5-1", Host.Execute("show"));
+		Assert.Equal(new List<string> { "D1", "D2" }, ES2.LoadList<string>("Save_InventoryRodId"));
 		Assert.Empty(PlayerStatusData.Instance._playerFish);
 		Check.NoErrors();
 	}
@@ -66,18 +62,19 @@ public class OceanEventTests
 		Check.NoErrors();
 	}
 
+	/// <summary>Caught (with the game's instant-kill key K), the boss is the event fish; the script still waits for its loss, as coded.</summary>
 	[Fact]
 	public void BahamutCaughtAsTheEventFishEndsTheLocationWithNoRewardAndResetsTheAchievements()
 	{
-		List<EventManager.EVENT_ACTION> actions = StartFreeRun("event-fish", 8);
+		List<EventManager.EVENT_ACTION> actions = Quest5ToTheBoss();
 		Assert.True(AchievementManager.Instance.GetAchievementAmount(1) > 0);
-		BahamutReleasesTheBoss();
 		Play("wait 3", "key K", "wait 1.5", "click OK", "shake 1", "wait 3");
 
 		Assert.Equal(GameController.GameScene.OceanBegin, Screen);
 		Assert.Contains(EventManager.EVENT_ACTION.BAHAMUT_LOC1_ENDING, actions);
 		Assert.Empty(PlayerStatusData.Instance._playerFish);
 		Assert.Equal(0, AchievementManager.Instance.GetAchievementAmount(1));
+		Assert.Equal(4, ES2.Load<int>("Save_PlayerTutorialState"));
 		Check.NoErrors();
 	}
 

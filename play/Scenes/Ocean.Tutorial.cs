@@ -12,7 +12,7 @@ namespace Play
 		/// <summary>
 		/// The scripted Ocean tutorial (OceanEventManager): its dialog, the UI camera whose raycast mask a step
 		/// narrows to the layer of the control to tap, the rod pop-up of a reward, and the inspector-built scripts of the
-		/// progression states 0 to 3 (Tutorial0-3). The quest scripts Tutorial4-10 are empty: no job needs them.
+		/// progression states 0 to 4 (Tutorial0-4). The quest scripts Tutorial5-10 are empty: no job needs them.
 		/// </summary>
 		static void OceanTutorial(InGame_UI inGameUI, GameObject hookButton)
 		{
@@ -86,6 +86,17 @@ namespace Play
 				{
 					StepOf(Type.DIALOG_CLICK, "Tutorial 3-1 (tap DialogButton)", On.NONE, null, step => { Wait(step); step._isSendAnalityc = true; step._tutorialAnalyticId = 13; }),
 					StepOf(Type.DIALOG_CLICK, "Tutorial 3-2 (tap DialogButton)", On.FISH_CATCHED, null, Pause(8)),
+				},
+				// 4, quest 5, shown at once with input off: Bahamut's teaser (its mark moves the script on), then the cast,
+				// Bahamut in the background, whose charge releases the boss 9001; the boss lost, rod D2 and back to the Town.
+				new[]
+				{
+					StepOf(Type.WAIT, null, On.NONE, null, step => step._spawnBahamutAppear = true),
+					StepOf(Type.DIALOG_CLICK, "Tutorial 4-1 (tap DialogButton)", On.NONE, null, Wait),
+					StepOf(Type.DIALOG, "Tutorial 4-2 (Bahamut)", On.TROW_BAIT, null, step => { step._spawnFishTutorial = true; step._fishPrefab = Prefabs.Bahamut; step._spawnPosition = new Vector3(-20f, -20f, 0f); }),
+					StepOf(Type.DIALOG_CLICK, "Tutorial 4-3 (tap DialogButton)", On.BAHAMUT_RELEASED),
+					StepOf(Type.WAIT, null, On.NONE, null, step => { step._isGiveReward = true; step._rewardId = "0-D2"; step._forceBackToTown = true; }),
+					StepOf(Type.WAIT, null),
 				},
 			};
 			tutorial._tutorialItemContainer = new TutorialItems[11];

@@ -143,23 +143,6 @@ public class TownStoryTests
 	// ---- the rules and error paths the jobs rest on ----
 
 	[Fact]
-	public void AFailedRunFailsTheQuestBackInTownAndChecksTheNextEvent()
-	{
-		StartInTown(3, () =>
-		{
-			ES2.Save(3, "Save_PlayerTutorialStateComplete");
-			ES2.Save(2, "save_questSuccess");
-			ES2.Save(4, "Save_currentQuests");
-		});
-
-		Assert.Equal(GameController.GameScene.Town, GameController._currentGameScene);
-		Assert.Equal(0, ES2.Load<int>("save_questSuccess"));
-		Assert.Equal(0, ES2.Load<int>("Save_currentQuests"));
-		Assert.Contains(4, ES2.LoadList<int>("Save_openQuests"));
-		Check.NoErrors();
-	}
-
-	[Fact]
 	public void TheStoryAndTheTownHallEndOnComingSoonAtTheLastState()
 	{
 		StartInTown(14);

@@ -13,15 +13,12 @@ public class OceanFishingTests
 	/// <summary>A fresh save at that progression and current quest (with Burning Spears and Gloves in the bag if any), the start, then the Ocean: sailing from the Town for free fishing.</summary>
 	static void StartAtSea(string name, int progression, int quest, int spears = 0, int gloves = 0)
 	{
-		string save = Path.Combine(Path.GetTempPath(), "fishing-tests", name);
-		if (Directory.Exists(save)) Directory.Delete(save, true);
-		Application.persistentDataPathOverride = save;
+		string save = Check.FreshSave(name);
 		if (spears + gloves > 0)
 		{
 			ES2.Save(new List<int> { 1, 2 }, "INV_InventoryItemId");
 			ES2.Save(new List<int> { spears, gloves }, "INV_InventoryItemQTY");
 		}
-		Analytics.Reset();
 		Host.Start(save, false, progression, quest);
 		if (quest == 0) Play("wait 3", "click SailButton", "click PlayButton", "wait 4");
 		else
@@ -67,7 +64,6 @@ public class OceanFishingTests
 		}
 	}
 
-	static AnalyticsEvent LastEvent(string name) { return Analytics.RecordedEvents.LastOrDefault(e => e.Name == name); }
 
 	[Fact]
 	public void J13_TheTapCastsTheBaitOfAFreeRunAmongTheSitesFish()
@@ -121,7 +117,7 @@ public class OceanFishingTests
 		Play("click HookButton", "wait 2");
 		Assert.Equal(GameController.GameScene.OceanBattle, GameController._currentGameScene);
 		Assert.Same(FishManager.FishTarget, BattleSystem.Instance._target);
-		Assert.Equal(FishModel.Instance.GetFishSubData(FishManager.FishTarget._id, FishManager.FishTarget._sub_id).subName, LastEvent("Initiate_fish").Data["Fish_type"]);
+		Assert.Equal(FishModel.Instance.GetFishSubData(FishManager.FishTarget._id, FishManager.FishTarget._sub_id).subName, Check.LastEvent("Initiate_fish").Data["Fish_type"]);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -145,7 +141,7 @@ public class OceanFishingTests
 		Assert.Equal(new[] { gold }, ES2.LoadArray<float>("playerFishGold"));
 		Assert.Equal(new List<int> { fish._id * 10 + fish._sub_id }, ES2.LoadList<int>("EncyclopediFishes"));
 		Assert.Equal(1, QuestInGameManager.Instance.CurrentAmount);
-		Assert.Equal((object)true, LastEvent("Finish_fish").Data["Success"]);
+		Assert.Equal((object)true, Check.LastEvent("Finish_fish").Data["Success"]);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -188,7 +184,7 @@ public class OceanFishingTests
 		PlayMiniGame(type);
 		Play("wait 3");
 		Assert.Single(PlayerStatusData.Instance._playerFish);
-		Assert.Equal((object)true, LastEvent("QTE").Data["Success"]);
+		Assert.Equal((object)true, Check.LastEvent("QTE").Data["Success"]);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -218,7 +214,7 @@ public class OceanFishingTests
 		Assert.True(WaitFor(() => BreakLineEffect.Instance._breakText.GetComponent<Renderer>().enabled, 30f));
 		Assert.True(WaitFor(() => GameController._currentGameScene == GameController.GameScene.OceanBegin, 3f));
 		Assert.Equal(1, PlayerStatusData.Instance.FishLost);
-		Assert.Equal((object)false, LastEvent("Finish_fish").Data["Success"]);
+		Assert.Equal((object)false, Check.LastEvent("Finish_fish").Data["Success"]);
 		Assert.Empty(PlayerStatusData.Instance._playerFish);
 		Assert.True(OnScreen("TapToStart"));
 		Assert.Empty(Engine.Errors);
@@ -329,7 +325,7 @@ public class OceanFishingTests
 		Assert.Equal(FishManager.FishBehaviour.Angry, battle._target._emotion);
 		Assert.Equal((float)SceneKit.Get(battle, "_fishHealthMax") * 0.25f, (float)SceneKit.Get(battle, "_fishHealth"));
 		Assert.Equal(BattleSystem.BattleMode.TuckOfWar, SceneKit.Get(battle, "_currentBattleMode"));
-		Assert.Equal((object)false, LastEvent("QTE").Data["Success"]);
+		Assert.Equal((object)false, Check.LastEvent("QTE").Data["Success"]);
 		Assert.Empty(Engine.Errors);
 	}
 }

@@ -18,9 +18,7 @@ public class OceanRunTests
 	/// <summary>A fresh save at the progression (its Town event seen) holding what save writes, then the start in Town.</summary>
 	internal static void StartInTown(string name, int progression, Action save = null)
 	{
-		string folder = Path.Combine(Path.GetTempPath(), "fishing-tests", name);
-		if (Directory.Exists(folder)) Directory.Delete(folder, true);
-		Application.persistentDataPathOverride = folder;
+		string folder = Check.FreshSave(name);
 		save?.Invoke();
 		Host.Start(folder, false, progression);
 		Play("wait 3");
@@ -52,7 +50,6 @@ public class OceanRunTests
 		}
 	}
 
-	static AnalyticsEvent LastEvent(string name) { return Analytics.RecordedEvents.LastOrDefault(e => e.Name == name); }
 
 	[Fact]
 	public void J20_ACatchIsShownThenTheGameReturnsToTheBoatAndChecksTheRun()
@@ -97,8 +94,8 @@ public class OceanRunTests
 		Assert.Contains(6, ES2.LoadList<int>("Save_QuestCompleteList"));
 		Assert.Contains(3, ES2.LoadList<int>("Save_NPC_Unlocked"));
 		Assert.Equal((1, 3), (ES2.Load<int>("save_lastloc"), ES2.Load<int>("save_lastsite")));
-		Assert.Equal((object)true, LastEvent("Finish_quest").Data["Quest success"]);
-		Assert.Equal((object)gold, (float)(int)LastEvent("Finish_run").Data["Gold gained "]);
+		Assert.Equal((object)true, Check.LastEvent("Finish_quest").Data["Quest success"]);
+		Assert.Equal((object)gold, (float)(int)Check.LastEvent("Finish_run").Data["Gold gained "]);
 
 		Play("click PlayAgainButton", "wait 4");
 		Assert.Equal("Ocean", Application.loadedLevelName);
@@ -118,7 +115,7 @@ public class OceanRunTests
 		Assert.Equal(GameController.GameScene.OceanResult, Screen);
 		Assert.Equal(2, ES2.Load<int>("save_questSuccess"));
 		Assert.Equal(6, ES2.Load<int>("Save_currentCompletedQuest"));
-		Assert.Equal((object)false, LastEvent("Finish_quest").Data["Quest success"]);
+		Assert.Equal((object)false, Check.LastEvent("Finish_quest").Data["Quest success"]);
 		Play("click BackToTownButton", "wait 3");
 		Assert.Contains("DialogText: Dialog 6 failed", Host.Execute("show"));
 		Play("click AfterQuestDialogButton");

@@ -1,4 +1,7 @@
+using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.Analytics;
 using Xunit;
 
 // The engine stand-in and the game's singletons are static: the tests run one at a time.
@@ -10,5 +13,20 @@ static class Check
 	public static void NoErrors()
 	{
 		Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
+	}
+
+	/// <summary>An empty save folder of that name, made the game's, so a test can seed it before the start.</summary>
+	public static string FreshSave(string name)
+	{
+		string save = Path.Combine(Path.GetTempPath(), "fishing-tests", name);
+		if (Directory.Exists(save)) Directory.Delete(save, true);
+		Application.persistentDataPathOverride = save;
+		return save;
+	}
+
+	/// <summary>The last analytics event of that name the game sent.</summary>
+	public static AnalyticsEvent LastEvent(string name)
+	{
+		return Analytics.RecordedEvents.LastOrDefault(e => e.Name == name);
 	}
 }

@@ -11,9 +11,7 @@ static class SeededTown
 {
 	public static void Start(string name, int gold, int pearls, int commonChests = 0, int premiumChests = 0)
 	{
-		string save = Path.Combine(Path.GetTempPath(), "fishing-tests", name);
-		if (Directory.Exists(save)) Directory.Delete(save, true);
-		Application.persistentDataPathOverride = save;
+		string save = Check.FreshSave(name);
 		ES2.Save(14, "Save_PlayerTutorialState");
 		ES2.Save(gold, "Save_playerGold");
 		ES2.Save(pearls, "Save_playerPearl");

@@ -131,6 +131,7 @@ namespace Play
 		{
 			GameObject go = FindOnScreen(name);
 			if (go == null) return "no " + name + " on screen";
+			if (Covered(go)) return name + " can't be tapped now";
 			if (go.GetComponent<tk2dUIItem>() is tk2dUIItem item && item.enabled)
 			{
 				if (!tk2dUICamera.CanClick(go)) return name + " can't be tapped now";
@@ -148,6 +149,14 @@ namespace Play
 			}
 			Engine.Step(Frame);
 			return "";
+		}
+
+		/// <summary>Behind a solid (not trigger) collider of its root that lies nearer the camera over its position, which takes the tap.</summary>
+		static bool Covered(GameObject go)
+		{
+			Vector3 at = go.transform.position;
+			return go.transform.root.Walk().Any(other => other.activeInHierarchy && other.GetComponent<Collider>() is Collider c && c.enabled && !c.isTrigger
+				&& c.bounds.max.z < at.z && at.x >= c.bounds.min.x && at.x <= c.bounds.max.x && at.y >= c.bounds.min.y && at.y <= c.bounds.max.y);
 		}
 
 		static string Key(string name)

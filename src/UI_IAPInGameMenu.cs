@@ -62,6 +62,6 @@ public class UI_IAPInGameMenu : MonoBehaviour
 	void QuitButtonOnClick()
 	{
 		Debug.Log("UI IAP GAME MENU TO TOWN");
-		EventManager.ChangeGameSceneMethod(GameController.GameScene.Town);
+		EventManager.ChangeGameSceneMethod(Application.loadedLevelName == "Town" ? GameController.GameScene.Town : GameController._previousGameScene);
 	}
 }

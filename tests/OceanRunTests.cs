@@ -84,6 +84,7 @@ public class OceanRunTests
 		Assert.Equal(GameController.GameScene.OceanResult, Screen);
 		float gold = PlayerStatusData.Instance._playerFish.Sum(f => Mathf.RoundToInt(f.fishGold));
 		int rows = PlayerStatusData.Instance._playerFish.Count;
+		Assert.Equal("PlayAgainButton can't be tapped now", Host.Execute("click PlayAgainButton"));
 		Play("wait 10");
 
 		Assert.Equal(rows + 1, UnityEngine.Object.FindObjectsOfType<FishResultItem>().Length);
@@ -202,15 +203,33 @@ public class OceanRunTests
 	}
 
 	[Fact]
-	public void WithThreePearlsOrFewerTheBaitOfferOpensTheShop()
+	public void WithThreePearlsOrFewerTheBaitOfferOpensTheShopWhereGoldBuysAFishingAid()
 	{
-		StartQuestRun("bait-shop", () => ES2.Save(3, "Save_playerPearl"));
+		StartQuestRun("bait-shop", () => { ES2.Save(3, "Save_playerPearl"); ES2.Save(1000, "Save_playerGold"); });
 		EventManager.ChangeGameSceneMethod(GameController.GameScene.Menu_BaitEmpty);
 		Play("click YesButton", "wait 1.5");
 
 		Assert.Equal(GameController.GameScene.Town_Shop, Screen);
 		Assert.Equal(8, InGame_UI.Instance._bait);
 		Assert.Equal(3, PlayerProgressionData.Instance.PlayerPearl);
+		Play("click Item1/BuyButton", "key Escape", "wait 1");
+		Assert.Equal((900, 1), (ES2.Load<int>("Save_playerGold"), ES2.LoadList<int>("INV_InventoryItemQTY").Single()));
+		Assert.Equal(GameController.GameScene.Menu_BaitEmpty, Screen);
+		Check.NoErrors();
+	}
+
+	[Fact]
+	public void TheOceansHudOpensTheInventoryAndTheIAPMenuAndEachReturnsToTheRun()
+	{
+		StartInTown("ocean-menus", 8, () => TownRodTests.Rods(("D1", 1, 0, 1), ("D2", 1, 0, 2)));
+		Prep.Play("click SailButton", "click PlayButton", "wait 4", "click InventoryButton", "wait 1", "click Rod1", "click EquipButton", "click Inventory/FrameTemplate/ExitButton", "wait 1");
+		Assert.Equal(new[] { false, true }, ES2.LoadList<bool>("Save_InventoryRodEquipped"));
+		Assert.Equal(GameController.GameScene.OceanBegin, Screen);
+
+		Play("click GoldButton", "click BuyGold1Button");
+		Assert.Equal(("gold_1", Unibiller.UnpaidReason), (Unibiller.PurchaseAttempts.Last().ItemId, Unibiller.PurchaseAttempts.Last().Reason));
+		Play("click QuitButton", "click TapToStart", "wait 3");
+		Assert.Equal(GameController.GameScene.OceanInGame, Screen);
 		Check.NoErrors();
 	}
 

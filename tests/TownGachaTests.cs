@@ -137,8 +137,11 @@ public class TownGachaTests
 		Assert.False(DailyGachaGenerator.Instance.DailyGacha());
 
 		PlayerProgressionData.Instance.EventProgressionState = 13;
+		PlayerProgressionData.Instance.SetLastGacha(Seconds(DateTime.Today.AddSeconds(-1)));
 		SeededTown.Play("key Escape", "wait 1", "click SailButton", "click GachaButton", "wait 1");
 		Assert.True(gacha.lockedFreeGacha.activeSelf);
+		Assert.Equal("FreeChestButton can't be tapped now", Host.Execute("click FreeChestButton"));
+		Assert.DoesNotContain(Analytics.RecordedEvents, e => e.Name == "Initiate chest");
 		Check.NoErrors();
 	}
 }

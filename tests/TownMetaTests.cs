@@ -101,7 +101,6 @@ public class TownMetaTests
 	public void TheTownsNpcsWalkBetweenCheckpointsAndTwoOfThemOpenTheEncyclopediaAndLiveOps()
 	{
 		string save = SavedPlayer("town-life");
-		ES2.Save(new List<int> { 2, 8 }, "Save_NPC_Unlocked");
 		Host.Start(save, false);
 		Play("wait 3");
 		Transform[] npcs = GameObject.Find("TownNPCs").GetComponentsInChildren<NPCFaceChange>().Select(n => n.transform).ToArray();
@@ -109,7 +108,7 @@ public class TownMetaTests
 
 		Play("wait 10");
 
-		Assert.Equal(new[] { "NPC9", "NPC10", "NPC11", "NPC2", "NPC8" }, npcs.Select(n => n.name));
+		Assert.Equal(new[] { "NPC2", "NPC8", "NPC9", "NPC10", "NPC11" }, npcs.Select(n => n.name));
 		Assert.True(npcs.Where((npc, i) => npc.position != start[i]).Count() >= 3);
 		Assert.Contains("FishType: PELAGIC FISH", Play("click NPC2/IconButton", "show"));
 		Play("click ExitButton", "wait 1", "click NPC8/IconButton");
@@ -211,6 +210,8 @@ public class TownMetaTests
 		Assert.Equal((2, 5, 2, 1), (PlayerProgressionData.Instance.PlayerLevel, ES2.Load<int>("Save_playerFuel"), InventoryRodData.Instance.GetEquippedData().level, QuestGenerator.Instance.CurrentQuest));
 		Play("click ResetToOceanButton", "wait 3");
 		Assert.Equal("Ocean", Application.loadedLevelName);
+		Play("key Escape", "click DebugButton", "click ResetToTownButton", "wait 3");
+		Assert.Equal("Town", Application.loadedLevelName);
 	}
 
 	[Fact]

@@ -125,10 +125,11 @@ public class TutorialTests
 		Check.NoErrors();
 	}
 
-	/// <summary>The fishing-site menu's tutorials: the site at state 6, the boosters (3000 gold a step) at state 8.</summary>
+	/// <summary>The fishing-site menu's tutorials: the site at state 6, the boosters at state 8 (3000 gold a step, two Gloves
+	/// and a Burning Spear bought).</summary>
 	[Theory]
 	[InlineData(6, "Save_nFishingSiteTutorial", "Free fishing tutorial", 0, "click TutorialSiteButton", "click TutorialPlayButton")]
-	[InlineData(8, "Save_nBoosterTutorial", "Item use intro", 12000, "click BoostTutorialDialog", "click TutorialGlovesButton", "click TutorialGlovesButton", "click TutorialSpearButton", "click TutorialBoostPlayButton")]
+	[InlineData(8, "Save_nBoosterTutorial", "Item use intro", 11500, "click BoostTutorialDialog", "click TutorialGlovesButton", "click TutorialGlovesButton", "click TutorialSpearButton", "click TutorialBoostPlayButton")]
 	public void J04_TheFishingSiteMenuTutorialsShowOnceAtTheirStateAndSaveTheirFlag(int state, string flag, string step, int gold, params string[] taps)
 	{
 		string save = Folder("site-tutorial-" + state);
@@ -140,6 +141,7 @@ public class TutorialTests
 		Assert.Equal("Ocean", Application.loadedLevelName);
 		Assert.Equal(1, ES2.Load<int>(flag));
 		Assert.Equal(gold, PlayerProgressionData.Instance.PlayerGold);
+		Assert.Equal(state == 8 ? (2, 1) : (0, 0), (InventoryItemsData.Instance.GetInventoryItem(2).qty, InventoryItemsData.Instance.GetInventoryItem(1).qty));
 		Assert.Equal(new object[] { step }, TutorialSteps());
 		Host.Start(save, false);
 		Play("wait 3", "click SailButton", "wait 3");

@@ -154,9 +154,10 @@ namespace Play
 			Frame(baitEmpty).Child("YesButton").Button(baitEmpty, "OnClickBtnYes");
 			Frame(baitEmpty).Child("ExitButton").Button(baitEmpty, "OnClickBtnExit");
 			Animator.DefineClip("UIComeOut", 0.5f, "OnCompleteExit");
-			Menu<UIInventory>(menus, "UIInventory");
-			Menu<UISetting>(menus, "UISetting");
-			Menu<UIPremiumShop>(menus, "UIPremiumShop");
+			pause._debugButton = Press(Frame(pause), "DebugButton", inGameUI.ActivateDebugMode).gameObject;
+			Shop(menus);
+			Equipment(menus);
+			Settings(menus, inGameUI);
 		}
 
 		/// <summary>A menu: its script, its Animator, and the "FrameTemplate" child it shows on its screen.</summary>

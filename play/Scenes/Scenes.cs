@@ -81,13 +81,15 @@ namespace Play
 			return inGameUI;
 		}
 
-		/// <summary>The NPC animations and skins (11 or more, as NPCClass picks from 0 to 10) that the NPCs of a scene take.</summary>
+		/// <summary>The NPC animations and skins (11 or more, as NPCClass picks from 0 to 10) that the NPCs of a scene take. NPCGenerator
+		/// always spawns the entries of id 9 or more: the walkers 9 to 11, Widya (2, the encyclopedia) and Rastaman (8, live ops),
+		/// whom PlayerProgressionData.AddNpcUnlocked never adds.</summary>
 		static void NPCManager(GameObject parent)
 		{
 			global::NPCManager npcs = parent.Child("NPCManager").Add<global::NPCManager>();
 			npcs._myNPCSpriteCollection = new NPCSpriteCollection[12];
 			for (int i = 0; i < npcs._myNPCSpriteCollection.Length; i++)
-				npcs._myNPCSpriteCollection[i] = new NPCSpriteCollection { id = i, _name = "NPC " + i, _mat = new Material { name = "NPC_" + i } };
+				npcs._myNPCSpriteCollection[i] = new NPCSpriteCollection { id = i == 2 || i == 8 ? 9 + i : i, _name = "NPC " + i, _mat = new Material { name = "NPC_" + i } };
 		}
 
 		/// <summary>The loading screen with its tip pages, which each scene holds for the next load.</summary>

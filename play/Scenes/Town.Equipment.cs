@@ -8,8 +8,9 @@ namespace Play
 		/// <summary>
 		/// Equipment (UIInventory) with its tabs (UIMenuController: Tab0 status, Tab1 rods, Tab2 encyclopedia)
 		/// and their windows, the equip tutorial; then the encyclopedia screen of Menu_Encyclopedia (UIEncyclopedia).
+		/// Town and Ocean hold both.
 		/// </summary>
-		static void TownEquipment(GameObject menus)
+		static void Equipment(GameObject menus)
 		{
 			UIInventory inventory = Menu<UIInventory>(menus, "Inventory");
 			GameObject frame = Frame(inventory);
@@ -74,9 +75,9 @@ namespace Play
 			tutorial.rodInvent = rods;
 			tutorial.dialogParent = Press(tutorial.gameObject, "EquipTutorialDialog", tutorial.OnClick).gameObject;
 			tutorial.dialogBox = Rect<Text>("DialogText", tutorial.dialogParent);
-			tutorial.btnRod1 = Press(tutorial.gameObject, "TutorialRodButton", tutorial.OnClickRod1).gameObject;
-			tutorial.btnEquip = Press(tutorial.gameObject, "TutorialEquipButton", tutorial.OnEquipClick).gameObject;
-			tutorial.backButton = Press(tutorial.gameObject, "TutorialBackButton", tutorial.OnBackBtnClick).gameObject;
+			tutorial.btnRod1 = TutorialButton(tutorial.gameObject, "TutorialRodButton", tutorial.OnClickRod1);
+			tutorial.btnEquip = TutorialButton(tutorial.gameObject, "TutorialEquipButton", tutorial.OnEquipClick);
+			tutorial.backButton = TutorialButton(tutorial.gameObject, "TutorialBackButton", tutorial.OnBackBtnClick);
 
 			GameObject screen = SceneKit.Obj("Encyclopedia");
 			UIEncyclopedia ui = screen.Add<UIEncyclopedia>();

@@ -39,7 +39,11 @@ namespace Play
 			free.container = containerAnimator;
 			free.wooden = gold;
 			free.btn1 = Press(container, "FreeChestButton", manager.OnFreePress).GetComponent<Image>();
-			gacha.lockedFreeGacha = Rect("FreeChestLock", container);
+			free.btn1.transform.localPosition = new Vector3(300f, 0f, 0f);
+			// The lock lies over the free chest, nearer the camera: while it shows, it takes the tap.
+			GameObject freeLock = gacha.lockedFreeGacha = Rect("FreeChestLock", container);
+			freeLock.transform.localPosition = new Vector3(300f, 0f, -1f);
+			freeLock.Add<BoxCollider>().size = new Vector3(200f, 200f, 1f);
 
 			UI_Gatcha_Scene crane = Rect<UI_Gatcha_Scene>("CraneScene", frame, false);
 			crane.gameObject.Add<Animator>();
@@ -74,7 +78,7 @@ namespace Play
 			goldTutorial.woodenGacha = gold;
 			goldTutorial.dialogParent = Press(goldTutorial.gameObject, "GoldTutorialDialog", goldTutorial.OnClick).transform;
 			goldTutorial.dialogBox = Rect<Text>("DialogText", goldTutorial.dialogParent.gameObject);
-			goldTutorial.gachaBtn = Press(goldTutorial.gameObject, "TutorialGoldChestButton", manager.OnGoldPress, goldTutorial.OnGachaBtnClick).gameObject;
+			goldTutorial.gachaBtn = TutorialButton(goldTutorial.gameObject, "TutorialGoldChestButton", manager.OnGoldPress, goldTutorial.OnGachaBtnClick);
 			goldTutorial.platinumHighlight = Rect("PremiumHighlight", goldTutorial.gameObject);
 
 			GachaTutorial dailyTutorial = Rect<GachaTutorial>("DailyGachaTutorial", frame);
@@ -82,7 +86,7 @@ namespace Play
 			dailyTutorial.dialogParent = Press(dailyTutorial.gameObject, "DailyTutorialDialog", dailyTutorial.OnClick).transform;
 			dailyTutorial.dialogFrame = Rect("DialogFrame", dailyTutorial.dialogParent.gameObject);
 			dailyTutorial.dialogBox = Rect<Text>("DialogText", dailyTutorial.dialogFrame);
-			dailyTutorial.btnGacha = Press(dailyTutorial.gameObject, "TutorialFreeChestButton", manager.OnFreePress, dailyTutorial.OnBtnGachaClick).gameObject;
+			dailyTutorial.btnGacha = TutorialButton(dailyTutorial.gameObject, "TutorialFreeChestButton", manager.OnFreePress, dailyTutorial.OnBtnGachaClick);
 			dailyTutorial.blockerReward = Rect("RewardBlocker", dailyTutorial.gameObject);
 
 			GachaPopUpConfirmation confirm = Rect<GachaPopUpConfirmation>("GachaPopUpConfirmation", frame, false);

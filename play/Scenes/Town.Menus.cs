@@ -38,16 +38,6 @@ namespace Play
 				sites._unlockAreas[i] = Rect("Lock", site);
 				sites._highLightAreas[i] = Rect("Highlight", site);
 			}
-			GameObject areas = Rect("SiteAreas", frame);
-			areas.Add<SiteItemManager>();
-			for (int i = 1; i <= 6; i++)
-			{
-				SiteAreaItem area = Rect<SiteAreaItem>("SiteArea" + i, areas);
-				area.gameObject.Add<Image>();
-				area.gameObject.Add<Button>();
-				area.siteLock = Rect("Lock", area.gameObject);
-				area.cursor = Rect("Cursor", area.gameObject);
-			}
 
 			size.boosterWindow = Rect("BoosterWindow", frame);
 			GameObject boosters = Rect("SessionBoosters", size.boosterWindow);
@@ -69,17 +59,18 @@ namespace Play
 			menu.fishingSiteTutorial = siteTutorial.gameObject;
 			siteTutorial.dialogParent = Rect("Dialog", siteTutorial.gameObject);
 			siteTutorial.dialogFrame = Rect("DialogFrame", siteTutorial.dialogParent).transform;
-			siteTutorial.btnSite = Press(siteTutorial.gameObject, "TutorialSiteButton", sites.ClickSite1, siteTutorial.OnClickSite).gameObject;
-			siteTutorial.btnPlay = Press(siteTutorial.gameObject, "TutorialPlayButton", siteTutorial.OnPlayClick, menu.OnClickPlayButton).gameObject;
+			siteTutorial.btnSite = TutorialButton(siteTutorial.gameObject, "TutorialSiteButton", sites.ClickSite1, siteTutorial.OnClickSite);
+			siteTutorial.btnPlay = TutorialButton(siteTutorial.gameObject, "TutorialPlayButton", siteTutorial.OnPlayClick, menu.OnClickPlayButton);
 
 			BoostTutorial boostTutorial = Rect<BoostTutorial>("BoostTutorial", frame);
 			menu.boostTutorial = boostTutorial.gameObject;
 			boostTutorial.dialogParent = Press(boostTutorial.gameObject, "BoostTutorialDialog", boostTutorial.OnClick).transform;
 			boostTutorial.dialogFrame = Rect("DialogFrame", boostTutorial.dialogParent.gameObject).transform;
 			boostTutorial.dialogBox = Rect<Text>("DialogText", boostTutorial.dialogFrame.gameObject);
-			boostTutorial.btnPower = Press(boostTutorial.gameObject, "TutorialGlovesButton", boostTutorial.OnClick).gameObject;
-			boostTutorial.btnSpear = Press(boostTutorial.gameObject, "TutorialSpearButton", boostTutorial.OnClick).gameObject;
-			boostTutorial.btnPlay = Press(boostTutorial.gameObject, "TutorialBoostPlayButton", boostTutorial.OnClickPlay, menu.OnClickPlayButton).gameObject;
+			FishingAidController aids = Rect<FishingAidController>("TutorialAids", boostTutorial.gameObject);
+			boostTutorial.btnPower = TutorialAid(aids, 2, "TutorialGlovesButton", boostTutorial.OnClick);
+			boostTutorial.btnSpear = TutorialAid(aids, 1, "TutorialSpearButton", boostTutorial.OnClick);
+			boostTutorial.btnPlay = TutorialButton(boostTutorial.gameObject, "TutorialBoostPlayButton", boostTutorial.OnClickPlay, menu.OnClickPlayButton);
 
 			UIFuelEmpty fuel = Menu<UIFuelEmpty>(menus, "FuelEmpty");
 			GameObject fuelFrame = Frame(fuel);
@@ -90,9 +81,9 @@ namespace Play
 
 		/// <summary>
 		/// The shop (UIPremiumShop): fishing aids and boosters bought with gold, the booster ads pop-up; and the
-		/// in-game IAP menu (UI_IAPInGameMenu) of the dashboard's gold, pearl and fuel buttons.
+		/// in-game IAP menu (UI_IAPInGameMenu) of the dashboard's gold, pearl and fuel buttons. Town and Ocean hold both.
 		/// </summary>
-		static void TownShop(GameObject menus)
+		static void Shop(GameObject menus)
 		{
 			UIPremiumShop shop = Menu<UIPremiumShop>(menus, "Shop");
 			GameObject frame = Frame(shop);
@@ -123,6 +114,17 @@ namespace Play
 			Press(iap._goldMenu, "BuyGold2Button", () => UnibillService.Instance.Purchase("gold_2"));
 		}
 
+		/// <summary>The boost tutorial's button that buys a fishing aid: the buy button of its shop row, which pays and adds
+		/// the aid (FishingAidController), after the tutorial's step; built hidden.</summary>
+		static GameObject TutorialAid(FishingAidController aids, int id, string name, UnityEngine.Events.UnityAction step)
+		{
+			Button buy = ShopRow(aids.gameObject, id).buyButton;
+			buy.name = name;
+			buy.onClick.AddListener(step);
+			buy.gameObject.SetActive(false);
+			return buy.gameObject;
+		}
+
 		/// <summary>A shop row "Item&lt;id&gt;" with its buy button.</summary>
 		static FishingAidItem ShopRow(GameObject parent, int id)
 		{
@@ -137,20 +139,10 @@ namespace Play
 			return row;
 		}
 
-		/// <summary>
-		/// Settings (UISetting, SettingsController, the progress reset), the credits (UICredits), live ops (UILiveOps,
-		/// LiveOpsManager) and the debug panel: a button named after each DebugStateManager action, and the HUD's cheats.
-		/// </summary>
+		/// <summary>The Town's credits (UICredits) and live ops (UILiveOps, LiveOpsManager), after the settings and the debug panel.</summary>
 		static void TownSettings(GameObject menus, InGame_UI dashboard)
 		{
-			UISetting settings = Menu<UISetting>(menus, "Settings");
-			GameObject frame = Frame(settings);
-			Press(frame, "ExitButton", settings.OnClickBtnBack);
-			SettingsController sound = Rect<SettingsController>("SettingsController", frame);
-			sound.music = Press(sound.gameObject, "MusicButton", sound.OnButtonMusicPressed).GetComponent<Image>();
-			sound.sound = Press(sound.gameObject, "SoundButton", sound.OnButtonSoundPressed).GetComponent<Image>();
-			settings._debugButton = Press(frame, "DebugButton", dashboard.ActivateDebugMode).gameObject;
-			Tap(frame, "ResetButton", dashboard, "ResetButtonOnClick");
+			Settings(menus, dashboard);
 
 			UICredits creditsMenu = Menu<UICredits>(menus, "Credits");
 			GameObject credits = Frame(creditsMenu);
@@ -169,6 +161,22 @@ namespace Play
 			Press(windows.LiveOps, "Play3MinButton", live.PlayWWFEventCompetition3Min);
 			Press(windows.LiveOps, "Play5MinButton", live.PlayWWFEventCompetition5Min);
 			Press(windows.LiveOps, "Play10MinButton", live.PlayWWFEventCompetition10Min);
+		}
+
+		/// <summary>
+		/// Settings (UISetting, SettingsController, the progress reset) and the debug panel: a button named after each
+		/// DebugStateManager action, and the HUD's cheats. Town and Ocean hold both.
+		/// </summary>
+		static void Settings(GameObject menus, InGame_UI dashboard)
+		{
+			UISetting settings = Menu<UISetting>(menus, "Settings");
+			GameObject frame = Frame(settings);
+			Press(frame, "ExitButton", settings.OnClickBtnBack);
+			SettingsController sound = Rect<SettingsController>("SettingsController", frame);
+			sound.music = Press(sound.gameObject, "MusicButton", sound.OnButtonMusicPressed).GetComponent<Image>();
+			sound.sound = Press(sound.gameObject, "SoundButton", sound.OnButtonSoundPressed).GetComponent<Image>();
+			settings._debugButton = Press(frame, "DebugButton", dashboard.ActivateDebugMode).gameObject;
+			Tap(frame, "ResetButton", dashboard, "ResetButtonOnClick");
 
 			DebugStateManager debug = SceneKit.Make<DebugStateManager>("DebugStateManager");
 			GameObject panel = Rect("Container", debug.gameObject);

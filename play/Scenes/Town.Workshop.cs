@@ -90,21 +90,21 @@ namespace Play
 			enhanceTutorial.dialogParent = Press(enhanceTutorial.gameObject, "EnhanceTutorialDialog", enhanceTutorial.OnClick).transform;
 			enhanceTutorial.dialogFrame = Rect("DialogFrame", enhanceTutorial.dialogParent.gameObject).transform;
 			enhanceTutorial.dialogBox = Rect<Text>("DialogText", enhanceTutorial.dialogFrame.gameObject);
-			enhanceTutorial.button1 = Press(enhanceTutorial.gameObject, "TutorialRod1Button", enhanceTutorial.ClickRod1).gameObject;
-			enhanceTutorial.button2 = Press(enhanceTutorial.gameObject, "TutorialRod2Button", enhanceTutorial.ClickRod2).gameObject;
-			enhanceTutorial.button3 = Press(enhanceTutorial.gameObject, "TutorialRod3Button", enhanceTutorial.ClickRod3).gameObject;
-			enhanceTutorial.button4 = Press(enhanceTutorial.gameObject, "TutorialRod4Button", enhanceTutorial.ClickRod4).gameObject;
-			enhanceTutorial.btnEnhance = Press(enhanceTutorial.gameObject, "TutorialEnhanceButton", enhanceTutorial.ClickEnhance).gameObject;
-			enhanceTutorial.playButton = Press(enhanceTutorial.gameObject, "TutorialGoToSeaButton", enhanceTutorial.GoToSea).gameObject;
+			enhanceTutorial.button1 = TutorialButton(enhanceTutorial.gameObject, "TutorialRod1Button", enhanceTutorial.ClickRod1);
+			enhanceTutorial.button2 = TutorialButton(enhanceTutorial.gameObject, "TutorialRod2Button", enhanceTutorial.ClickRod2);
+			enhanceTutorial.button3 = TutorialButton(enhanceTutorial.gameObject, "TutorialRod3Button", enhanceTutorial.ClickRod3);
+			enhanceTutorial.button4 = TutorialButton(enhanceTutorial.gameObject, "TutorialRod4Button", enhanceTutorial.ClickRod4);
+			enhanceTutorial.btnEnhance = TutorialButton(enhanceTutorial.gameObject, "TutorialEnhanceButton", enhanceTutorial.ClickEnhance);
+			enhanceTutorial.playButton = TutorialButton(enhanceTutorial.gameObject, "TutorialGoToSeaButton", enhanceTutorial.GoToSea);
 
 			FuseRodTutorial fuseTutorial = fuse.fuseTutorial = Rect<FuseRodTutorial>("FuseRodTutorial", frame);
 			workshop._fuseTutorial = fuseTutorial.gameObject;
 			fuseTutorial.rodManager = fuse.rodInventShow;
 			fuseTutorial.dialogParent = Press(fuseTutorial.gameObject, "FuseTutorialDialog", fuseTutorial.OnClick).transform;
 			fuseTutorial.dialogBox = Rect<Text>("DialogText", fuseTutorial.dialogParent.gameObject);
-			fuseTutorial.changeWindowBtn = Press(fuseTutorial.gameObject, "TutorialFuseTabButton", fuseTutorial.ClickChangeWindow, tabs[1].onClick.Invoke).gameObject;
-			fuseTutorial.btnRod1 = Press(fuseTutorial.gameObject, "TutorialFuseRodButton", fuseTutorial.OnClickRod1).gameObject;
-			fuseTutorial.btnFuse = Press(fuseTutorial.gameObject, "TutorialFuseButton", fuseTutorial.OnClickFuse).gameObject;
+			fuseTutorial.changeWindowBtn = TutorialButton(fuseTutorial.gameObject, "TutorialFuseTabButton", fuseTutorial.ClickChangeWindow, tabs[1].onClick.Invoke);
+			fuseTutorial.btnRod1 = TutorialButton(fuseTutorial.gameObject, "TutorialFuseRodButton", fuseTutorial.OnClickRod1);
+			fuseTutorial.btnFuse = TutorialButton(fuseTutorial.gameObject, "TutorialFuseButton", fuseTutorial.OnClickFuse);
 		}
 
 		/// <summary>A rod slot with its rod card, which shows the rod put in the slot.</summary>

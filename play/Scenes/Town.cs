@@ -38,10 +38,10 @@ namespace Play
 			GameObject menus = SceneKit.Obj("Menus");
 			TownHall(menus);
 			FishingSite(menus);
-			TownShop(menus);
+			Shop(menus);
 			TownGacha(menus);
 			TownWorkshop(menus);
-			TownEquipment(menus);
+			Equipment(menus);
 			TownSettings(menus, dashboard);
 			TownMeta();
 		}
@@ -145,6 +145,14 @@ namespace Play
 		{
 			Button button = Rect<Image>(name, parent).gameObject.UIButton(actions[0]);
 			for (int i = 1; i < actions.Length; i++) button.onClick.AddListener(actions[i]);
+			return button;
+		}
+
+		/// <summary>A tutorial's button (Press), built hidden as the tutorial's ResetView leaves it until its step shows it.</summary>
+		static GameObject TutorialButton(GameObject parent, string name, params UnityAction[] actions)
+		{
+			GameObject button = Press(parent, name, actions).gameObject;
+			button.SetActive(false);
 			return button;
 		}
 

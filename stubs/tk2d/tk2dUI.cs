@@ -102,11 +102,11 @@ public class tk2dUICamera : MonoBehaviour
 		}
 	}
 
-	/// <summary>Host: whether a tap may reach the object: yes when no UI camera is active, else when an active
-	/// UI camera's filtered mask holds the object's layer.</summary>
+	/// <summary>Host: whether a tap may reach the object: not when its collider is off; else yes when no UI camera
+	/// is active, else when an active UI camera's filtered mask holds the object's layer.</summary>
 	public static bool CanClick(GameObject go)
 	{
-		if (go == null) return false;
+		if (go == null || go.GetComponent<Collider>() is Collider collider && !collider.enabled) return false;
 		bool any = false;
 		foreach (UnityEngine.Object o in FindObjectsOfType(typeof(tk2dUICamera)))
 		{

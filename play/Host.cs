@@ -260,7 +260,22 @@ namespace Play
 					string text = go.GetComponent<tk2dTextMesh>()?.text ?? go.GetComponent<UnityEngine.UI.Text>()?.text;
 					if (!string.IsNullOrEmpty(text)) sb.AppendLine("  " + go.name + ": " + text.Replace("\n", " / "));
 				}
+			List<string> arrows = Engine.Roots.SelectMany(r => r.transform.Walk()).Where(go => go.activeInHierarchy && go.GetComponent<QTA_Swipe_Button>() != null)
+				.OrderBy(go => go.transform.position.x).Select(go => Arrow(go.transform.localEulerAngles.z)).ToList();
+			if (arrows.Count > 0) sb.AppendLine("  SwipeArrows: " + string.Join(" ", arrows));
 			return sb.ToString().TrimEnd();
+		}
+
+		/// <summary>The swipe that an arrow of the swipe sequence asks for, by the way the game turned it (QTA_Swipe_Sequence._direction).</summary>
+		static string Arrow(float angle)
+		{
+			switch (Mathf.RoundToInt(angle + 360f) % 360)
+			{
+				case 270: return "left";
+				case 90: return "right";
+				case 180: return "up";
+				default: return "down";
+			}
 		}
 	}
 }

@@ -153,9 +153,8 @@ public class OceanFishingTests
 			case 1: case 7: Play("click 1", "click 2", "click 3", "click 4"); break;
 			case 2:
 				Play("wait 2");
-				string[] directions = { "down", "right", "up", "left" };
-				foreach (QTA_Swipe_Button arrow in UnityEngine.Object.FindObjectsOfType<QTA_Swipe_Button>().OrderBy(a => a.transform.localPosition.x))
-					Play("swipe " + directions[Mathf.RoundToInt(arrow.transform.localEulerAngles.z / 90f) % 4]);
+				string arrows = Host.Show().Split('\n').Single(line => line.StartsWith("  SwipeArrows: "));
+				foreach (string direction in arrows.Substring("  SwipeArrows: ".Length).Split(' ')) Play("swipe " + direction);
 				break;
 			case 3: for (int i = 0; i < 14; i++) Play("click FillButton"); break;
 			case 4:

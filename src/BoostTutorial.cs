@@ -81,6 +81,7 @@ public class BoostTutorial : MonoBehaviour {
 
 	public void OnClickPlay() {
 		gameObject.SetActive(false);
+		GameController._onTutorial = false;
 		dialogParent.GetComponent<Button>().enabled = true;
 	}
 

@@ -36,6 +36,7 @@ public class FishingSiteTutorial : MonoBehaviour {
 
 	public void OnPlayClick() {
 		gameObject.SetActive(false);
+		GameController._onTutorial = false;
 	}
 
 	void ResetView() {

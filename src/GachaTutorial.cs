@@ -55,6 +55,7 @@ public class GachaTutorial : MonoBehaviour {
 
 		if(state == 3) {
 			gameObject.SetActive(false);
+			GameController._onTutorial = false;
 		}
 		StartCoroutine("ShowText", dialog[state]);
 		state += 1;

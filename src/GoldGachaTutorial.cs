@@ -59,6 +59,7 @@ public class GoldGachaTutorial : MonoBehaviour {
 
 		if(state == 3) {
 			gameObject.SetActive(false);
+			GameController._onTutorial = false;
 		}
 
 		state += 1;

@@ -569,7 +569,7 @@ public class InGame_UI : MonoBehaviour {
 				if(_tTime < 1f){
 					
 					_tTime += (1f/_sessionTime) * Time.deltaTime;
-					_gameTime-= 1f * Time.deltaTime;
+					_gameTime = Mathf.Max(_gameTime - 1f * Time.deltaTime, 0f);
 					// Formats as m:ss. For example, 125 s gives 2 minutes and 5 seconds, shown as
 					// "2:05".
 					int minutes =  Mathf.FloorToInt(_gameTime / 60F);
@@ -890,6 +890,8 @@ public class InGame_UI : MonoBehaviour {
 		_targetTimeInfinity.SetActive( true );
 		_targetBait.SetActive( true );
 		_targetBaitInfinity.SetActive( false );
+		_baitText.text = "" + _bait;
+		_baitText.Commit();
 	}
 	
 	private void SetFishingWTime(){

@@ -210,8 +210,11 @@ public class RodEnhanceManager : MonoBehaviour
 			
 			ReleaseSacrifice();
 			DeleteRods(sacrificeItems);
-			// Removing rods shifts inventory ids, so they are reset right after the delete.
+			// Removing rods shifts inventory ids, so they are reset right after the delete, and the
+			// base slot takes its rod's new id.
+			InventoryRodData.InventoryRod baseItem = InventoryRodData.Instance.GetInventoryRod(BaseRod.currentItemIndex);
 			InventoryRodData.Instance.ResetInventId();
+			BaseRod.currentItemIndex = baseItem.inventId;
 			animator.Play("UI_Enhanced_Animation");
 			AudioManager.PlaySound("sfxConfirmation");
 			AudioManager.PlaySound("sfxEnhanceFuse");

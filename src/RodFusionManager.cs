@@ -169,6 +169,8 @@ public class RodFusionManager : MonoBehaviour
         // CreateFusionItem.
         InventoryRodData.Instance.RemoveData(baseIndex);
         InventoryRodData.Instance.RemoveData(scaIndex);
+        // The removals leave gaps in the ids; they are reset, as a new rod takes the count as its id.
+        InventoryRodData.Instance.ResetInventId();
 
         RefreshItemInventory();
     }

@@ -306,6 +306,7 @@ public class UIFishingBoost : MonoBehaviour {
 			EventManager.ChangeGameSceneMethod(GameController.GameScene.Menu_FuelEmpty);
 		}else{
 			Debug.Log("START PLAY, SUBSTRACT FUEL BY 1");
+			PlayerProgressionData.Instance.SubstractFuel(1);
 			AchievementManager.Instance.UpdateAchievement(1,1);
 			GameController.SetGameScene = GameController.GameScene.OceanInGame;
 			EventManager.StartLoadLevelMethod("Ocean");

@@ -66,8 +66,9 @@ public class UIGacha : MonoBehaviour {
 
     void SaveTutorial()
     {
-        // The count of tutorials shown, kept across sessions.
+        // The count of tutorials shown and the cleared last quest, kept across sessions.
         ES2.Save<int>(_nGachaTutorial, "Save_nGachaTutorial");
+        ES2.Save<int>(QuestGenerator.Instance._lastQuestSelect, "Save_lastQuestSelect");
     }
 
     void LoadTutorial()

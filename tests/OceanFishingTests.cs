@@ -233,6 +233,7 @@ public class OceanFishingTests
 		Assert.Equal(mode, GameController._currentFishingMode);
 		Assert.Equal(bait, ui._bait);
 		Assert.Equal(time, time == 9999f ? ui._gameTime : ui._sessionTime);
+		if (bait != 99) Assert.Equal(bait.ToString(), ui._baitText.text);
 		Assert.Empty(Engine.Errors);
 	}
 

@@ -131,6 +131,7 @@ public class OceanRunTests
 		StartQuestRun("j22", () => ES2.Save(10, "Save_playerPearl"));
 		Play("wait 300");
 		Assert.Equal(GameController.GameScene.Menu_BaitEmpty, Screen);
+		Assert.Contains("TimeText: 0:00", Host.Execute("show"));
 		Play("click YesButton");
 
 		Assert.Equal(GameController.GameScene.OceanBegin, Screen);

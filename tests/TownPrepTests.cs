@@ -68,6 +68,7 @@ public class TownPrepTests
 		AnalyticsEvent run = Analytics.RecordedEvents.Single(e => e.Name == "Initiate_run");
 		Assert.Equal(2, run.Data["Site run "]);
 		Assert.Equal("Ocean", Application.loadedLevelName);
+		Assert.Equal(4, ES2.Load<int>("Save_playerFuel"));
 	}
 
 	[Fact]

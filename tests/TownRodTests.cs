@@ -57,18 +57,23 @@ public class TownRodTests
 	[Fact]
 	public void J28_EnhancingAddsTheSacrificesExpToTheBaseAndRemovesThem()
 	{
-		Prep.Town("enhance", () => Rods(("D1", 1, 0, 1), ("D2", 1, 0, 2), ("D3", 1, 0, 3), ("D4", 1, 0, 4), ("C1", 1, 0, 5)));
+		Prep.Town("enhance", () => Rods(("C1", 1, 0, 1), ("D2", 1, 0, 2), ("D1", 1, 0, 3), ("D3", 1, 0, 4), ("D4", 1, 0, 5), ("D2", 1, 0, 6)));
 		Prep.Play("click SailButton", "wait 1", "click WorkshopButton", "wait 1");
 
-		Prep.Play("click RodList/Rod0", "click RodList/Rod1", "click RodList/Rod2", "click RodList/Rod3");
+		Prep.Play("click RodList/Rod2", "click RodList/Rod1", "click RodList/Rod3", "click RodList/Rod4");
 		Assert.Equal("2", Prep.Text("PredictedLevel"));
 		Prep.Play("click EnhanceButton", "wait 2");
 
 		// Three sacrifices of 50 EXP: 150 of D1's 100 (level 1) + 200 (level 2) is level 2 and a quarter.
-		Assert.Equal(new[] { "D1", "C1" }, ES2.LoadList<string>("Save_InventoryRodId"));
-		Assert.Equal(new[] { 2, 1 }, ES2.LoadList<int>("Save_InventoryRodLevel"));
-		Assert.Equal(0.25f, ES2.LoadList<float>("Save_InventoryRodExp")[0]);
-		Assert.Contains(Analytics.RecordedEvents, e => e.Name == "Enhance_Rod");
+		Assert.Equal(new[] { "C1", "D1", "D2" }, ES2.LoadList<string>("Save_InventoryRodId"));
+		Assert.Equal(new[] { 1, 2, 1 }, ES2.LoadList<int>("Save_InventoryRodLevel"));
+		Assert.Equal(0.25f, ES2.LoadList<float>("Save_InventoryRodExp")[1]);
+		Assert.Equal("RodD1", Check.LastEvent("Enhance_Rod").Data["Base Rod "]);
+		// The base stays chosen, now Rod1: a second enhance in the visit goes to it.
+		Prep.Play("click RodList/Rod2", "click EnhanceButton", "wait 2");
+		Assert.Equal(new[] { "C1", "D1" }, ES2.LoadList<string>("Save_InventoryRodId"));
+		Assert.Equal((2, 0.5f), (ES2.LoadList<int>("Save_InventoryRodLevel")[1], ES2.LoadList<float>("Save_InventoryRodExp")[1]));
+		Assert.Equal("RodD1", Check.LastEvent("Enhance_Rod").Data["Base Rod "]);
 		Check.NoErrors();
 	}
 
@@ -88,7 +93,7 @@ public class TownRodTests
 	[Fact]
 	public void J29_FusingTwoMaxedRodsOfAClassMakesANewRodOfThatClass()
 	{
-		Prep.Town("fuse", () => Rods(("D1", 1, 0, 1), ("D2", 9, 1, 2), ("D3", 9, 1, 3), ("C1", 9, 1, 4)));
+		Prep.Town("fuse", () => Rods(("D1", 1, 0, 1), ("D2", 9, 1, 2), ("D3", 9, 1, 3), ("C1", 9, 1, 4), ("C2", 9, 1, 5)));
 		Prep.Play("click SailButton", "wait 1", "click WorkshopButton", "wait 1", "click Tab1");
 
 		Prep.Play("click RodList/Rod1", "click RodList/Rod2", "click FuseButton", "wait 2");
@@ -96,8 +101,14 @@ public class TownRodTests
 		AnalyticsEvent fuse = Analytics.RecordedEvents.Single(e => e.Name == "Fuse_Rod");
 		string made = (string)fuse.Data["Result Rod"];
 		Assert.Equal(("D2", "D3", 'D'), (fuse.Data["Base Rod"], fuse.Data["2nd Rod"], RodModel.Instance.GetRodData(made).rodClass));
-		Assert.Equal(new[] { "D1", "C1", made }, ES2.LoadList<string>("Save_InventoryRodId"));
+		Assert.Equal(new[] { "D1", "C1", "C2", made }, ES2.LoadList<string>("Save_InventoryRodId"));
 		Assert.Equal("Rod " + made, Prep.Text("FusionResult/RodName"));
+		// A second fusion in the visit, of C1 and C2 (now Rod1 and Rod2), keeps both new rods.
+		Prep.Play("click RodList/Rod1", "click RodList/Rod2", "click FuseButton", "wait 2");
+		string second = (string)Check.LastEvent("Fuse_Rod").Data["Result Rod"];
+		Assert.Equal(new[] { "D1", made, second }, ES2.LoadList<string>("Save_InventoryRodId"));
+		Assert.Equal(new[] { 1, 1, 1 }, ES2.LoadList<int>("Save_InventoryRodLevel"));
+		Assert.Equal('C', RodModel.Instance.GetRodData(second).rodClass);
 		Check.NoErrors();
 	}
 

@@ -141,6 +141,7 @@ public class TutorialTests
 		Assert.Equal(1, ES2.Load<int>(flag));
 		Assert.Equal(gold, PlayerProgressionData.Instance.PlayerGold);
 		Assert.Equal(new object[] { step }, TutorialSteps());
+		Assert.False(GameController._onTutorial);
 		Host.Start(save, false);
 		Play("wait 3", "click SailButton", "wait 3");
 		Assert.False(OnScreen(taps[0].Substring(6)));
@@ -195,7 +196,7 @@ public class TutorialTests
 		Check.NoErrors();
 	}
 
-	/// <summary>After quest 11: a golden chest, whose draw is rod D2; the chests then open without it for the session.</summary>
+	/// <summary>After quest 11: a golden chest, whose draw is rod D2; the back key then works, and the chests open without it, in a new session too.</summary>
 	[Fact]
 	public void J04_TheGoldChestTutorialAfterQuest11GivesAChestThatDrawsD2()
 	{
@@ -209,7 +210,10 @@ public class TutorialTests
 		Assert.Equal(0, PlayerProgressionData.Instance.PlayerGold);
 		Assert.Equal(1, ES2.Load<int>("Save_nGachaTutorial"));
 		Assert.Equal(new object[] { "Collect golden chest" }, TutorialSteps());
-		Play("key Escape", "wait 1", "click SailButton", "click GachaButton", "wait 6");
+		Play("key Escape", "wait 1");
+		Assert.Equal(GameController.GameScene.Town, GameController._currentGameScene);
+		Host.Start(Folder("gold-tutorial"), false);
+		Play("wait 3", "click SailButton", "click GachaButton", "wait 6");
 		Assert.False(OnScreen("TutorialGoldChestButton"));
 		Check.NoErrors();
 	}
@@ -228,6 +232,8 @@ public class TutorialTests
 		Assert.Single(Analytics.RecordedEvents, e => e.Name == "Initiate chest" && (string)e.Data["Chest Type"] == "Free Gacha");
 		Assert.Equal(1, ES2.Load<int>("Save_nGachaTutorial"));
 		Assert.False(OnScreen("DailyTutorialDialog"));
+		Play("key Escape", "wait 1");
+		Assert.Equal(GameController.GameScene.Town, GameController._currentGameScene);
 		Assert.Equal(new[] { "Coroutine couldn't be started because the game object 'DailyGachaTutorial' is inactive!" }, Engine.Errors);
 	}
 

@@ -232,6 +232,13 @@ public class QuestSaloon : MonoBehaviour
             isShowing = false;
             Render();
 
+			//Check if Quest Id = Last Select Quest Id
+			var isRetry = false;
+			// It counts as a retry only when the accepted id matches the last selected quest id.
+			if(idQuest == QuestGenerator.Instance._lastQuestSelect){
+				isRetry = true;
+			}
+
             QuestGenerator.Instance.AddCurrentQuest(idQuest);
 
             Debug.Log("ADD CURRENT QUEST FROM QUEST SALOON TO " + idQuest);
@@ -245,13 +252,6 @@ public class QuestSaloon : MonoBehaviour
 
 			//get Quest Id
 			var questId = MainQuestModel.Instance.GetQuest(idQuest);
-
-			//Check if Quest Id = Last Select Quest Id
-			var isRetry = false;
-			// It counts as a retry only when the accepted id matches the last selected quest id.
-			if(idQuest == QuestGenerator.Instance._lastQuestSelect){
-				isRetry = true;
-			}
 
 
 			AnalyticsEventManager.Instance.SendAnalytics("Initiate_quest", new Dictionary<string, object>{

@@ -105,7 +105,7 @@ public class OceanRunTests
 	}
 
 	[Fact]
-	public void J21_AQuestFailedIsSavedWithItsIdAndBackInTownItsNPCSaysTheFailedLines()
+	public void J21_AQuestFailedIsSavedWithItsIdBackInTownItsNPCSaysTheFailedLinesAndTakingItAgainIsARetry()
 	{
 		StartQuestRun("j21-fail");
 		Play("wait 300");
@@ -122,6 +122,8 @@ public class OceanRunTests
 		Assert.Equal(0, ES2.Load<int>("save_questSuccess"));
 		Assert.Equal(0, ES2.Load<int>("Save_currentQuests"));
 		Assert.Contains(6, ES2.LoadList<int>("Save_openQuests"));
+		Play("click SailButton", "click TownHallButton", "click Quest6/NPCButton", "click NextButton", "click NextButton");
+		Assert.Equal((object)true, Check.LastEvent("Initiate_quest").Data["Is_a_retry"]);
 		Check.NoErrors();
 	}
 

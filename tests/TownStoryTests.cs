@@ -55,6 +55,7 @@ public class TownStoryTests
 		Assert.Equal(4, ES2.Load<int>("Save_currentQuests"));
 		Assert.Equal(2, ES2.Load<int>("save_currentSite"));
 		Assert.Contains(Analytics.RecordedEvents, e => e.Name == "Initiate_quest" && (string)e.Data["Quest_name"] == "4");
+		Assert.Equal((object)false, Check.LastEvent("Initiate_quest").Data["Is_a_retry"]);
 		Check.NoErrors();
 	}
 

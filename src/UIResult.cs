@@ -263,6 +263,7 @@ public class UIResult : MonoBehaviour
 		// Count the bonus row as well, so its price, weight and rank go into the totals and the
 		// average.
 		int fishCount = _FishResultItemArray.GetLength(0);
+		int fishCaught = PlayerStatusData.Instance._playerFish.Count;
 		StartCoroutine(CAddToTotalGold(fishCount));
 		int i = 0;
 		while (i < fishCount)
@@ -295,7 +296,7 @@ public class UIResult : MonoBehaviour
 		{
 			{ "Level run ", PlayerProgressionData.Instance._currentSite.ToString() },
 			{ "Fish lost ", PlayerStatusData.Instance.FishLost },
-			{ "Fish caught ", PlayerStatusData.Instance._playerFish.Count },
+			{ "Fish caught ", fishCaught },
 			{ "Quest success ", _questSuccess },
 			{ "Bait remaining ", InGame_UI.Instance._bait },
 			{ "Gold gained ", _totalGold },
@@ -383,7 +384,7 @@ public class UIResult : MonoBehaviour
 		PlayerProgressionData.Instance.SaveData();
 		_scrollUp = false;
 		// Fish data is cleared only after the totals and the save. ShowFishCollected reads this
-		// list, so a later detail event would find it empty.
+		// list, and CShowFishResult counts it for Finish_run before it is cleared.
 		PlayerStatusData.Instance.ResetPlayerFishData();
 		yield return new WaitForSeconds(0.01f);
 		

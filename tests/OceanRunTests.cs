@@ -96,6 +96,7 @@ public class OceanRunTests
 		Assert.Equal((1, 3), (ES2.Load<int>("save_lastloc"), ES2.Load<int>("save_lastsite")));
 		Assert.Equal((object)true, Check.LastEvent("Finish_quest").Data["Quest success"]);
 		Assert.Equal((object)gold, (float)(int)Check.LastEvent("Finish_run").Data["Gold gained "]);
+		Assert.Equal((object)rows, Check.LastEvent("Finish_run").Data["Fish caught "]);
 
 		Play("click PlayAgainButton", "wait 4");
 		Assert.Equal("Ocean", Application.loadedLevelName);

@@ -409,6 +409,7 @@ public class BattleSystem : MonoBehaviour {
         _fishingLineLocked = true;
         _fishDamageCounter = 0;
         _damageCounter = 0f;
+        AnalyticsEventManager.Instance.ResetFishHit();
 
         //get the equipment data
         LoadFishingEquipment();
@@ -681,6 +682,7 @@ public class BattleSystem : MonoBehaviour {
         }
 
         _fishHealth -= dmg;
+        AnalyticsEventManager.Instance.AddHitCount(isCritical ? 1 : dmg == 1 ? 3 : 2);
         CameraShake.Instance.SetCameraShake(true, 0.12f, 0.5f);
         TensionArrowClass.Instance.PerformPunch();
 

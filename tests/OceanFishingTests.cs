@@ -124,11 +124,16 @@ public class OceanFishingTests
 	[Fact]
 	public void J16_TheReeledFishReachesTheFinalFightAndIsCaughtForTheQuest()
 	{
-		StartAtSea("j16", 8, 2);
+		StartAtSea("j16", 8, 2, spears: 1);
 		CastAndHook();
+		Play("click SpearButton");
 		Fish fish = BattleSystem.Instance._target;
 		HashSet<FishManager.FishBehaviour> moods = new HashSet<FishManager.FishBehaviour>();
-		Fight(() => { moods.Add(fish._emotion); return OnScreen("OK"); });
+		int hits = 0;
+		EventManager.UpdateFishHealthTrail hit = (from, to, max) => hits++;
+		EventManager.onUpdateFishHealthTrailEvent += hit;
+		try { Fight(() => { moods.Add(fish._emotion); return OnScreen("OK"); }); }
+		finally { EventManager.onUpdateFishHealthTrailEvent -= hit; }
 		Assert.Contains(FishManager.FishBehaviour.Angry, moods);
 		Assert.Contains(FishManager.FishBehaviour.Fatique, moods);
 		Assert.Equal(5, InGame_UI.Instance._bait);
@@ -141,7 +146,11 @@ public class OceanFishingTests
 		Assert.Equal(new[] { gold }, ES2.LoadArray<float>("playerFishGold"));
 		Assert.Equal(new List<int> { fish._id * 10 + fish._sub_id }, ES2.LoadList<int>("EncyclopediFishes"));
 		Assert.Equal(1, QuestInGameManager.Instance.CurrentAmount);
-		Assert.Equal((object)true, Check.LastEvent("Finish_fish").Data["Success"]);
+		Dictionary<string, object> finish = Check.LastEvent("Finish_fish").Data;
+		Assert.Equal((object)true, finish["Success"]);
+		Assert.True((int)finish["Normal hit count"] > 0);
+		Assert.Equal(hits, (int)finish["Normal hit count"] + (int)finish["Critical hit count"] + (int)finish["Weak hit count"]);
+		Assert.Equal((object)-1, finish["Burning spear used "]);
 		Assert.Empty(Engine.Errors);
 	}
 

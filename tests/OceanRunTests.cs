@@ -97,6 +97,7 @@ public class OceanRunTests
 		Assert.Equal((1, 3), (ES2.Load<int>("save_lastloc"), ES2.Load<int>("save_lastsite")));
 		Assert.Equal((object)true, Check.LastEvent("Finish_quest").Data["Quest success"]);
 		Assert.Equal((object)gold, (float)(int)Check.LastEvent("Finish_run").Data["Gold gained "]);
+		Assert.Equal((object)rows, Check.LastEvent("Finish_run").Data["Fish caught "]);
 
 		Play("click PlayAgainButton", "wait 4");
 		Assert.Equal("Ocean", Application.loadedLevelName);
@@ -106,7 +107,7 @@ public class OceanRunTests
 	}
 
 	[Fact]
-	public void J21_AQuestFailedIsSavedWithItsIdAndBackInTownItsNPCSaysTheFailedLines()
+	public void J21_AQuestFailedIsSavedWithItsIdBackInTownItsNPCSaysTheFailedLinesAndTakingItAgainIsARetry()
 	{
 		StartQuestRun("j21-fail");
 		Play("wait 300");
@@ -123,6 +124,8 @@ public class OceanRunTests
 		Assert.Equal(0, ES2.Load<int>("save_questSuccess"));
 		Assert.Equal(0, ES2.Load<int>("Save_currentQuests"));
 		Assert.Contains(6, ES2.LoadList<int>("Save_openQuests"));
+		Play("click SailButton", "click TownHallButton", "click Quest6/NPCButton", "click NextButton", "click NextButton");
+		Assert.Equal((object)true, Check.LastEvent("Initiate_quest").Data["Is_a_retry"]);
 		Check.NoErrors();
 	}
 

@@ -32,6 +32,7 @@ public class AchievementManager : MonoBehaviour {
     }
     public int _curAchievement ;
     private static AchievementManager _instance;
+    private bool _loadFailed;
     public static AchievementManager Instance { get { return _instance; } }
 
     void Awake()
@@ -162,9 +163,13 @@ public class AchievementManager : MonoBehaviour {
             }
 
         }
-        catch
+        catch (System.Exception e)
         {
-            Debug.Log("Error loading");
+            Debug.LogError("Error loading achievement data: " + e);
+            _loadFailed = true;
+            achivementList = new List<string> { "Every multiples of xxxx fish you catch , you get Common gacha", "If you explore xxxx or more sites in a single session, you get 1000 Gold" };
+            goalList = new List<int> { Random.Range(10, 60), Random.Range(3, 10) };
+            amountList = new List<int> { 0, 0 };
         }
 
         // The name list sets the count; the goal and amount lists are read by the same index and
@@ -181,6 +186,11 @@ public class AchievementManager : MonoBehaviour {
  
     public void SaveData()
     {
+        // Stored data that could not be read is kept rather than overwritten with defaults.
+        if (_loadFailed)
+        {
+            return;
+        }
         List<string> nameList = new List<string>();
         List<int> goalList = new List<int>();
         List<int> achievedAmountList = new List<int>();

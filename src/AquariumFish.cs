@@ -12,7 +12,7 @@ public class AquariumFish : Fish {
 
 	protected override void Update () {
 	
-		AquariumFish test = new AquariumFish();
+		base.Update();
 	}
 	
 }

@@ -71,7 +71,7 @@ public class AquariumFishes : MonoBehaviour {
 	public void RemoveFish(int id){
 		for (int i = 0; i < items.Count; i++) {
 			if(items[i].inventId.Equals(id)){
-				items.RemoveAt(id);
+				items.RemoveAt(i);
 				ResetInventId();
 				return;
 			}

@@ -49,17 +49,24 @@ public class BackgroundParallaxManager : MonoBehaviour {
 
     private void StopAnimation()
     {
-        _bgAnim[0].StopPlayback();
-        _bgAnim[1].StopPlayback();
-        _bgAnim[2].StopPlayback();
-        _bgAnim[3].StopPlayback();
-        _bgAnim[4].StopPlayback();
-        _bgAnim[6].StopPlayback();
-        _bgAnim[7].StopPlayback();
+        _bgAnim[0].enabled = false;
+        _bgAnim[1].enabled = false;
+        _bgAnim[2].enabled = false;
+        _bgAnim[3].enabled = false;
+        _bgAnim[4].enabled = false;
+        _bgAnim[6].enabled = false;
+        _bgAnim[7].enabled = false;
     }
 
     private void PlayAnimation()
     {
+        _bgAnim[0].enabled = true;
+        _bgAnim[1].enabled = true;
+        _bgAnim[2].enabled = true;
+        _bgAnim[3].enabled = true;
+        _bgAnim[4].enabled = true;
+        _bgAnim[6].enabled = true;
+        _bgAnim[7].enabled = true;
         _bgAnim[0].Play("Background_lowerOcean001");
         _bgAnim[1].Play("Background_lowerOcean002");
         _bgAnim[2].Play("Background_lowerOcean003");

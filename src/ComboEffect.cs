@@ -78,7 +78,9 @@ public class ComboEffect : MonoBehaviour {
 			t += acc * Time.deltaTime;
 			acc += 10 * Time.deltaTime;
 			_textCompliment1.color = Color.Lerp(cStart, cEnd, t);
-			_textCompliment2.color = Color.Lerp(cStart2, cEnd2, t);
+			_textCompliment1.color2 = Color.Lerp(cStart2, cEnd2, t);
+			_textCompliment2.color = Color.Lerp(cStart, cEnd, t);
+			_textCompliment2.color2 = Color.Lerp(cStart2, cEnd2, t);
 			yield return new WaitForSeconds(0.01f);
 		}
 

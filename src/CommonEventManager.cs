@@ -187,7 +187,8 @@ public class CommonEventManager : MonoBehaviour {
 			_globalGameEventState = 1;
 		}
 		
-		// _localEventState is not reset here, so it must still be inside the newly loaded list.
+		// _localEventState is reset here so it starts at the first step of the newly loaded list.
+		_localEventState = 0;
 		_events = EventCommonModel.Instance.GetEvents(_globalGameEventState);
 		
 		if(_events.Count > 0){

@@ -215,6 +215,20 @@ public class TownMetaTests
 	}
 
 	[Fact]
+	public void AfterATownEventTheDebugPanelsForcedRestartPlaysTheNextStatesEventFromItsFirstLine()
+	{
+		string save = Path.Combine(Path.GetTempPath(), "fishing-tests", "debug-event");
+		Host.Start(save, true);
+		ES2.Save(1, "Save_PlayerTutorialState");
+		Host.Start(save, false, debug: true);
+		Play("wait 3", "click DialogButton", "click HighlightButton", "wait 1", "click ExitButton", "wait 1", "click SettingsButton", "click DebugButton",
+			"click AddStateEventProgressionButton", "click ForceRestartEventButton", "wait 2");
+
+		Assert.Contains("DialogText: Dialog 2-1", Play("show"));
+		Check.NoErrors();
+	}
+
+	[Fact]
 	public void TheDebugResetReseedsTheFirstRodAndProgressionAndRestartsFromTheStartScene()
 	{
 		string save = SavedPlayer("debug-reset");

@@ -47,9 +47,9 @@ public class EncyclopediaItemManager : MonoBehaviour
 			items[i].OnClick += HandleonClickItemEvent;
 		}
 		
-		// Selects the first entry right away; an empty fish list throws here because items[0] does
-		// not exist.
-		items[0].OnClick(items[0].GetComponent<EncycloItem>());
+		// Selects the first entry right away; an empty fish list has no entry to select.
+		if(items.Count > 0)
+			items[0].OnClick(items[0].GetComponent<EncycloItem>());
 
 		// Each row takes 37 units of height, so 10 fish give a 370-high scroll content.
 		int s = count * 37;

@@ -50,7 +50,7 @@ public class EquipTutorial : MonoBehaviour {
 		}
 
 		StartCoroutine("ShowText", dialog[state]);
-		if(state <= dialog.Count - 1) {
+		if(state >= dialog.Count - 1) {
 			GameController._onTutorial = false;
 		}
 	}

@@ -1180,7 +1180,8 @@ public class Fish : MonoBehaviour {
 						pos = _fish.position;
 						pos.y = -5f;
 						_fish.position = pos;
-						if(_rolldiceGiveUp > 0) {
+						if(_rolldiceGiveUp > 0 && _emotion == FishManager.FishBehaviour.CHASE_BAIT) {
+							_emotion = FishManager.FishBehaviour.Normal;
 							GiveUpChasingBait();
 						}
 					}

@@ -248,10 +248,13 @@ public class FishBosses : Fish {
                 break;
             case FishManager.FishBehaviour.CHASE_BAIT:
                 Debug.Log("FishManager.FishBehaviour.CHASE_BAIT:");
-                // Chase speed and smoothing are set every frame before UpdateChasingBait, which
-                // may then change them for this frame.
-                _speed = 400f;
-                _smoothDamp = 0.3f;
+                // Until a charge starts, chase speed and smoothing are set every frame before
+                // UpdateChasingBait, which may then change them.
+                if (!_isSpeedUp)
+                {
+                    _speed = 400f;
+                    _smoothDamp = 0.3f;
+                }
                 _target.position = CameraFollowClass.Instance.transform.position;
                 UpdateChasingBait(); 
                 break;

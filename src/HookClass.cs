@@ -43,6 +43,7 @@ public class HookClass : MonoBehaviour
 	{
 		ShowHook();
 		
+		_target = target;
 		_hookSprite.SetSprite("button_green_hook");
 		// The marker sits above the fish by the fish's vertical scale.
 		_yOffset = target.transform.localScale.y;

@@ -28,6 +28,9 @@ public class ObjectShake : MonoBehaviour {
     }
 
     public void SetShake(bool isShake, float shakeAmount = 0.03f, float shakeTime = 3.0f) {
+        if (_isShaking && _shake > 0 && !isShake) {
+            objTransform.localPosition = originalPos;
+        }
         _isShaking = isShake;
         _shakeAmount = shakeAmount;
         _shake = shakeTime;

@@ -355,12 +355,16 @@ public class OceanEventManager : MonoBehaviour {
 
     IEnumerator PerformPlayDialog()
     {
+        int step = _tutorialState;
         yield return new WaitForSeconds(1.2f);
        
         // Layer 20 is the normal layer; 21 is the only layer the UI camera raycasts while a step
         // is focused.
         _dialogClick.gameObject.layer = 20;
-        CheckThumbUp();
+        if (_items[step]._showThumbGestureAfterEvent)
+        {
+            GestureManager.Instance.SpawnGesture(GestureManager.GESTURE_TYPE.GESTURE_COMPLIMENT_THUMB_UP, _items[step]._cam.position - Vector3.back);
+        }
         _dialog.SetActive(false);
       
     }
@@ -761,6 +765,7 @@ public class OceanEventManager : MonoBehaviour {
         if (_tutorialItems == null)
         {
             _container.SetActive(false);
+            _isTutorialActive = false;
             return;
         }
             
@@ -985,7 +990,7 @@ public class OceanEventManager : MonoBehaviour {
 	void Update ()
     {
         // Tracks the focus frame on moving targets every frame, with the step offset added.
-        if (_isTutorialActive == false)
+        if (_isTutorialActive == false || !CheckIfTutorialAvailable())
             return;
 
         if (_items[_tutorialState]._object != null)

@@ -613,7 +613,7 @@ public class PlayerProgressionData : MonoBehaviour {
     {
         for (int i = 0; i < _npc_unlocked.Count; i++)
         {
-            if (_npc_unlocked[i] == 7)
+            if (_npc_unlocked[i] == num)
             {
                 _npc_unlocked.RemoveAt(i);
                 break;

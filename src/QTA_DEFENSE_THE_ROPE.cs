@@ -19,6 +19,7 @@ public class QTA_DEFENSE_THE_ROPE : MonoBehaviour {
 	public Transform _container;
 	private float _spawnCountDown = 1f;
 	private int _weight = 5;
+	private bool _finishing = false;
 
 	
 	// Use this for initialization
@@ -38,6 +39,9 @@ public class QTA_DEFENSE_THE_ROPE : MonoBehaviour {
 
 	IEnumerator FinishQTA()
 	{
+		if(_finishing)
+			yield break;
+		_finishing = true;
 		yield return new WaitForSeconds(0.5f);
 		// Reports the result 0 and 0 on every path, whether the game was won, timed out or failed.
 		EventManager.EndQTAMiniGameMethod(0,0f);
@@ -57,8 +61,8 @@ public class QTA_DEFENSE_THE_ROPE : MonoBehaviour {
 		}
 		else
 		{
-			// Once _t reaches 1 this starts a new FinishQTA coroutine on every frame until the
-			// object is destroyed.
+			// Once _t reaches 1 this starts FinishQTA on every frame until the object is destroyed;
+			// only the first one goes on to finish.
 			StartCoroutine(FinishQTA());
 		}
 	}

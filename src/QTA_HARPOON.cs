@@ -35,9 +35,9 @@ public class QTA_HARPOON : MonoBehaviour {
 	public void CheckVictory()
 	{
 		// victory
+		StopAllCoroutines();
 		EventManager.EndQTAMiniGameMethod(1, 0);
-		// Success destroys the object after 0.2 seconds, before the failure coroutine's 0.5 second
-		// wait, so a win can cut off a pending failure.
+		// A win stops a pending failure; the object is destroyed 0.2 seconds later.
 		Destroy(gameObject,0.2f);
 	}
 

@@ -212,11 +212,12 @@ public class QTA_HookFish : MonoBehaviour
 
         _gauge.eulerAngles = rot;
 
-        // Reaching 203 without a tap is a fail. _isDestroyed is not set here, and with the handler
-        // already removed a later tap takes the restart branch.
+        // Reaching 203 without a tap is a fail. _isDestroyed is set here, so a later tap is
+        // ignored.
         if (_gauge.localEulerAngles.z <= 203)
         {
             OnUpdateGauge -= UpdateGauge;
+            _isDestroyed = true;
             _shiningEffect.PlayFrom("ShiningBreak", 0);
             _shiningEffectLoop.Stop();
             _shiningEffectLoop.GetComponent<Renderer>().enabled = false;

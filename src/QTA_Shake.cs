@@ -54,14 +54,13 @@ public class QTA_Shake : MonoBehaviour
             peak = -1;
 
         // Only a change in peak state is handled; holding past the threshold counts once.
-        if (peak == lastPeak)
-            return false;
+        bool changed = peak != lastPeak;
 
         lastPeak = peak;
 
         // The !counting check means only the first peak of a burst is counted, so countPos plus
         // countNeg is at most 1 per burst.
-        if (peak != 0 && !counting)
+        if (changed && peak != 0 && !counting)
         {
             timer = 0;
 

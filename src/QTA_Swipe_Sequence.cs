@@ -136,9 +136,8 @@ public class QTA_Swipe_Sequence : MonoBehaviour
 			sBtn.transform.localPosition = new Vector3 (i * 1.4f, 0, 0);
 			sBtn.transform.localEulerAngles = new Vector3 (0, 0, _direction [direction]);
 
-			// The direction index is stored as the button weight, not as its position in the
-			// order.
-			sBtn.SetWeight(direction);
+			// The button weight is its one-based position in the order.
+			sBtn.SetWeight(i + 1);
 
 			// Up and down arrows slide in vertically from their own x; left and right arrows slide
 			// from a fixed x offset.
@@ -194,7 +193,8 @@ public class QTA_Swipe_Sequence : MonoBehaviour
 		// Only the arrows not yet matched are broken; the ones already cleared keep their success
 		// state.
 		for (int i=_weight; i <  _swipeButtons.Length; i++) {
-			_swipeButtons [i].SetFailure ();
+			if (_swipeButtons [i] != null)
+				_swipeButtons [i].SetFailure ();
 		}
 
 		// The dial is drawn full to show the failure.

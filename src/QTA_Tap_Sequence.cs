@@ -68,6 +68,8 @@ public class QTA_Tap_Sequence : MonoBehaviour
 	{
 		// Taps are accepted in ascending number order; jumping more than one ahead fails, while
 		// repeating the same number or a lower one still counts.
+		if (_isDestroy)
+			return 0;
 		int result = weight - _weight;
 		if (result > 1) {
 			ForceFailure ();

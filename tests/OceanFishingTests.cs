@@ -329,8 +329,9 @@ public class OceanFishingTests
 	{
 		StartAtSea("qta-lost", 8, 0);
 		CastAndHook();
-		Play("wait 1", "key K", "wait 1.5", "click OK", "click 2", "wait 2");
+		Play("wait 1", "key K", "wait 1.5", "click OK", "click 2", "click 1", "click 3", "wait 2");
 		BattleSystem battle = BattleSystem.Instance;
+		Assert.Single(Analytics.RecordedEvents, e => e.Name == "QTE");
 		Assert.Equal(FishManager.FishBehaviour.Angry, battle._target._emotion);
 		Assert.Equal((float)SceneKit.Get(battle, "_fishHealthMax") * 0.25f, (float)SceneKit.Get(battle, "_fishHealth"));
 		Assert.Equal(BattleSystem.BattleMode.TuckOfWar, SceneKit.Get(battle, "_currentBattleMode"));

@@ -56,7 +56,8 @@ public class QuestDescription : MonoBehaviour
 	public void ChangeProgress(int currentId)
 	{
 		UIQuestData.PlayerQuestStructure item = UIQuestData.Instance.GetPlayerQuest(currentId);
-		// tk2d text needs Commit to redraw, which this line, unlike the others, does not call.
+		// tk2d text needs Commit to redraw.
 		progress.text = "PROGRESS : " + item.currentFish + "/" + item.fishAmount;
+		progress.Commit();
 	}
 }

@@ -20,6 +20,7 @@ public class RodAchievement : MonoBehaviour {
 	public void Awake()
 	{
 		_instance = this;
+		animate = GetComponentInChildren<Animator>(true);
 	}
 	
 	void OnEnable () {
@@ -34,8 +35,7 @@ public class RodAchievement : MonoBehaviour {
         
         rodImage.gameObject.name = "Rod" + rodId;
         rodImage.gameObject.SetActive(true);
-		// animate is never assigned in this class, so it stays null unless assigned from
-		// elsewhere.
+		// animate is looked up on this object or its children in Awake.
 		animate.Play ("QuestSucces");
 	}
 

@@ -132,7 +132,7 @@ public class RodLevelAnimation : MonoBehaviour
             float endExp = data.exp;
             if (i == animCount - 1)
             {
-                endExp = exp - totalExp;
+                endExp = exp - totalExp + (i == 0 ? currentExp : 0f);
             }
 
             if (i == 0)
@@ -181,6 +181,7 @@ public class RodLevelAnimation : MonoBehaviour
         {
             speedAnimation = 0.5f;
         }
+        timer *= speedAnimation;
 
         while (i < animCount)
         {

@@ -75,10 +75,10 @@ public class RodLevelUpAnimation : MonoBehaviour
 			float startExp = 0;
 			float endExp = lvl.exp;
 			
-			// The last entry ends at the gained exp minus what the earlier levels used, clamped to
-			// that level's need.
+			// The last entry ends at the gained exp minus what the earlier levels used (plus the old
+			// exp when it is also the first), clamped to that level's need.
 			if (i == animCount - 1) {
-				endExp = exp - totalExp;
+				endExp = exp - totalExp + (i == 0 ? currentEXP : 0);
 			}
 			
 			// Only the first level starts part-filled, at the old experience.
@@ -156,7 +156,7 @@ public class RodLevelUpAnimation : MonoBehaviour
 
 		// Integer startExp over float expReq gives a fraction, so the first level starts part of
 		// the way along.
-		float timer = 0 + (startExp / Exps [i].expReq);
+		float timer = speedAnimation * (startExp / Exps [i].expReq);
 
 		while (i < animCount) {
 

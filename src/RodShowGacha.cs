@@ -41,6 +41,7 @@ public class RodShowGacha : MonoBehaviour
         rodDamage.text = levelNow.damage.ToString();
         rodHealth.text = levelNow.lineStrength.ToString();
         rodPower.text = levelNow.rodPower.ToString();
+        RenderAbilities(levelNow);
 		locReq.text = RodModel.Instance.GetRodData(rod.rodId).locReq.ToString();
 		siteReq.text = RodModel.Instance.GetRodData(rod.rodId).siteReq.ToString();
     }

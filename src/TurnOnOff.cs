@@ -30,14 +30,14 @@ public class TurnOnOff : MonoBehaviour
     private void OnDisable()
     {
         // Stops the tween so it does not keep toggling the object while this component is off.
-        iTween.Stop(myGameObject);
+        iTween.Stop(gameObject);
     }
 
     private void Bounce()
     {
         Debug.Log("Bounce gameobject");
         // The easeType and loopType fields are not passed, so the tween runs once.
-        iTween.ValueTo(myGameObject, iTween.Hash("from", 0, "to", 1, "time", bounceTime, "onupdate", "ChangeGameObject"));
+        iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1, "time", bounceTime, "onupdate", "ChangeGameObject", "onupdatetarget", gameObject));
     }
 
     public void ChangeGameObject(float value)

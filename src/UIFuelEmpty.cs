@@ -58,8 +58,8 @@ public class UIFuelEmpty : MonoBehaviour {
 
 	public void OnClickBtnYes()
 	{
-		// The player needs more than 3 pearls; with exactly 3 the shop opens instead.
-		if(PlayerProgressionData.Instance.PlayerPearl > 3)
+		// The player needs at least 3 pearls; with fewer the shop opens instead.
+		if(PlayerProgressionData.Instance.PlayerPearl >= 3)
 		{
 			PlayerProgressionData.Instance.AddFuel(5);
 			PlayerProgressionData.Instance.AddPlayerPearl(-3, "Buy fuel");

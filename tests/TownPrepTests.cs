@@ -130,14 +130,14 @@ public class TownPrepTests
 	[Fact]
 	public void J12_WithNoFuelPlayAsksForPearlsAndThreePearlsBuyFiveFuel()
 	{
-		Prep.Town("fuel-buy", () => { ES2.Save(0, "Save_playerFuel"); ES2.Save(Prep.Now, "Save_playerLastTime"); ES2.Save(5, "Save_playerPearl"); });
+		Prep.Town("fuel-buy", () => { ES2.Save(0, "Save_playerFuel"); ES2.Save(Prep.Now, "Save_playerLastTime"); ES2.Save(3, "Save_playerPearl"); });
 
 		Prep.Play("click SailButton", "wait 1", "click PlayButton", "wait 2");
 		Assert.Equal(GameController.GameScene.Menu_FuelEmpty, GameController._currentGameScene);
 		Prep.Play("click YesButton", "wait 2");
 
 		Assert.Equal(5, ES2.Load<int>("Save_playerFuel"));
-		Assert.Equal(2, ES2.Load<int>("Save_playerPearl"));
+		Assert.Equal(0, ES2.Load<int>("Save_playerPearl"));
 		Assert.Equal(GameController.GameScene.Menu_FishingSite, GameController._currentGameScene);
 		Assert.Equal("Town", Application.loadedLevelName);
 		Check.NoErrors();
@@ -161,10 +161,10 @@ public class TownPrepTests
 	[Fact]
 	public void J12_FewPearlsLeadToTheShopAndExitEndsTheQuestInTown()
 	{
-		Prep.Town("fuel-shop", () => { ES2.Save(0, "Save_playerFuel"); ES2.Save(Prep.Now, "Save_playerLastTime"); ES2.Save(3, "Save_playerPearl"); });
+		Prep.Town("fuel-shop", () => { ES2.Save(0, "Save_playerFuel"); ES2.Save(Prep.Now, "Save_playerLastTime"); ES2.Save(2, "Save_playerPearl"); });
 		Prep.Play("click SailButton", "wait 1", "click PlayButton", "wait 2", "click YesButton", "wait 2");
 		Assert.Equal(GameController.GameScene.Town_Shop, GameController._currentGameScene);
-		Assert.Equal((0, 3), (PlayerProgressionData.Instance.Playerfuel, PlayerProgressionData.Instance.PlayerPearl));
+		Assert.Equal((0, 2), (PlayerProgressionData.Instance.Playerfuel, PlayerProgressionData.Instance.PlayerPearl));
 
 		QuestGenerator.Instance.CurrentQuest = 10;
 		EventManager.ChangeGameSceneMethod(GameController.GameScene.Menu_FuelEmpty);

@@ -289,11 +289,11 @@ public class UIQuestData : MonoBehaviour {
             Debug.Log("Error Loading");
         }
 
-        // Indexing follows questId's count, so if another list is shorter (such as a key missing
-        // from an older save) this throws.
+        // Indexing follows questId's count; type, bait and time fall back to 0 when their lists are
+        // shorter (such as keys missing from an older save), while any other shorter list throws.
         for(int i = 0; i < questId.Count; i++)
         {
-            playerQuest.Add(new PlayerQuestStructure(questId[i]) { npcName = npcName[i], questFish = questFish[i], fishAmount = amount[i], currentFish = current[i], completed = completed[i], type = questType[i], bait = baitAmount[i], time = timeAmount[i]});
+            playerQuest.Add(new PlayerQuestStructure(questId[i]) { npcName = npcName[i], questFish = questFish[i], fishAmount = amount[i], currentFish = current[i], completed = completed[i], type = i < questType.Count ? questType[i] : 0, bait = i < baitAmount.Count ? baitAmount[i] : 0, time = i < timeAmount.Count ? timeAmount[i] : 0});
         }
 
         return playerQuest;

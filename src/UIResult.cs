@@ -463,6 +463,7 @@ public class UIResult : MonoBehaviour
 	
 	public void ClickPlayButton()
 	{
+		_playAgainCollider.enabled = false;
 		GC.Collect();
 		AudioManager.PlaySound("sfxPlay");
 		StartCoroutine(PerformPlay());

@@ -99,7 +99,9 @@ public class OceanRunTests
 		Assert.Equal((object)gold, (float)(int)Check.LastEvent("Finish_run").Data["Gold gained "]);
 		Assert.Equal((object)rows, Check.LastEvent("Finish_run").Data["Fish caught "]);
 
-		Play("click PlayAgainButton", "wait 4");
+		Play("click PlayAgainButton", "wait 0.5");
+		Assert.Equal("PlayAgainButton can't be tapped now", Host.Execute("click PlayAgainButton"));
+		Play("wait 4");
 		Assert.Equal("Ocean", Application.loadedLevelName);
 		Assert.Equal(4, ES2.Load<int>("Save_playerFuel"));
 		Assert.Equal(8, InGame_UI.Instance._bait);

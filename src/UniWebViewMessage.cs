@@ -17,7 +17,7 @@ public struct UniWebViewMessage
     /// This usually should not be called explicitly. Instead, UniWebView.EmitJavaScriptMessage should be used.
     /// </summary>
     /// <param name="rawMessage">The raw message without decoding.</param>
-    public UniWebViewMessage(string rawMessage)
+    public UniWebViewMessage(string rawMessage) : this()
     {
         this.rawMessage = rawMessage;
         

@@ -62,9 +62,8 @@ public class UIBaitEmpty : MonoBehaviour
 
 	public void OnClickBtnYes()
 	{
-		// The check is strictly greater than 3, so a player holding exactly 3 pearls is sent to
-		// the shop.
-		if(PlayerProgressionData.Instance.PlayerPearl > 3)
+		// The player needs at least 3 pearls; with fewer the shop opens instead.
+		if(PlayerProgressionData.Instance.PlayerPearl >= 3)
 		{
 			InGame_UI.Instance.ResetBait();
 			PlayerProgressionData.Instance.AddPlayerPearl(-3,"Buy bait");

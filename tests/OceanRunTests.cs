@@ -134,7 +134,7 @@ public class OceanRunTests
 	[Fact]
 	public void J22_OutOfTimeYesBuysFiveBaitForThreePearlsAndTheRunGoesOn()
 	{
-		StartQuestRun("j22", () => ES2.Save(10, "Save_playerPearl"));
+		StartQuestRun("j22", () => ES2.Save(3, "Save_playerPearl"));
 		Play("wait 300");
 		Assert.Equal(GameController.GameScene.Menu_BaitEmpty, Screen);
 		Assert.Contains("TimeText: 0:00", Host.Execute("show"));
@@ -142,7 +142,7 @@ public class OceanRunTests
 
 		Assert.Equal(GameController.GameScene.OceanBegin, Screen);
 		Assert.Equal(5, InGame_UI.Instance._bait);
-		Assert.Equal(7, ES2.Load<int>("Save_playerPearl"));
+		Assert.Equal(0, ES2.Load<int>("Save_playerPearl"));
 		Assert.True(OnScreen("TapToStart"));
 		Check.NoErrors();
 	}
@@ -209,15 +209,15 @@ public class OceanRunTests
 	}
 
 	[Fact]
-	public void WithThreePearlsOrFewerTheBaitOfferOpensTheShopWhereGoldBuysAFishingAid()
+	public void WithFewerThanThreePearlsTheBaitOfferOpensTheShopWhereGoldBuysAFishingAid()
 	{
-		StartQuestRun("bait-shop", () => { ES2.Save(3, "Save_playerPearl"); ES2.Save(1000, "Save_playerGold"); });
+		StartQuestRun("bait-shop", () => { ES2.Save(2, "Save_playerPearl"); ES2.Save(1000, "Save_playerGold"); });
 		EventManager.ChangeGameSceneMethod(GameController.GameScene.Menu_BaitEmpty);
 		Play("click YesButton", "wait 1.5");
 
 		Assert.Equal(GameController.GameScene.Town_Shop, Screen);
 		Assert.Equal(8, InGame_UI.Instance._bait);
-		Assert.Equal(3, PlayerProgressionData.Instance.PlayerPearl);
+		Assert.Equal(2, PlayerProgressionData.Instance.PlayerPearl);
 		Play("click Item1/BuyButton", "key Escape", "wait 1");
 		Assert.Equal((900, 1), (ES2.Load<int>("Save_playerGold"), ES2.LoadList<int>("INV_InventoryItemQTY").Single()));
 		Assert.Equal(GameController.GameScene.Menu_BaitEmpty, Screen);

@@ -10,6 +10,7 @@ public class QTA_GESTURE : MonoBehaviour {
 
 	public Transform _timerObject;
 	private float _t = 0;
+	private bool _isTimeUp;
 	private float _timeSpeed = 5f;
 	private Vector3 _endRot = new Vector3(0, 0,- 22);
 	private Vector3 _startRot = new Vector3(0, 0,- 155);
@@ -38,9 +39,8 @@ public class QTA_GESTURE : MonoBehaviour {
 			_t += (1f/_timeSpeed)*Time.deltaTime;
 			_timerObject.transform.localEulerAngles = Vector3.Lerp(_startRot,_endRot,_t);
 		}
-		else{
-			// Once _t reaches 1 this starts another coroutine every frame until the 0.5 s wait
-			// destroys the object.
+		else if(!_isTimeUp){
+			_isTimeUp = true;
 			StartCoroutine(FinishQTA());
 		}
 	}

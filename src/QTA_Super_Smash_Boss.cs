@@ -43,8 +43,7 @@ public class QTA_Super_Smash_Boss : MonoBehaviour
 			_t += (1f / _timeSpeed) * Time.deltaTime;
 			_timerObject.transform.localEulerAngles = Vector3.Lerp (_startRot, _endRot, _t);
 		} else {	
-			// Once _t reaches 1, this branch runs again on every later frame until the object is
-			// destroyed, so FinishQTA can be started more than once.
+			_isReachGoal = true;
 			StartCoroutine (FinishQTA ());
 		}
 	}

@@ -10,6 +10,7 @@ public class QTA_Swipe_Left_right : MonoBehaviour
 	/// </summary>
 	private float _timeSpeed = 50;
 	private float _t;
+	private bool _isTimeUp;
 	
 	private Vector3 _endRot = new Vector3 (0, 0, -22);
 	private Vector3 _startRot = new Vector3 (0, 0, -155);
@@ -32,8 +33,8 @@ public class QTA_Swipe_Left_right : MonoBehaviour
 		if (_t < 1) {
 			_t += (1f / _timeSpeed) * Time.deltaTime;
 			_timerObject.transform.localEulerAngles = Vector3.Lerp (_startRot, _endRot, _t);
-		} else {	
-			// The timeout keeps starting FinishQTA on every frame after _t reaches 1.
+		} else if (!_isTimeUp) {
+			_isTimeUp = true;
 			StartCoroutine (FinishQTA ());
 		}
 	}

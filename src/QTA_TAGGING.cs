@@ -7,6 +7,7 @@ public class QTA_TAGGING : MonoBehaviour
 	public Transform _timerObject;
 
 	private float _t;
+	private bool _isTimeUp;
 	private float _ht;
 
 	public Transform _harpoonObject;
@@ -58,11 +59,11 @@ public class QTA_TAGGING : MonoBehaviour
 	void UpdateTimer ()
 	{
 		if (_t < 1) {
-			// The round timer runs for 30 seconds and restarts FinishQTA on every frame once it
-			// has run out.
+			// The round timer runs for 30 seconds.
 			_t += (1f / _timeSpeed) * Time.deltaTime;
 			_timerObject.transform.localEulerAngles = Vector3.Lerp (_startRot, _endRot, _t);
-		} else {	
+		} else if (!_isTimeUp) {
+			_isTimeUp = true;
 			StartCoroutine (FinishQTA ());
 		}
 	}

@@ -6,6 +6,7 @@ public class QTA_TILTING : MonoBehaviour
 	public Transform _timerObject;
 
 	private float _t;
+	private bool _isTimeUp;
 
 	public Transform _gauge;
 	public Transform _fish;
@@ -35,7 +36,8 @@ public class QTA_TILTING : MonoBehaviour
 		if (_t < 1) {
 			_t += (1f / _timeSpeed) * Time.deltaTime;
 			_timerObject.transform.localEulerAngles = Vector3.Lerp (_startRot, _endRot, _t);
-		} else {	
+		} else if (!_isTimeUp) {
+			_isTimeUp = true;
 			StartCoroutine (FinishQTA ());
 		}
 	}

@@ -321,8 +321,6 @@ namespace UnityEngine
 			Played.Add(stateName);
 		}
 		public void CrossFade(string stateName, float duration) { Play(stateName); }
-		public void StopPlayback() { speed = 0f; }
-		public void StartPlayback() { }
 		public void Rebind() { }
 		public void SetTrigger(string name) { Triggers.Add(name); }
 		public void ResetTrigger(string name) { Triggers.Remove(name); }

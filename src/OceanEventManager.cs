@@ -361,10 +361,7 @@ public class OceanEventManager : MonoBehaviour {
         // Layer 20 is the normal layer; 21 is the only layer the UI camera raycasts while a step
         // is focused.
         _dialogClick.gameObject.layer = 20;
-        if (_items[step]._showThumbGestureAfterEvent)
-        {
-            GestureManager.Instance.SpawnGesture(GestureManager.GESTURE_TYPE.GESTURE_COMPLIMENT_THUMB_UP, _items[step]._cam.position - Vector3.back);
-        }
+        CheckThumbUp(step);
         _dialog.SetActive(false);
       
     }
@@ -863,13 +860,13 @@ public class OceanEventManager : MonoBehaviour {
             case OCEAN_EVENT_TYPE.HOLD:
                 _items[_tutorialState]._object.gameObject.layer = 20;
                 _items[_tutorialState]._object.GetComponent<tk2dUIItem>().OnDownUIItem -= TutorialOnMouseDown;
-                 CheckThumbUp();
+                 CheckThumbUp(_tutorialState);
                 break;
 
             case OCEAN_EVENT_TYPE.HOLD_ONCE:
                 _items[_tutorialState]._object.gameObject.layer = 20;
                 _items[_tutorialState]._object.GetComponent<tk2dUIItem>().OnDownUIItem -= TutorialOnMouseDown;
-                CheckThumbUp();
+                CheckThumbUp(_tutorialState);
                 break;
 
             case OCEAN_EVENT_TYPE.RELEASE:
@@ -909,14 +906,14 @@ public class OceanEventManager : MonoBehaviour {
 
     }
 
-    void CheckThumbUp()
+    void CheckThumbUp(int step)
     {
        
-        if (_items[_tutorialState]._showThumbGestureAfterEvent)
+        if (_items[step]._showThumbGestureAfterEvent)
         {
             
             // Subtracting Vector3.back moves the gesture one unit forward in z from the camera.
-            GestureManager.Instance.SpawnGesture(GestureManager.GESTURE_TYPE.GESTURE_COMPLIMENT_THUMB_UP, _items[_tutorialState]._cam.position - Vector3.back);
+            GestureManager.Instance.SpawnGesture(GestureManager.GESTURE_TYPE.GESTURE_COMPLIMENT_THUMB_UP, _items[step]._cam.position - Vector3.back);
         }
     }
 
@@ -936,23 +933,23 @@ public class OceanEventManager : MonoBehaviour {
                 EventManager.ChangeGameSceneMethod(GameController.GameScene.Menu_Equipment);
                 _dialogClick.gameObject.layer = 20;
                 _dialogClick.OnReleaseUIItem -= TutorialOnClick;
-                CheckThumbUp();
+                CheckThumbUp(_tutorialState);
                 break;
 
             case OCEAN_EVENT_TYPE.CLICK_BUTTON:
                 _items[_tutorialState]._object.gameObject.layer = 20;
                 _items[_tutorialState]._object.GetComponent<tk2dUIItem>().OnReleaseUIItem -= TutorialOnClick;
-                CheckThumbUp();
+                CheckThumbUp(_tutorialState);
                 break;
 
             case OCEAN_EVENT_TYPE.DIALOG_CLICK:
                 _dialogClick.gameObject.layer = 20;
                 _dialogClick.OnReleaseUIItem -= TutorialOnClick;
-                CheckThumbUp();
+                CheckThumbUp(_tutorialState);
                 break;
 
             case OCEAN_EVENT_TYPE.DIALOG:
-                CheckThumbUp();
+                CheckThumbUp(_tutorialState);
                 break;
         }
 

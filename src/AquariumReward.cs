@@ -75,6 +75,8 @@ public class AquariumReward : MonoBehaviour {
 		case (int)AquaReward.RareFish:
 			newId = FindRareFish(rarity);
 			Debug.Log ("You got " + value + " rare fish" + newId);
+			for (int i = 0; i < value; i++)
+				AquariumFishes.Instance.AddFishes(AquariumFishes.Instance.GetFishCount(), newId / 10, newId % 10);
 			break;
 		case (int)AquaReward.PremiumGacha:
 			Debug.Log("You got " + value + " premium gacha");

@@ -47,7 +47,7 @@ public class AquariumTests
 	{
 		StartWithAquariumFish("aquarium-prizes", 1001, 1001, 1001, 1001);
 		int common = GachaInventory.Instance.QtyCommon, premium = GachaInventory.Instance.QtyPremium, items = ItemCount();
-		// Thresholds of -1 never win: slot 2 (common chest), 3 (booster), 4 (rare fish: an id, nothing granted), 5 (premium chest).
+		// Thresholds of -1 never win: slot 2 (common chest), 3 (booster), 4 (rare fish: one of the next rarity joins the aquarium), 5 (premium chest).
 		foreach (int slot in new[] { 2, 3, 4, 5 })
 		{
 			var thresholds = AquariumModel.Instance.GetAquariumData(1).pReward;
@@ -57,7 +57,8 @@ public class AquariumTests
 
 		Assert.Equal(new object[] { "Common Gacha", "BoostItem", "Rare Fish", "Premium Gacha" }, Analytics.RecordedEvents.Where(e => e.Name == "Finish_research").Select(e => e.Data["Reward"]));
 		Assert.Equal((common + 1, premium + 1, items + 1), (GachaInventory.Instance.QtyCommon, GachaInventory.Instance.QtyPremium, ItemCount()));
-		Assert.Equal(0, AquariumFishes.Instance.GetFishCount());
+		AquariumFishes.AquariumFishClass rare = AquariumFishes.Instance.GetAllFishes().Single();
+		Assert.Equal(2, FishModel.Instance.GetFishSubData(rare._id, rare._subId).level);
 		for (int i = 0; i < 11; i++) AquariumFishes.Instance.AddFishes(i, 1001, 1);
 		Assert.Equal(10, ES2.LoadList<int>("AquariumFishId").Count);
 		Check.NoErrors();

@@ -25,7 +25,10 @@ public class BoatSpeedUpUpgrade : MonoBehaviour
 
 	private void OnButtonYesPressed(tk2dUIItem item)
 	{
-		// Clicked button Yes
+		// Clicked button Yes: the 10 pearls that the upgrade button shows pay for it
+		if (PlayerProgressionData.Instance.PlayerPearl < 10)
+			return;
+		PlayerProgressionData.Instance.AddPlayerPearl(-10, "Speed Up Boat Upgrade");
 		AudioManager.PlaySound("sfxPurchase");
 		BoatManager.Instance.OnSpeedUpUpgrade();
 		gameObject.SetActive(false);

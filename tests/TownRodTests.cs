@@ -151,17 +151,20 @@ public class TownRodTests
 	}
 
 	[Fact]
-	public void J30_AnUpgradeStartedEarlierGoesOnFromItsSavedTimeAndShortGoldStartsNone()
+	public void J30_AnUpgradeStartedEarlierGoesOnFromItsSavedTimeTenPearlsFinishItAndShortGoldStartsNone()
 	{
 		Prep.Town("boat-later", () => { ES2.Save(true, "BoatOnUpgrade"); ES2.Save(Prep.Now - 61, "BoatUpgradeStart"); });
 		Prep.Play("click SailButton", "wait 1", "click WorkshopButton", "wait 1", "click Tab2");
 		Assert.Equal(2, BoatInventory.Instance.items.boatLevel);
 
-		Prep.Town("boat-speed-up", () => { ES2.Save(true, "BoatOnUpgrade"); ES2.Save(Prep.Now - 30, "BoatUpgradeStart"); ES2.Save(10, "Save_playerPearl"); });
+		Prep.Town("boat-speed-up", () => { ES2.Save(true, "BoatOnUpgrade"); ES2.Save(Prep.Now - 30, "BoatUpgradeStart"); ES2.Save(9, "Save_playerPearl"); });
 		Prep.Play("click SailButton", "wait 1", "click WorkshopButton", "wait 1", "click Tab2");
 		Assert.StartsWith("00:", Prep.Text("Timer"));
 		Prep.Play("click UpgradeButton", "click SpeedUpYesButton");
-		Assert.Equal((2, 10), (BoatInventory.Instance.items.boatLevel, PlayerProgressionData.Instance.PlayerPearl));
+		Assert.Equal((1, 9), (BoatInventory.Instance.items.boatLevel, PlayerProgressionData.Instance.PlayerPearl));
+		PlayerProgressionData.Instance.AddPlayerPearl(1, "test");
+		Prep.Play("click SpeedUpYesButton");
+		Assert.Equal((2, 0), (BoatInventory.Instance.items.boatLevel, PlayerProgressionData.Instance.PlayerPearl));
 
 		Prep.Play("click UpgradeButton");
 		Assert.Equal((false, 2), (BoatInventory.Instance.onUpgrade, BoatInventory.Instance.items.boatLevel));

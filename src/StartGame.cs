@@ -14,10 +14,8 @@ public class StartGame : MonoBehaviour
 	
 	// Use this for initialization
 	void Start () {
+		// The coroutine sends the session event.
 		StartCoroutine("CheckInitComplete");
-		// The session event is sent here and again inside the coroutine, so each start sends it
-		// twice.
-		SendAnalyticsSession();
 	}
 	
 	IEnumerator CheckInitComplete()

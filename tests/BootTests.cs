@@ -23,7 +23,7 @@ public class BootTests
 
 		Assert.Equal("Ocean", Application.loadedLevelName);
 		Assert.Single(Analytics.RecordedEvents, e => e.Name == "Initiate_tutorial");
-		Assert.Equal(2, Analytics.RecordedEvents.Count(e => e.Name == "Initiate_session"));
+		Assert.Single(Analytics.RecordedEvents, e => e.Name == "Initiate_session");
 		Check.NoErrors();
 	}
 

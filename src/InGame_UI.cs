@@ -1156,7 +1156,7 @@ public class InGame_UI : MonoBehaviour {
 	}
 
 	
-	void FixedUpdate(){
+	void Update(){
 		
 		UpdateSesionTime();
 		
@@ -1190,7 +1190,7 @@ public class InGame_UI : MonoBehaviour {
 				case GameController.GameScene.OceanBegin:
 				case GameController.GameScene.OceanInGame:
 				case GameController.GameScene.OceanBattle:
-				// While the cooldown is running, the whole FixedUpdate returns early, not just
+				// While the cooldown is running, the whole Update returns early, not just
 				// this switch.
 				if(_pauseRestore > 0f){
 					return;

@@ -176,6 +176,20 @@ public class OceanRunTests
 		Play("click BackButton");
 		Assert.Equal((GameController.GameScene.OceanBegin, 1f), (Screen, Time.timeScale));
 
+		// A phone at 60 fps runs five physics steps in six frames: the back key pressed on the frame
+		// without one pauses too.
+		Play("wait 1");
+		StepProbe probe = new GameObject("StepProbe").AddComponent<StepProbe>();
+		int steps;
+		do { steps = probe.steps; Engine.Step(1f / 60f); } while (probe.steps != steps);
+		for (int i = 0; i < 5; i++) Engine.Step(1f / 60f);
+		Input.Press(KeyCode.Escape);
+		steps = probe.steps;
+		Engine.Step(1f / 60f);
+		Input.Release(KeyCode.Escape);
+		Assert.Equal((steps, GameController.GameScene.Pause), (probe.steps, Screen));
+		Play("click BackButton");
+
 		Play("wait 1", "click SettingsButton");
 		Assert.Equal(GameController.GameScene.Pause, Screen);
 		Play("click BackToTownButton", "wait 3");
@@ -278,4 +292,11 @@ public class OceanRunTests
 		Assert.Equal("Town", Application.loadedLevelName);
 		Check.NoErrors();
 	}
+}
+
+/// <summary>Counts the physics steps.</summary>
+class StepProbe : MonoBehaviour
+{
+	public int steps;
+	void FixedUpdate() { steps++; }
 }

@@ -72,10 +72,6 @@ public class QTA_Shake : MonoBehaviour
             if (!counting)
             {
                 counting = true;
-                // The gauge gains _gaugeForce when a burst starts and again when ShakeDetector
-                // returns true at its end, so one burst adds 2 * 50 = 100 and fills the gauge at
-                // once.
-                _gaugeValue += _gaugeForce;
 
                 firstPeak = peak;
             }

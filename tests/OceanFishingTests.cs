@@ -197,6 +197,20 @@ public class OceanFishingTests
 	}
 
 	[Fact]
+	public void J17_OneShakeFillsHalfTheShakeGameGaugeAndASecondWins()
+	{
+		StartAtSea("j17-shake", 8, 0);
+		CastAndHook();
+		FishManager.FishTarget._QTA_Type = 9;
+		Play("wait 1", "key K", "wait 1.5", "click OK", "shake 0.1", "wait 1");
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<QTA_Shake>());
+		Play("shake 0.1", "wait 3");
+		Assert.Single(PlayerStatusData.Instance._playerFish);
+		Assert.Equal((object)true, Check.LastEvent("QTE").Data["Success"]);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void J18_TheSpearDoublesTheDamageAndTheGlovesWidenTheZoneForFifteenSecondsEachUsingAnItem()
 	{
 		StartAtSea("j18", 8, 0, spears: 2, gloves: 1);

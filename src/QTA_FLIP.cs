@@ -93,13 +93,16 @@ public class QTA_FLIP : MonoBehaviour {
 	// call from virtual eyes, attached fish
 	public void CheckVictory()
 	{		
-		StartCoroutine(FinishQTA());
+		if(_isTimeUp)
+			return;
+		_isTimeUp = true;
+		StartCoroutine(FinishQTA(1));
 	}
 
-	IEnumerator FinishQTA()
+	IEnumerator FinishQTA(int result)
 	{
 		yield return new WaitForSeconds(0.5f);
-		EventManager.EndQTAMiniGameMethod(0, 0);
+		EventManager.EndQTAMiniGameMethod(result, 0);
 		Destroy(gameObject);
 	}
 
@@ -113,7 +116,7 @@ public class QTA_FLIP : MonoBehaviour {
 		else if(!_isTimeUp)
 		{
 			_isTimeUp = true;
-			StartCoroutine(FinishQTA());
+			StartCoroutine(FinishQTA(0));
 		}
 	}
 

@@ -28,10 +28,10 @@ public class QTA_Super_Smash_Boss : MonoBehaviour
 
 	}
 
-	IEnumerator FinishQTA ()
+	IEnumerator FinishQTA (int result)
 	{
 		yield return new WaitForSeconds(0.5f);
-		EventManager.EndQTAMiniGameMethod (0, 0);
+		EventManager.EndQTAMiniGameMethod (result, 0);
 		Destroy (this.gameObject);
 	}
 
@@ -44,7 +44,7 @@ public class QTA_Super_Smash_Boss : MonoBehaviour
 			_timerObject.transform.localEulerAngles = Vector3.Lerp (_startRot, _endRot, _t);
 		} else {	
 			_isReachGoal = true;
-			StartCoroutine (FinishQTA ());
+			StartCoroutine (FinishQTA (0));
 		}
 	}
 
@@ -57,9 +57,8 @@ public class QTA_Super_Smash_Boss : MonoBehaviour
 		_weight--;
 		if (_weight <= 0) {
 			_isReachGoal = true;
-			// Reaching the goal still reports a result of 0 after the 0.5 second delay, the same
-			// as when the timer runs out.
-			StartCoroutine (FinishQTA ());
+			// Reaching the goal reports a win (1) after the 0.5 second delay; the timeout reports 0.
+			StartCoroutine (FinishQTA (1));
 		}
 	}
 

@@ -27,5 +27,5 @@ public class SiteAreaItem : MonoBehaviour {
 		cursor.SetActive(selected);
 	}
 
-	public int MyId{ get{ return myId; } }
+	public int MyId{ get{ return myId; } set{ myId = value; } }
 }

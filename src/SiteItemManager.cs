@@ -25,6 +25,7 @@ public class SiteItemManager : MonoBehaviour
 		for(int i=0;i<sites.Count;i++)
 		{
 			sites[i].OnClick = HandleOnClickButton;
+			sites[i].MyId = i;
 		}
 	}
 

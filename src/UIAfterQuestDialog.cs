@@ -180,6 +180,8 @@ public class UIAfterQuestDialog : MonoBehaviour
             return;
 		}
 		
+		// A tap before the line is typed out stops its typing, so one line types at a time.
+		StopCoroutine("ShowText");
 		if (_isSuccess) 
 		{
 			// The sprite path is built from the NPC id paired with this line, so the NPC id list
